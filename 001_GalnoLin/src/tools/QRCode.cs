@@ -1,0 +1,38 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Drawing;
+using ThoughtWorks.QRCode.Codec;
+
+namespace GalnoLin.tools
+{
+    internal class QRCode
+    {
+        public static Bitmap createQRCode(String nr) {
+            Bitmap activeUrl;
+            string encoderContent = nr;
+            ThoughtWorks.QRCode.Codec.QRCodeEncoder qrCodeEncoder = new ThoughtWorks.QRCode.Codec.QRCodeEncoder();
+            // Byte mode encodes the string's bytes, so any text can be encoded.
+            qrCodeEncoder.QRCodeEncodeMode = ThoughtWorks.QRCode.Codec.QRCodeEncoder.ENCODE_MODE.BYTE;
+            qrCodeEncoder.QRCodeScale = 4;
+            // Version 0 lets the encoder pick the smallest symbol that fits the content.
+            qrCodeEncoder.QRCodeVersion = 0;
+            activeUrl = qrCodeEncoder.Encode(encoderContent);
+            return activeUrl;
+        }
+
+        public static String UrlEncode(String str)
+        {
+            StringBuilder sb = new StringBuilder();
+            byte[] byStr = System.Text.Encoding.UTF8.GetBytes(str);
+            for (int i = 0; i < byStr.Length; i++)
+            {
+                // Each byte is written in hex with no zero-padding, so byte 0x0A becomes "%a"
+                // rather than "%0A".
+                sb.Append(@"%" + Convert.ToString(byStr[i], 16));
+            }
+
+            return (sb.ToString());
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Norronor.Core.DataSync.VersionCompare.DbDataFile;
+using Norronor.Core.DataSync.VersionCompare.TreeFile;
+
+namespace Norronor.Core.DataSync
+{
+    /// <summary>
+    /// Order matters: the industry tree, then the type tree, then table headers.
+    /// </summary>
+    class MetaFileUpdate : FileUpdateBase
+    {
+        protected override void BuildStep()
+        {
+            var _industryTreeFileUpdate = new DataSync.PullUpdates.IndustryTreeDataSync();
+            Steps.Add(_industryTreeFileUpdate);
+            var _typeTreeFileUpdate = new VersionCompare.TreeFile.TypeTreeFile();
+            Steps.Add(_typeTreeFileUpdate);
+            var _tableHeaderFileUpdate = new Norronor.Core.DataSync.VersionCompare.DbDataFile.TableHeaderFile();
+            Steps.Add(_tableHeaderFileUpdate);
+        }
+    }
+
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace Norronor.Core.Query.Group
+{
+    /// <summary>
+    /// Groups rows into years that begin on a given month and day.
+    /// </summary>
+    class YearWithDateGroup : IGroup
+    {
+        readonly DateTime _date;
+
+        public YearWithDateGroup(int month, int day)
+        {
+            // 2004 is a leap year, so Feb 29 is accepted as a start day.
+            this._date = new DateTime(2004, month, day);
+        }
+
+        public IEnumerable<IGrouping<DateTime, DataRow>> Group(DataTable ret)
+        {
+            return from x in ret.AsEnumerable()
+                   group x by _dayOfYear((DateTime)x["时间"]) into g
+                   select g;
+        }
+
+        DateTime _dayOfYear(DateTime dateTime)
+        {
+            // Dates on or after the start day fall in this year's group. With start Apr 1,
+            // 2010-03-31 keys to 2009-04-01. With a Feb 29 start, a non-leap result year throws.
+            if (_date.Month < dateTime.Month || (_date.Month == dateTime.Month && !(_date.Day > dateTime.Day)))
+                return new DateTime(dateTime.Year, _date.Month, _date.Day);
+            else
+                return new DateTime(dateTime.Year - 1, _date.Month, _date.Day);
+        }
+    }
+}
