@@ -6,6 +6,7 @@ using GalnoLin.entity;
 using GalnoLin.IO;
 using GalnoLin.Log;
 using GalnoLin.UI.DataSearch;
+using Norronor.Core.Utils;
 using Ionic.Zip;
 using Microsoft.Win32;
 using NPOI.HSSF.UserModel;
@@ -429,105 +430,14 @@ namespace GalnoLin
 		}
 
 		/// <summary>
-		/// The extension decides the format: ".xls" gets a legacy HSSF workbook and anything else
-		/// gets XSSF (.xlsx). Row 0 holds the bold column names and data starts at row 1. Errors
-		/// are shown to the user and the method returns false; it does not throw.
+		/// Writes through ExcelHelper; NaN and DBNull cells get the given placeholder, or the user's
+		/// chosen one. Errors are shown to the user and the method returns false; it does not throw.
 		/// </summary>
 		public static bool SaveDataTableToExcel(DataTable excelTable, string filePath, string filename, object sender, string excelEmptyDataFormat = null)
 		{
-			IWorkbook workbook;
 			try
 			{
-				workbook = null;
-				if (filePath.EndsWith(".xls"))
-				{
-					workbook = new HSSFWorkbook();
-				}
-				else
-				{
-					workbook = new XSSFWorkbook();
-				}
-				ISheet sheet = workbook.CreateSheet(filename);
-				IRow row = sheet.CreateRow(0);
-				ICellStyle cellStyle = workbook.CreateCellStyle();
-				IFont font = workbook.CreateFont();
-				font.Boldweight = 32767;
-				cellStyle.SetFont(font);
-				for (int i = 0; i < excelTable.Columns.Count; i++)
-				{
-					ICell cell = row.CreateCell(i);
-					cell.SetCellValue(excelTable.Columns[i].ColumnName);
-					cell.CellStyle = cellStyle;
-					font.IsBold = true;
-				}
-				for (int j = 0; j < excelTable.Rows.Count; j++)
-				{
-					IRow row2 = sheet.CreateRow(j + 1);
-					for (int k = 0; k < excelTable.Columns.Count; k++)
-					{
-						ICell cell2 = row2.CreateCell(k);
-						// NaN and DBNull cells get the user's chosen placeholder. The placeholder
-						// is written as a number when it parses as one, otherwise as text.
-						if (excelTable.Rows[j][k].Equals(float.NaN) || excelTable.Rows[j][k].Equals(DBNull.Value))
-						{
-							excelEmptyDataFormat = ((excelEmptyDataFormat == null) ? UserSettings.ExcelEmptyDataCollection[UserSettings.ExcelEmptyDataFormat] : excelEmptyDataFormat);
-							double value;
-							if (double.TryParse(excelEmptyDataFormat, out value))
-							{
-								cell2.SetCellValue(value);
-							}
-							else
-							{
-								cell2.SetCellValue(excelEmptyDataFormat);
-							}
-						}
-						else
-						{
-							double value2;
-							// Values that parse as doubles are stored as numeric cells so Excel
-							// can calculate with them. Everything else is stored as its string
-							// form.
-							if (double.TryParse(excelTable.Rows[j][k].ToString(), out value2))
-							{
-								cell2.SetCellValue(value2);
-							}
-							else
-							{
-								cell2.SetCellValue(excelTable.Rows[j][k].ToString());
-							}
-						}
-					}
-				}
-				for (int l = 0; l <= excelTable.Columns.Count - 1; l++)
-				{
-					// Width is in 1/256 of a character, so 3840 is about 15 characters per column.
-					sheet.SetColumnWidth(l, 3840);
-				}
-				if (sender != null)
-				{
-					// sender must be a List<string> of notes. Each note goes in column 0, leaving
-					// three empty rows after the data. With 10 data rows (rows 1-10), the first
-					// note lands on row 14.
-					List<string> list = (List<string>)sender;
-					for (int m = 0; m < list.Count; m++)
-					{
-						int rownum = excelTable.Rows.Count + 4 + m;
-						IRow row3 = sheet.CreateRow(rownum);
-						ICell cell3 = row3.CreateCell(0);
-						cell3.SetCellValue(list[m]);
-					}
-				}
-				// The workbook is written to memory first. The file is only created once
-				// serialization has succeeded, so an error while writing the workbook leaves any
-				// existing file alone.
-				MemoryStream memoryStream = new MemoryStream();
-				workbook.Write(memoryStream);
-				byte[] array = memoryStream.ToArray();
-				using (FileStream fileStream = new FileStream(filePath, FileMode.Create, FileAccess.Write))
-				{
-					fileStream.Write(array, 0, array.Length);
-					fileStream.Flush();
-				}
+				ExcelHelper.SaveDataTableToExcel(excelTable, filePath, filename, (List<string>)sender, null, excelEmptyDataFormat ?? UserSettings.ExcelEmptyDataCollection[UserSettings.ExcelEmptyDataFormat]);
 			}
 			catch (Exception ex)
 			{

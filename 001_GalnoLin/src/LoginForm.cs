@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using GalnoLin.entity;
 using GalnoLin.tools;
+using Norronor.Core.Utils;
 using System.Xml;
 using System.IO;
 using GalnoLin.IO;
@@ -73,43 +74,6 @@ namespace GalnoLin
             }
             catch {
             }
-        }
-        /// <summary>
-        /// 获取MAC
-        /// </summary>
-        /// <returns></returns>
-        public static string GetNetworkMacAddress()
-        {
-            String strMAC = String.Empty;
-            try
-            {
-                ManagementObjectSearcher query = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapter WHERE ((MACAddress Is Not NULL) AND (Manufacturer <> 'Microsoft'))");
-                ManagementObjectCollection queryCollection = query.Get();
-                foreach (ManagementObject mo in queryCollection)
-                {
-                    strMAC = mo["MACAddress"].ToString();
-                }
-            }
-            catch (Exception)
-            {
-                strMAC = String.Empty;
-            }
-            return strMAC;
-        }
-        /// <summary>
-        /// 获取md5唯一标识
-        /// </summary>
-        /// <returns></returns>
-        public static string CreateMD5UniqueID()
-        {
-            string uniqueId = GetNetworkMacAddress();
-            if (!string.IsNullOrEmpty(uniqueId))
-            {
-                MD5 md5 = new MD5CryptoServiceProvider();
-                byte[] buffer = md5.ComputeHash(System.Text.Encoding.Default.GetBytes(uniqueId));
-                uniqueId = Convert.ToBase64String(buffer);
-            }
-            return uniqueId;
         }
         /// <summary>
         /// 是否登录成功
@@ -233,12 +197,12 @@ namespace GalnoLin
                 //登录接口的请求地址赋值
                 string url = loginURL.Replace("<userName>", userName).Replace("<passWord>", pwd);
                 //获取物理地址
-                string mac = Hardware.GetMacByNetworkInterface();
+                string mac = MachineInfo.GetMacByNetworkInterface();
                 url = url.Replace("<mac>", mac);
                 //添加UUID
-                string uuid = CreateMD5UniqueID();
-                string guidOld = Hardware.GetDiskDrivePNPDeviceID();
-                string guidNew = Hardware.CreateMD5UniqueID(guidOld);
+                string uuid = MachineInfo.CreateMD5UniqueID();
+                string guidOld = MachineInfo.GetDiskDrivePNPDeviceID();
+                string guidNew = MachineInfo.CreateMD5UniqueID(guidOld);
                 url = url.Replace("<guid>", uuid);
                 url = url.Replace("<newG>", guidNew);
                 //请求登录

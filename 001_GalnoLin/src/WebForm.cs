@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using GalnoLin.entity;
-using GalnoLin.tools;
+using Norronor.Core.Utils;
 using System.Threading;
 using System.Runtime.InteropServices;
 namespace GalnoLin
@@ -79,7 +79,7 @@ namespace GalnoLin
             token = token.Remove(0, token.Length - 10);
             results[1] = results[1]+"&token=" + token;
             var md5string = (Convert.ToInt64(token)+Convert.ToInt64(RemoteUser.serverTime.ToString("yyyyMMdd"))).ToString();
-            var md5Data = Hardware.CreateMD5UniqueID(md5string);
+            var md5Data = MachineInfo.CreateMD5UniqueID(md5string);
             webBrowser.Navigate(results[0], "", Encoding.UTF8.GetBytes(results[1]), "Content-Type: application/x-www-form-urlencoded" + Environment.NewLine + "AgdataData:" + md5Data);
         }
         

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
+using Norronor.Core.Utils;
 
 namespace MivoFen
 {

@@ -251,49 +251,6 @@ namespace GalnoLin.Data
             return result;
         }
 
-        /// <summary>
-        /// Timetype 1 needs yyyy, 2 or 5 need yyyyMM, 3 or 4 need yyyyMMdd; the string must then
-        /// also pass the date check below.
-        /// </summary>
-        public static bool DateTimeJust(string date, int timetype)
-        {
-            /*时间格式是否符合查询要求*/
-            int date_length = date.Length;
-            if (((timetype == 1) && (date_length == 4)) || (((timetype == 2) || (timetype == 5)) && (date_length == 6)) || (((timetype == 4) || (timetype == 3)) && (date_length == 8)))
-            {
-                if (NorronorTableData.DateTimeJust(date))
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
-
-        public static bool DateTimeJust(string date)
-        {
-            bool res = true;
-            try
-            {
-                DateTime dt = new DateTime();
-                string[] formats = { "yyyyMMdd" };
-                //转换字符串，当时间是类似于20050000这样的时，转换成20050101
-                if (!DateTime.TryParseExact(Convert.ToString(date.PadRight(8, 'a').Replace("aa", "01")), formats, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt))
-                {
-                    res = false;
-                }
-                // The year must lie in 1900..2999; a non-numeric prefix throws and gives false.
-                if ((Convert.ToDouble(date.Substring(0, 4)) > 2999) || (Convert.ToDouble(date.Substring(0, 4)) < 1900))
-                {
-                    res = false;
-                }
-            }
-            catch
-            {
-                res = false;
-            }
-            return res;
-        }
-
         public static string[] GetDataTableColumns(DataTable dt, string[] exceptcolumn)
         {
             System.Collections.Generic.List<string> colums = new System.Collections.Generic.List<string>();

@@ -1378,17 +1378,17 @@ namespace GalnoLin.DataSearch
                     string[] str = selectedNode.FullPath.ToString().Split(new char[] { '\\' });
                     if (str.Length == 3)
                     {
-                        url = url.Replace("<indName>", GalnoLin.tools.QRCode.UrlEncode(""));
-                        url = url.Replace("<vName>", GalnoLin.tools.QRCode.UrlEncode(str[1]));
-                        url = url.Replace("<cnName>", GalnoLin.tools.QRCode.UrlEncode(str[2]));
+                        url = url.Replace("<indName>", Norronor.Core.Utils.CodeEscape.UrlEncode(""));
+                        url = url.Replace("<vName>", Norronor.Core.Utils.CodeEscape.UrlEncode(str[1]));
+                        url = url.Replace("<cnName>", Norronor.Core.Utils.CodeEscape.UrlEncode(str[2]));
                     }
                     else
                     {
-                        url = url.Replace("<indName>", GalnoLin.tools.QRCode.UrlEncode(str[0]));
-                        url = url.Replace("<vName>", GalnoLin.tools.QRCode.UrlEncode(str[2]));
-                        url = url.Replace("<cnName>", GalnoLin.tools.QRCode.UrlEncode(str[3]));
+                        url = url.Replace("<indName>", Norronor.Core.Utils.CodeEscape.UrlEncode(str[0]));
+                        url = url.Replace("<vName>", Norronor.Core.Utils.CodeEscape.UrlEncode(str[2]));
+                        url = url.Replace("<cnName>", Norronor.Core.Utils.CodeEscape.UrlEncode(str[3]));
                     }
-                    System.Drawing.Image img = GalnoLin.tools.QRCode.createQRCode(url);
+                    System.Drawing.Image img = Norronor.Core.Utils.CodeEscape.createQRCode(url);
                     sharepictureBox1.Image = img;
                 }
                 else
@@ -1736,14 +1736,14 @@ namespace GalnoLin.DataSearch
                     DataGridViewSelectedCellCollection selectedCells = norronorDataGrid1.SelectedCells();
                     SendErrorMessageToServerForm send_form = new SendErrorMessageToServerForm();
                     string sendUrl = GalnoLin.entity.RemoteServices.DataSearchSendErrorMessageToServerUrl;
-                    sendUrl = sendUrl.Replace("<position>", GalnoLin.tools.QRCode.UrlEncode(GalnoLin.tools.QRCode.UrlEncode(selectedNode.FullPath.Replace("\\", "-"))));
+                    sendUrl = sendUrl.Replace("<position>", Norronor.Core.Utils.CodeEscape.UrlEncode(Norronor.Core.Utils.CodeEscape.UrlEncode(selectedNode.FullPath.Replace("\\", "-"))));
                     sendUrl = sendUrl.Replace("<metaId>", ((GalnoLin.Common.NorronorTreeView.TreeItemTag)selectedNode.Tag).meta_id.ToString());
-                    sendUrl = sendUrl.Replace("<source>", GalnoLin.tools.QRCode.UrlEncode(GalnoLin.tools.QRCode.UrlEncode(dataSourcetextBox7.Text)));
+                    sendUrl = sendUrl.Replace("<source>", Norronor.Core.Utils.CodeEscape.UrlEncode(Norronor.Core.Utils.CodeEscape.UrlEncode(dataSourcetextBox7.Text)));
                     sendUrl = sendUrl.Replace("<account>", account);
                     StringBuilder areaString = new StringBuilder();
                     if (selectedCells.Count <= 0)
                     {
-                        sendUrl = sendUrl.Replace("<area>", GalnoLin.tools.QRCode.UrlEncode(GalnoLin.tools.QRCode.UrlEncode(areaString.ToString())));
+                        sendUrl = sendUrl.Replace("<area>", Norronor.Core.Utils.CodeEscape.UrlEncode(Norronor.Core.Utils.CodeEscape.UrlEncode(areaString.ToString())));
                     }
                     else if (selectedCells.Count > 0 && selectedCells.Count < 11)
                     {
@@ -1755,7 +1755,7 @@ namespace GalnoLin.DataSearch
                             areaString.Append(item.OwningColumn.Name);
                             areaString.Append("],");
                         }
-                        sendUrl = sendUrl.Replace("<area>", GalnoLin.tools.QRCode.UrlEncode(GalnoLin.tools.QRCode.UrlEncode(areaString.ToString().TrimEnd(new char[] { ',' }))));
+                        sendUrl = sendUrl.Replace("<area>", Norronor.Core.Utils.CodeEscape.UrlEncode(Norronor.Core.Utils.CodeEscape.UrlEncode(areaString.ToString().TrimEnd(new char[] { ',' }))));
                     }
                     else
                     {
@@ -1805,7 +1805,7 @@ namespace GalnoLin.DataSearch
                         }
                         areaString.Remove(areaString.Length - 1, 1);
                         areaString.Append("}");
-                        sendUrl = sendUrl.Replace("<area>", GalnoLin.tools.QRCode.UrlEncode(GalnoLin.tools.QRCode.UrlEncode(areaString.ToString())));
+                        sendUrl = sendUrl.Replace("<area>", Norronor.Core.Utils.CodeEscape.UrlEncode(Norronor.Core.Utils.CodeEscape.UrlEncode(areaString.ToString())));
                     }
                     send_form.SetUrl(sendUrl);
                     send_form.ShowDialog();
@@ -1818,7 +1818,7 @@ namespace GalnoLin.DataSearch
         private void SendExcelDataToService(string table_meta_id)
         {
             string sandExcelRequestUrl = GalnoLin.entity.RemoteServices.SendExcelDataToServerURL.Replace("<account>", GalnoLin.entity.RemoteUser.account).Replace("<table_meta_id>", table_meta_id);
-            string mac = GalnoLin.tools.Hardware.GetMacByNetworkInterface();
+            string mac = Norronor.Core.Utils.MachineInfo.GetMacByNetworkInterface();
             sandExcelRequestUrl = sandExcelRequestUrl.Replace("<mac>", mac);
             string requestResultValue = "";
             GalnoLin.IO.HttpData httpdata = new GalnoLin.IO.HttpData();

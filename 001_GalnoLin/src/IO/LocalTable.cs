@@ -4,6 +4,8 @@ using System.Data.SQLite;
 using System.Collections.Generic;
 
 using GalnoLin.Data;
+using Norronor.Core.Entity;
+using Norronor.Core.Utils;
 
 namespace GalnoLin.IO
 {
@@ -99,66 +101,9 @@ namespace GalnoLin.IO
             }
         }
 
-        /// <summary>
-        /// The two arrays are parallel: character i is stored as token i, so the order and length
-        /// must stay matched. "'" appears twice, so its second entry never matches anything.
-        /// </summary>
-        private static string[] shishiEncodingColumnName = { "-","%","/","'","\"","(",")","&","[","]","~","\\","*","<",">","=","^","#",".","+",":","!","·","$","|",",","?",";","\'","{","}" };
-        private static string[] shishiUnEncodingColumnName = { "__A__", "__B__", "__C__", "__D__", "__E__", "__F__", "__G__", "__H__", "__I__", "__J__", "__K__", "__L__", "__M__", "__N__", "__O__", "__P__", "__Q__", "__R__", "__S__", "__T__", "__U__", "__V__", "__W__", "__X__", "__Y__", "__Z__", "__AA__", "__AB__", "__AC__", "__AD__", "__AE__" };
-
         private static string QuoteName(string name)
         {
             return "\"" + (name ?? string.Empty).Replace("\"", "\"\"") + "\"";
-        }
-
-        /// <summary>
-        /// Turns a free-form header into an unquoted SQL column name. A leading digit gets "num_"
-        /// and each listed character becomes its token, for example "1-a" becomes "num_1__A__a".
-        /// Calling it on a null name throws.
-        /// </summary>
-        private static string CreateEncodingColumnName(string name)
-        {
-            string c = name;
-
-            // Checks name, not c, so only the original leading character decides the prefix.
-            if(name != string.Empty && name[0] >= '0' && name[0] <= '9')
-            {
-                c = "num_" + name;
-            }
-
-            for (int i = 0; i < shishiEncodingColumnName.Length; i++)
-            {
-                if (c.Contains(shishiEncodingColumnName[i]))
-                    c = c.Replace(shishiEncodingColumnName[i], shishiUnEncodingColumnName[i]);
-            }
-
-            return c;
-        }
-
-        /// <summary>
-        /// Reverses CreateEncodingColumnName. A name that really starts with "num_" or already
-        /// contains a token will not round-trip.
-        /// </summary>
-        private static string GetUnEncodingColumnName(string name)
-        {
-            string c = string.Empty;
-            c = name;
-
-            // A name of exactly "num_" is left as is, because the length must exceed 4.
-            if(!string.IsNullOrEmpty(name) && name.Length > 4 && name.Substring(0, 4).Equals("num_"))
-            {
-                c = name.Substring(4);
-            }
-
-            // Decoding runs in array order, so "__A__" is replaced before "__AA__". A name holding
-            // "__AA__" comes back as "-A__" instead of "{".
-            for (int i = 0; i < shishiUnEncodingColumnName.Length; i++)
-            {
-                if (c.Contains(shishiUnEncodingColumnName[i]))
-                    c = c.Replace(shishiUnEncodingColumnName[i], shishiEncodingColumnName[i]);
-            }
-
-            return c;
         }
 
         public static void CreateTable(string name, string[] columns, SQLiteConnection conn)
@@ -174,7 +119,7 @@ namespace GalnoLin.IO
                 for (int i = 0; i < columns.Length; i++ )
                 {
                     c += ",";
-                    c += CreateEncodingColumnName(columns[i]) + " REAL";
+                    c += DBKeywordUtils.Normalize(columns[i]) + " REAL";
                 }
 
                 c += ")";
@@ -279,7 +224,7 @@ namespace GalnoLin.IO
                 // converted, so those names must survive decoding unchanged.
                 foreach (DataColumn dc in temp.Columns)
                 {
-                    dc.ColumnName = GetUnEncodingColumnName(dc.ColumnName);
+                    dc.ColumnName = DBKeywordUtils.UnNormalize(dc.ColumnName);
                 }
 
                 if (temp != null)
@@ -304,7 +249,7 @@ namespace GalnoLin.IO
             // encoded names afterward.
             foreach (DataColumn dc in dt.Columns)
             {
-                dc.ColumnName = CreateEncodingColumnName(dc.ColumnName);
+                dc.ColumnName = DBKeywordUtils.Normalize(dc.ColumnName);
             }
 
             using (SQLiteCommand comm = conn.CreateCommand())
@@ -330,7 +275,7 @@ namespace GalnoLin.IO
 
                             // The first column of each row is taken as the time and checked
                             // against timetype; rows that fail the check are dropped silently.
-                            if (NorronorTableData.DateTimeJust(dr[0].ToString(), timetype) == true)
+                            if (DateTimeUtils.IsValidDateTimeString(dr[0].ToString(), (TimeType)timetype) == true)
                             {
                                 // ImportRow matches columns by name, so dt's encoded names must
                                 // equal the stored column names.

@@ -39,7 +39,7 @@ namespace GalnoLin.entity
             get {
                 if (_loingPassword!="")
                 {
-                    return tools.Encrypt.DecryptDES(_loingPassword);
+                    return Norronor.Core.Utils.Encrypt.DecryptDES(_loingPassword);
                 }
                 return _loingPassword;
             }

@@ -294,8 +294,8 @@ namespace Norronor.Core.Entity
             public delegate double OperatorValueFunc<T>(T val, double refVal);
 
             /// <summary>
-            /// Pairs cells whose fields are the same instance; fields in only one row are dropped.
-            /// Cost is left × right cells.
+            /// Pairs cells whose fields have the same name, so columns of two tables match by name;
+            /// fields in only one row are dropped. Cost is left × right cells.
             /// </summary>
             public static TableRow Operator(TableRow left, TableRow right, OperatorFunc func)
             {
@@ -304,7 +304,7 @@ namespace Norronor.Core.Entity
                 {
                     var query = (from d1 in left.items.AsEnumerable()
                                  from d2 in right.items.AsEnumerable()
-                                 select new { V1 = d1, V2 = d2 }).Where(c => c.V1.Key.Equals(c.V2.Key)).Select(c => new KeyValuePair<TableField, double>(c.V1.Key, func(c.V1.Value, c.V2.Value)));
+                                 select new { V1 = d1, V2 = d2 }).Where(c => c.V1.Key.FieldName == c.V2.Key.FieldName).Select(c => new KeyValuePair<TableField, double>(c.V1.Key, func(c.V1.Value, c.V2.Value)));
                     ret = new TableRow();
                     foreach (var item in query)
                         ret.AddItem(item.Key, item.Value);

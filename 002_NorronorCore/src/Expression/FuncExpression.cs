@@ -53,6 +53,7 @@ namespace Norronor.Core.Expression
             TableContent tc = null;
             IResult x = NorronorExpression.ParseText(Parameters[0], VM);
             double y = double.Parse(Parameters[1]);
+            tc = x.Result + y;
             return tc;
         }
     }

@@ -31,7 +31,8 @@ namespace Norronor.Core.Expression
                 expression.ExpresionText = expr;
                 string[] variants = GetVariantsName(expr);
                 foreach (var v in variants)
-                    vm.Items.Add(v, null);
+                    if (!vm.Items.ContainsKey(v))
+                        vm.Items.Add(v, null);
                 expression.VM = vm;
             }
             return expression;
@@ -50,6 +51,15 @@ namespace Norronor.Core.Expression
             int state = 0;
             Stack<string> vars = new Stack<string>();
             Stack<string> ops = new Stack<string>();
+            //表达式扫描状态机，每次扫描重新开始
+            ParseState[] States = new ParseState[]{
+                new RootState(),//0
+                new OperatorState(),//1
+                new VarOrFuncState(),//2
+                new BlockState(),//3
+                new VariantState(),//4
+                new FunctionState()//5
+            };
             try
             {
                 //扫描全部表达式
@@ -77,7 +87,8 @@ namespace Norronor.Core.Expression
                 while (ops.Count > 0)
                     vars.Push(ops.Pop());
 
-                items = vars;
+                //逆序，使后缀式第一项位于栈顶
+                items = new Stack<string>(vars);
             }
             catch (ExpressionError ex)
             {
@@ -151,10 +162,10 @@ namespace Norronor.Core.Expression
                 if (NorronorExpression.OperatorLevel(item[0]) > NorronorExpression.OperatorLevel(op))
                 {
                     ops.Push(item);
-                }//+,-运算符会将*,/运算符弹出到前一个计算项，将当前计算项入栈
+                }//同级或更高级的运算符先弹出到计算项（左结合），再将当前运算符入栈
                 else if (NorronorExpression.OperatorLevel(item[0]) <= NorronorExpression.OperatorLevel(op))
                 {
-                    while (NorronorExpression.OperatorLevel(item[0]) < NorronorExpression.OperatorLevel(op))
+                    while (NorronorExpression.OperatorLevel(item[0]) <= NorronorExpression.OperatorLevel(op))
                     {
                         vars.Push(ops.Pop());
                         if (ops.Count > 0)
@@ -311,9 +322,9 @@ namespace Norronor.Core.Expression
                 {
                     if (IsOperator(ExpressionItems.Peek()[0]))
                     {
-                        IResult x = result_stack.Pop();
                         IResult y = result_stack.Pop();
-                        switch (ExpressionItems.Peek()[0])
+                        IResult x = result_stack.Pop();
+                        switch (ExpressionItems.Pop()[0])
                         {
                             case '+':
                                 result_stack.Push(new VariantResult()
@@ -355,16 +366,6 @@ namespace Norronor.Core.Expression
 
 
         public class ExpressionError : Exception {}
-
-        //表达式扫描状态机
-        private static ParseState[] States = new ParseState[]{
-            new RootState(),//0
-            new OperatorState(),//1
-            new VarOrFuncState(),//2
-            new BlockState(),//3
-            new VariantState(),//4
-            new FunctionState()//5
-        };
 
         /// <summary>
         /// 表达式扫描状态机（自动状态转换）
@@ -510,6 +511,9 @@ namespace Norronor.Core.Expression
             protected int pos = 0;
             public override int TurnNext(char val)
             {
+                //上一个字符是函数的右括号
+                if (bBlock && pos == 0)
+                    return 0;
                 int next_state = 5;
                 switch (val)
                 {
@@ -523,9 +527,6 @@ namespace Norronor.Core.Expression
                     default:
                         break;
                 }
-                if (bBlock && pos == 0)
-                    next_state = 0;
-
                 return next_state;
             }
         }

@@ -19,14 +19,22 @@ namespace Norronor.Core.Expression
             set;
         }
 
+        /// <summary>
+        /// Sets every variant back to no value, keeping its name.
+        /// </summary>
         public void InitializeAllVariants()
-        {}
+        {
+            foreach (var name in new List<string>(Items.Keys))
+                Items[name] = null;
+        }
 
         public IResult GetByVariantName(string name)
         {
             IResult result = null;
-            if (!string.IsNullOrEmpty(name))
+            TableContent value;
+            if (!string.IsNullOrEmpty(name) && Items.TryGetValue(name, out value))
             {
+                result = new VariantResult() { Result = value };
             }
             return result;
         }

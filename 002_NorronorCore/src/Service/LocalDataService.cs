@@ -39,7 +39,7 @@ namespace Norronor.Core.Service
 
     	public DataTable GetInustryTreeDataTable()
 		{
-    		var tree = new IndustryTreeRepository();
+    		var tree = new Repository.DBRepository.IndustryTreeRepository();
 			return tree.GetDataTable();
 		}
 
@@ -139,11 +139,11 @@ namespace Norronor.Core.Service
             return Table;
         }
         /// <summary>
-        /// Always returns null.
+        /// Header names of a table, from its header block in table_headers.
         /// </summary>
         public string[] GetTableHeader(long id)
         {
-            string[] header = null;
+            string[] header = new TableHeadeRepository().FindMany(RemoteProxy.GetTableInfo(id).ColumnID).Select(x => x.Name).ToArray();
             return header;
         }
         public Bookmark GetBookmarks(string account)

@@ -1,4 +1,3 @@
-using Norronor.Core.Repository.DBRepository;
 using Norronor.Core.Repository.FileRepository;
 using Norronor.Core.UI.TreeView;
 

@@ -7,6 +7,9 @@ namespace Norronor.Core.Query.Calculate
     /// </summary>
     public interface ICalculate
     {
+        /// <summary>
+        /// Reduces a sequence of values to one aggregate number.
+        /// </summary>
         double Calculate(IEnumerable<double> values);
     }
 }

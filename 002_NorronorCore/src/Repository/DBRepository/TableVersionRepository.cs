@@ -28,7 +28,7 @@ namespace Norronor.Core.Repository.DBRepository
         {
             // Stays null when no row matches the id, so callers must handle a missing version.
             TableVersion ret = null;
-            using (SQLiteConnection conn = new SQLiteConnection(this.connectionString))
+            using (SQLiteConnection conn = new SQLiteConnection(connectionString))
             {
                 conn.Open();
                 using (SQLiteCommand cmd = conn.CreateCommand())
@@ -55,7 +55,7 @@ namespace Norronor.Core.Repository.DBRepository
 
         internal int Update(TableVersion version)
         {
-            using (SQLiteConnection conn = new SQLiteConnection(this.connectionString))
+            using (SQLiteConnection conn = new SQLiteConnection(connectionString))
             {
                 conn.Open();
                 using (SQLiteCommand cmd = conn.CreateCommand())
@@ -78,7 +78,7 @@ namespace Norronor.Core.Repository.DBRepository
         /// <returns></returns>
         internal int Insert(TableVersion tableVersion)
         {
-            using (SQLiteConnection conn = new SQLiteConnection(this.connectionString))
+            using (SQLiteConnection conn = new SQLiteConnection(connectionString))
             {
                 conn.Open();
                 using (SQLiteCommand cmd = conn.CreateCommand())

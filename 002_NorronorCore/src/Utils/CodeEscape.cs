@@ -4,9 +4,9 @@ using System.Text;
 using System.Drawing;
 using ThoughtWorks.QRCode.Codec;
 
-namespace GalnoLin.tools
+namespace Norronor.Core.Utils
 {
-    internal class QRCode
+    public class CodeEscape
     {
         public static Bitmap createQRCode(String nr) {
             Bitmap activeUrl;

@@ -4,7 +4,7 @@ using System.Text;
 using System.Security.Cryptography;
 using System.IO;
 
-namespace MivoFen
+namespace Norronor.Core.Utils
 {
     public class Encrypt
     {

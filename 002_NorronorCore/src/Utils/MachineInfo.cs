@@ -7,14 +7,14 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Linq;
 
-namespace GalnoLin.tools
+namespace Norronor.Core.Utils
 {
     /// <summary>
     /// Reads machine details through WMI and the network stack for identifying this computer. Most
     /// methods return the first or last matching instance, so results on multi-disk or
     /// multi-adapter machines depend on enumeration order.
     /// </summary>
-    class Hardware
+    public class MachineInfo
     {
         /// <summary>
         /// 获取本机计算机名
@@ -186,6 +186,36 @@ namespace GalnoLin.tools
         }
 
 
+        /// <summary>
+        /// 获取MAC
+        /// </summary>
+        /// <returns></returns>
+        public static string GetNetworkMacAddress()
+        {
+            String strMAC = String.Empty;
+            try
+            {
+                ManagementObjectSearcher query = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapter WHERE ((MACAddress Is Not NULL) AND (Manufacturer <> 'Microsoft'))");
+                ManagementObjectCollection queryCollection = query.Get();
+                foreach (ManagementObject mo in queryCollection)
+                {
+                    strMAC = mo["MACAddress"].ToString();
+                }
+            }
+            catch (Exception)
+            {
+                strMAC = String.Empty;
+            }
+            return strMAC;
+        }
+        /// <summary>
+        /// 获取md5唯一标识
+        /// </summary>
+        /// <returns></returns>
+        public static string CreateMD5UniqueID()
+        {
+            return CreateMD5UniqueID(GetNetworkMacAddress());
+        }
         public static string GetDiskDrivePNPDeviceID()
         {
             ManagementObjectSearcher mos = new ManagementObjectSearcher("Select * from Win32_DiskDrive");
@@ -255,7 +285,7 @@ namespace GalnoLin.tools
                 moc = null;
                 mClass = null;
                 // TotalPhysicalMemory is in bytes; for example 8589934592 bytes becomes "8GB".
-                strModel = Hardware.ToGB(Convert.ToDouble(strModel), 1024).ToString();
+                strModel = MachineInfo.ToGB(Convert.ToDouble(strModel), 1024).ToString();
             }
             catch
             {
