@@ -218,13 +218,13 @@ namespace Norronor.Core.Utils
         }
         public static string GetDiskDrivePNPDeviceID()
         {
-            ManagementObjectSearcher mos = new ManagementObjectSearcher("Select * from Win32_DiskDrive");
-            ManagementObjectCollection moc = mos.Get();
             string pnp = "";
             try
             {
-                // Only the first drive is used; a null PNPDeviceID is caught and gives an empty
-                // string.
+                ManagementObjectSearcher mos = new ManagementObjectSearcher("Select * from Win32_DiskDrive");
+                ManagementObjectCollection moc = mos.Get();
+                // Only the first drive is used; a failing query or a null PNPDeviceID gives an
+                // empty string.
                 foreach (ManagementObject mo in moc)
                 {
                     pnp = mo.Properties["PNPDeviceID"].Value.ToString();

@@ -124,9 +124,9 @@ namespace Norronor.Core.Repository.DBRepository
                 conn.Open();
                 using (SQLiteCommand cmd = conn.CreateCommand())
                 {
-                    // Both columns are declared REAL, so names are stored with REAL affinity; text
-                    // that does not look numeric stays text.
-                    cmd.CommandText = "create table " + TableName + "(id REAL, name REAL)";
+                    // Names are declared TEXT: the reader converts a value to the declared type, so
+                    // a REAL name would read back as 0.
+                    cmd.CommandText = "create table " + TableName + "(id REAL, name TEXT)";
                     cmd.ExecuteNonQuery();
                 }
             }

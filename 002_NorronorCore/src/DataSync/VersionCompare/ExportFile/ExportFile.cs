@@ -79,7 +79,8 @@ namespace Norronor.Core.DataSync.VersionCompare.ExportFile
                     return;
                 // Syncs the source table first so the export reads current data.
                 m_tablefile.Sync();
-                var _table = m_tableRepository.GetDataTable();
+                // Read as LocalDataService gives it: display column names and 时间 as DateTime.
+                var _table = new Service.LocalDataService().GetTable(m_info.Id, false).Content;
                 // The newest "时间" value becomes the end date so the saved filter extends to the
                 // latest data; an empty table makes Max throw.
                 var end = _table.AsEnumerable().Select(x => (DateTime)x["时间"]).Max();
