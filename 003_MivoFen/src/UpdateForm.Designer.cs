@@ -31,7 +31,7 @@ namespace MivoFen
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UpdateForm));
             this.backgroundWorker1 = new System.ComponentModel.BackgroundWorker();
-            this.updateProgressBar = new MivoFen.NorronorPrograssBar();
+            this.updateProgressBar = new GalnoLin.Controls.NorronorPrograssBar();
             this.closebutton = new System.Windows.Forms.Button();
             this.pictureBox1 = new System.Windows.Forms.PictureBox();
             this.panel1 = new System.Windows.Forms.Panel();
@@ -116,7 +116,7 @@ namespace MivoFen
         }
 
         #endregion
-        private NorronorPrograssBar updateProgressBar;
+        private GalnoLin.Controls.NorronorPrograssBar updateProgressBar;
         private System.Windows.Forms.Button closebutton;
         private System.Windows.Forms.PictureBox pictureBox1;
         private System.Windows.Forms.Panel panel1;

@@ -7,6 +7,7 @@ using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
+using GalnoLin.IO;
 namespace MivoFen
 {
     public partial class UpdateForm : Form
@@ -30,6 +31,8 @@ namespace MivoFen
 
         private void updateProgress(int total, int value)
         {
+            updateProgressBar.Maximum = total;
+            updateProgressBar.Value = value;
         }
         /// <summary>
         /// 检查是否有更新

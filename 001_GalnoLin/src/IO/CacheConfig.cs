@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Norronor.Core.Utils;
 
-namespace MivoFen
+namespace GalnoLin.IO
 {
     public class CacheConfig
     {
@@ -275,6 +275,19 @@ namespace MivoFen
                 }
                 return value;
             }
+        }
+
+        /// <summary>
+        /// FTP account for the update and data files.
+        /// </summary>
+        public string NorronorFtpUserName
+        {
+            get { return xmlDoc.SelectSingleNode("Application/Config/FtpUserName").InnerText; }
+        }
+
+        public string NorronorFtpUserPassword
+        {
+            get { return xmlDoc.SelectSingleNode("Application/Config/FtpUserPassword").InnerText; }
         }
 
         public static CacheConfig GetLocalConfig()

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-namespace MivoFen
+namespace GalnoLin.Controls
 {
     public class NorronorPrograssBar : ProgressBar
     {
@@ -91,11 +91,8 @@ namespace MivoFen
             //  这里的消息类型为WM_PAINT 
             if (m.Msg == 0x000F || m.Msg == 0x133)
             {
-                IntPtr hDC = GetWindowDC(m.HWnd);
-                if (hDC.ToInt32() == 0)
-                    return;
-
-                Graphics g = Graphics.FromHdc(hDC);
+                // CreateGraphics rather than user32's GetWindowDC, which only Windows has.
+                Graphics g = CreateGraphics();
 
                 SolidBrush b = new SolidBrush(textColor);
 
@@ -109,7 +106,7 @@ namespace MivoFen
 
                 m.Result = IntPtr.Zero;
 
-                ReleaseDC(m.HWnd, hDC); // 释放设备环境
+                g.Dispose(); // 释放设备环境
 
             }
         }
