@@ -13,6 +13,7 @@ namespace Tests
     /// The updater against the FTP server of the README (stubs/work/ftp on port 2121): the
     /// server's update list and files are written there, the install folder is a temporary one.
     /// </summary>
+    [Collection("Windows")]
     public class UpdaterTests
     {
         /// <summary>Points the updater at a test install folder and update address.</summary>

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using Norronor.Core;
 
 using GalnoLin.IO;
-using GalnoLin.Program;
+using static GalnoLin.Program;
 
 using log4net;
 

@@ -126,7 +126,7 @@ namespace GalnoLin
         {
             waitTimer.Stop();
             waitTime.Text = "";
-            Process.Start(RemoteServices.RetrievePasswordURL);
+            Browser.Open(RemoteServices.RetrievePasswordURL);
         }
         /// <summary>
         /// 账号注册
@@ -137,7 +137,7 @@ namespace GalnoLin
         {
             waitTimer.Stop();
             waitTime.Text = "";
-            Process.Start(RemoteServices.RegisterAccountURL);
+            Browser.Open(RemoteServices.RegisterAccountURL);
         }
         /// <summary>
         /// 保存账户密码
@@ -350,7 +350,7 @@ namespace GalnoLin
         private void GetUserSettings()
         {
             String strPath = Application.ExecutablePath;
-            strPath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), @"Data\MyExcelData.xml");
+            strPath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Data", "MyExcelData.xml");
             XDocument xDoc = new XDocument();
             if (!File.Exists(strPath))
             {
@@ -529,7 +529,7 @@ namespace GalnoLin
 
         private void bottomlinkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(bottomlinkLabel1.Text);
+            Browser.Open(bottomlinkLabel1.Text);
         }
     }
 }

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Data;
 using System.Windows.Forms;
 using GalnoLin.entity;
-using GalnoLin.Common.NorronorTreeView;
+using static GalnoLin.Common.NorronorTreeView;
 
 namespace GalnoLin.Data
 {

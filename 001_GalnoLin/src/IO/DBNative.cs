@@ -5,7 +5,6 @@ using System.Data.SQLite;
 using System.Windows.Forms;
 
 using GalnoLin.entity;
-using GalnoLin.Zip;
 using GalnoLin.UI.DataSearch;
 
 using log4net;

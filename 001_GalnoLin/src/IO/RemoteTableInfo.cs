@@ -9,7 +9,7 @@ namespace GalnoLin.IO
     /// </summary>
     public class RemoteTableInfo
     {
-        protected LocalTableInfo table_info=new LocalTableInfo ();
+        protected TableInfo table_info=new TableInfo ();
 
         public RemoteTableInfo()
         { 
@@ -77,7 +77,7 @@ namespace GalnoLin.IO
              return info;
         }
 
-        public LocalTableInfo TableInfo
+        public TableInfo TableInfo
         {
             get { return table_info; }
             set { table_info = value; }

@@ -6,7 +6,7 @@ using System.Text;
 namespace GalnoLin.IO
 {
     // 指示哪一张数据表可以在线更新
-    public class LocalTableInfo
+    public class TableInfo
     {
         protected long   id = 0l;
         protected int    column_id = 0;
@@ -25,7 +25,7 @@ namespace GalnoLin.IO
         protected int quality = 0;
         protected int updateFreq = 0;
 
-        public LocalTableInfo(){}
+        public TableInfo(){}
 
         public long ID
         {
@@ -173,12 +173,25 @@ namespace GalnoLin.IO
         }
 
         /// <summary>
+        /// DBNative's names: the header block and the update type (the update_type column).
+        /// </summary>
+        public int COLUMNID
+        {
+            get { return ColumnID; }
+        }
+
+        public int UPDATE_TYPE
+        {
+            get { return UpdateFreq; }
+        }
+
+        /// <summary>
         /// Returns null when no row has this id. The reader is left open.
         /// </summary>
-        public static LocalTableInfo GetFormID(long id, SQLiteConnection conn)
+        public static TableInfo GetFormID(long id, SQLiteConnection conn)
         {
             
-            LocalTableInfo o = null;
+            TableInfo o = null;
             string sql = "select id, ftp, column_id, source, info, unit, table_name, table_version, update_type from tableinfo where id=@id";
             SQLiteCommand cmd = new SQLiteCommand(sql, conn);
             // The id is bound as Int32 although the field is long, so ids beyond the Int32 range
@@ -190,7 +203,7 @@ namespace GalnoLin.IO
             SQLiteDataReader read =  cmd.ExecuteReader();
             if (read.Read())
             {
-                o = new LocalTableInfo();
+                o = new TableInfo();
                 o.id = long.Parse(read["id"].ToString());
                 // GetString and GetInt32 throw on NULL columns, so every selected column must be
                 // non-null in the row.
@@ -209,7 +222,7 @@ namespace GalnoLin.IO
             return o;
         }
 
-        public static bool AddItem(LocalTableInfo ti, SQLiteConnection conn)
+        public static bool AddItem(TableInfo ti, SQLiteConnection conn)
         {
             bool rs = false;
             StringBuilder sb = new StringBuilder("insert into tableinfo(id, ftp, column_id, source, info, unit, table_name, table_version, update_type) values (");
@@ -244,7 +257,7 @@ namespace GalnoLin.IO
             return rs;
         }
 
-        public static void UpdateItem(LocalTableInfo ti, SQLiteConnection conn)
+        public static void UpdateItem(TableInfo ti, SQLiteConnection conn)
         {
             // Writes every field except id; a missing id updates nothing and raises no error.
             StringBuilder sb = new StringBuilder("update tableinfo set table_version=@version, ftp=@ftp, column_id=@cid, source=@source, info=@info, unit=@unit, table_name=@tn, update_type=@utype");

@@ -1,0 +1,107 @@
+using System.Data.SQLite;
+using System.IO;
+using System.Windows.Forms;
+using GalnoLin.entity;
+
+namespace GalnoLin.IO
+{
+    /// <summary>
+    /// The client's local data: the tree files in data\ and the tables of table.db.
+    /// </summary>
+    public class ClientDB
+    {
+        static ClientDB instance;
+
+        public static ClientDB GetInstance()
+        {
+            if (instance == null)
+            {
+                instance = new ClientDB();
+            }
+            return instance;
+        }
+
+        SQLiteConnection Connection
+        {
+            get { return DBNative.GetInstance().CONNECTION; }
+        }
+
+        /// <summary>
+        /// Fetches the type tree file when the server has another version or the file is gone;
+        /// false when the server cannot be read.
+        /// </summary>
+        public bool UpdateTypeTree()
+        {
+            CacheConfig config = CacheConfig.GetLocalConfig();
+            RemoteTree.Address address = RemoteTree.GetAddress(RemoteServices.TypeTreeVersionURL);
+            if (address.version == string.Empty)
+            {
+                return false;
+            }
+            if (address.version != config.TYPE_TREE_VERSION || !File.Exists(Path.Combine(Application.StartupPath, "data", config.TYPE_TREE_NAME)))
+            {
+                RemoteTree tree = RemoteTree.GetTreeFromUrl(address.url_path);
+                if (tree == null)
+                {
+                    return false;
+                }
+                config.TYPE_TREE_NAME = Path.GetFileName(tree.FilePath);
+                config.TYPE_TREE_VERSION = address.version;
+            }
+            return true;
+        }
+
+        public TableIndustry GetIndustriesFromSQLite()
+        {
+            return new TableIndustry(Connection);
+        }
+
+        /// <summary>
+        /// A cursor over the lines of the tree file data\treeName; it starts before the first line.
+        /// Null when the file is missing.
+        /// </summary>
+        public TreePostion GetTree(string treeName)
+        {
+            string path = Path.Combine(Application.StartupPath, "data", treeName);
+            return File.Exists(path) ? new TreePostion(new StreamReader(path), null) : null;
+        }
+
+        public class TreePostion
+        {
+            readonly StreamReader reader;
+            TreePostion next;
+
+            public TreePostion(StreamReader reader, string value)
+            {
+                this.reader = reader;
+                Value = value;
+            }
+
+            public string Value { get; private set; }
+
+            /// <summary>
+            /// The next line's position, read on first use; null after the last line.
+            /// </summary>
+            public TreePostion Next
+            {
+                get
+                {
+                    if (next == null)
+                    {
+                        string line = reader.ReadLine();
+                        if (line != null)
+                        {
+                            next = new TreePostion(reader, line);
+                        }
+                    }
+                    return next;
+                }
+            }
+
+            public void Close()
+            {
+                reader.Close();
+            }
+        }
+    }
+}
