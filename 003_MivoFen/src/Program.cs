@@ -16,7 +16,8 @@ namespace MivoFen
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Directory.SetCurrentDirectory(Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName));
+            // The exe's folder: under Mono the process's main module is the runtime, not this exe.
+            Directory.SetCurrentDirectory(Application.StartupPath);
             //写上 RUNASADMIN ，以保证以后每次打开程序都弹出管理员权限提示
             Register.RegisterNorronorToCurrentUser(Process.GetCurrentProcess().MainModule.FileName, "RUNASADMIN");
             Application.Run(new UpdateForm());
