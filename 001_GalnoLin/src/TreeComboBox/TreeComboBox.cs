@@ -4,7 +4,7 @@ using System.Drawing;
 
 using GalnoLin;
 using GalnoLin.Common;
-using GalnoLin.Program;
+using static GalnoLin.Program;
 using GalnoLin.Properties;
 
 namespace TreeComboBox
