@@ -28,6 +28,8 @@ namespace Tests
 
         public CoreServerFixture()
         {
+            // A header version kept in user.config by an earlier run would skip the headers a fresh table.db needs.
+            Norronor.Core.Configration.TreeFileConfig.Default.HeaderVersion = "";
             new LocalDataFileService().MetaFileUpdated(count => Steps.Add(-count), Steps.Add, (e, msg) => Error = e);
             new LocalDataService().InitializeTree();
         }
