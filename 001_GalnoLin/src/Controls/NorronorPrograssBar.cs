@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -19,11 +18,6 @@ namespace GalnoLin.Controls
         /// 文本字体
         /// </summary>
         private Font textfont = new Font("SimSun", 9);
-        [DllImport("user32.dll ", EntryPoint = "GetWindowDC")]
-        static extern IntPtr GetWindowDC(IntPtr hWnd);
-
-        [DllImport("user32.dll ", EntryPoint = "ReleaseDC")]
-        static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
         /// <summary>
         /// 文本内容
         /// </summary>

@@ -28,14 +28,12 @@ namespace Norronor.Core.DataSync.VersionCompare.ExportFile
         static readonly string _directory = ExportConfig.Default["ExportPath"].ToString();
         ExportInfo m_info;
         TableFile m_tablefile;
-        TableRepository m_tableRepository;
         CategoryTreeNode node;
         public ExportFile(ExportInfo info)
         {
             m_info = info;
             // Constructing TableFile already calls the server for the table info.
             m_tablefile = new TableFile(info.Id);
-            m_tableRepository = new TableRepository(info.Id);
             
         }
         protected override string FilePath { get { return Path.Combine(_directory, m_info.FileName); } }
