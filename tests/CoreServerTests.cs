@@ -120,6 +120,19 @@ namespace Tests
         }
 
         [Fact]
+        public void AnExpressionOverTwoTablesReadsBackWithItsTimesAndValues()
+        {
+            var service = new DataExpressionService();
+            service.SetVariant("$a", "种植业-粮食-玉米-玉米产量");
+            service.SetVariant("$b", "种植业-粮食-小麦-小麦产量");
+            var result = service.DoExpression("$a/($a-$b)").ToDataTable();
+            Assert.Equal(new[] { "时间", "全国", "山东" }, result.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(new DateTime(2016, 1, 1), result.Rows[0]["时间"]);
+            Assert.Equal(2d, result.Rows[0]["全国"]);
+            Assert.Equal(26d, result.Rows[0]["山东"]);
+        }
+
+        [Fact]
         public void LoginAcceptsTheRightPasswordOnly()
         {
             var service = new LoginService();

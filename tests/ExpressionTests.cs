@@ -50,6 +50,13 @@ namespace Tests
         }
 
         [Fact]
+        public void BracketsGroupAsWritten()
+        {
+            Assert.Equal(new[] { 40d }, Column(Evaluate("($a+$b)*$c", Table(1), Table(3), Table(10))));
+            Assert.Equal(new[] { 6d }, Column(Evaluate("$a-($b-$c)*($b-$c)", Table(10), Table(3), Table(1))));
+        }
+
+        [Fact]
         public void FunctionsSumTablesAndAddADigit()
         {
             Assert.Equal(new[] { 4d, 6d }, Column(Evaluate("$F_SumTable($a,$b)", Table(1, 2), Table(3, 4))));

@@ -36,10 +36,9 @@ namespace Norronor.Core.Entity
             if (dt != null)
             {
                 content = new TableContent();
-                // Every column, the time column included, is registered as a field, so rows
-                // created here carry an extra NaN item named after column 0.
-                foreach (DataColumn col in dt.Columns)
-                    content.Fields.Add(new TableField(col.ColumnName, col.DataType));
+                // Column 0 is the row key, not a field.
+                for (var i = 1; i < dt.Columns.Count; i++)
+                    content.Fields.Add(new TableField(dt.Columns[i].ColumnName, dt.Columns[i].DataType));
 
                 TableRow row = null;
                 var rowlen = dt.Columns.Count;
@@ -426,8 +425,8 @@ namespace Norronor.Core.Entity
         #region 矩阵计算
 
         /// <summary>
-        /// Only times present in both tables are combined. The result's Fields list stays empty, so
-        /// its ToDataTable has only the time column.
+        /// Only times present in both tables are combined, and only the left fields whose names
+        /// the right table has too.
         /// </summary>
         public static TableContent Operator(TableContent left, TableContent right, TableRow.OperatorFunc func)
         {
@@ -441,6 +440,7 @@ namespace Norronor.Core.Entity
                             ).Where(c => c.D1.Key.Equals(c.D2.Key))
                             .Select(c => new KeyValuePair<DateTime, TableRow>(c.D1.Key, TableRow.Operator(c.D1.Value, c.D2.Value, func)));
                 result = new TableContent();
+                result.Fields.AddRange(left.Fields.Where(f => right.Fields.Any(r => r.FieldName == f.FieldName)));
                 foreach (var col in query)
                     result.row.Add(col.Key, col.Value);
             }
@@ -448,7 +448,7 @@ namespace Norronor.Core.Entity
         }
 
         /// <summary>
-        /// The result copies no Fields either.
+        /// The result keeps the target's Fields.
         /// </summary>
         public static TableContent Operator<T>(TableContent target, TableRow.OperatorValueFunc<T> func, T val)
         {
@@ -465,6 +465,7 @@ namespace Norronor.Core.Entity
                                 KeyValuePair<DateTime, TableRow>(d.time, d.row)
                             );
                 retTable = new TableContent();
+                retTable.Fields.AddRange(target.Fields);
                 foreach (var d in query)
                     retTable.row.Add(d.Key, d.Value);
 

@@ -191,7 +191,9 @@ namespace Norronor.Core.Expression
         public static IResult CreateByItem(string item, VariantManager vm)
         {
             IResult result = null;
-            if (string.Equals(item.Substring(0, 2), "$F"))
+            if (item[0] == '(')
+                result = ParseText(item.Substring(1, item.Length - 2), vm);
+            else if (string.Equals(item.Substring(0, 2), "$F"))
                 result = CreateFunctionItem(item, vm);
             else
                 result = CreateVariantItem(item, vm);
@@ -418,10 +420,17 @@ namespace Norronor.Core.Expression
         /// </summary>
         public class BlockState : ParseState
         {
-            protected int pos = 0;
+            //左括号已由根状态读入
+            protected int pos = 1;
 
             public override int TurnNext(char val)
             {
+                //上一个字符是块的右括号，为下一个块重新计数
+                if (pos == 0)
+                {
+                    pos = 1;
+                    return 0;
+                }
                 int next_state = 3;
                 switch (val)
                 {
@@ -434,9 +443,6 @@ namespace Norronor.Core.Expression
                     default:
                         break;
                 }
-                if (pos == 0)
-                    next_state = 0;
-
                 return next_state;
             }
         }

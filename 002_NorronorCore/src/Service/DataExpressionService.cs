@@ -40,6 +40,7 @@ namespace Norronor.Core.Service
            long id = getFunc(path);
            if (id < 0) return null;
            var dt = new LocalDataService().GetTable(id).Content;
+           dt.PrimaryKey = null;
            dt.Columns.Remove("id");
            return TableContent.Load(dt);
         }
