@@ -1,10 +1,8 @@
 using GalnoLin.Analysis.MyChart;
 using GalnoLin.Common;
-using GalnoLin.Converter;
 using GalnoLin.DataSearch;
 using GalnoLin.entity;
 using GalnoLin.IO;
-using GalnoLin.Log;
 using GalnoLin.UI.DataSearch;
 using Norronor.Core.Utils;
 using Ionic.Zip;
@@ -24,7 +22,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using ThoughtWorks.QRCode.Codec;
-using ThoughtWorks.QRCode.Codec.Data;
 
 namespace GalnoLin
 {
@@ -672,7 +669,7 @@ namespace GalnoLin
 		/// only have one parent, so it is attached here and removed again in
 		/// InitIndustryOnUnActivedForm.
 		/// </summary>
-		protected void InitIndustryOnActivedForm()
+		public void InitIndustryOnActivedForm()
 		{
 			this.industry = Program.GalnoLinlicationContext.GetInstance().TREEVIEW;
 			this.industry.Name = "treeIndustry";
@@ -684,7 +681,7 @@ namespace GalnoLin
 			this.norronorTreeView_mycollection.RightClick = new GalnoLin.Common.NorronorTreeView.OnSaveNode(this.OnDiscollectNode);
 		}
 
-		protected void InitIndustryOnUnActivedForm()
+		public void InitIndustryOnUnActivedForm()
 		{
 			this.tabPage1.Controls.Remove(this.industry);
 			this.industry.Parent = null;

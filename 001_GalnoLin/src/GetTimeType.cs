@@ -1,4 +1,3 @@
-using GalnoLin.Brisanix.Common;
 using GalnoLin.IO;
 using GalnoLin.Properties;
 using System.Windows.Forms;

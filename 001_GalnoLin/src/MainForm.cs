@@ -1,18 +1,23 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using GalnoLin.Analysis;
 using GalnoLin.entity;
 using GalnoLin.IO;
 
 namespace GalnoLin
 {
     /// <summary>
-    /// 主窗口：顶部显示用户信息，定时发送心跳；关闭即退出程序（退出时注销）。
+    /// 主窗口：顶部显示用户信息和各页面的按钮，下面显示当前页面；定时发送心跳；关闭即退出程序（退出时注销）。
     /// </summary>
     public class MainForm : Form
     {
         private Label userLabel = new Label { Dock = DockStyle.Top, Height = 32, TextAlign = ContentAlignment.MiddleRight, Padding = new Padding(0, 0, 12, 0) };
+        private ToolStrip pageBar = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
+        private Panel pagePanel = new Panel { Dock = DockStyle.Fill };
         private Timer heartBeatTimer = new Timer { Interval = 60000 };
+        private Form currentPage;
+        internal DataSearch_Form dataSearchPage = new DataSearch_Form();
 
         public MainForm()
         {
@@ -21,10 +26,56 @@ namespace GalnoLin
             StartPosition = FormStartPosition.CenterScreen;
             userLabel.Text = string.Format("{0}    有效期至：{1}（剩余{2}天）    客服：{3} {4}",
                 RemoteUser.name, RemoteUser.validDate, RemoteUser.excessDays, RemoteUser.salesManager, RemoteUser.salesManagerPhone);
+            Controls.Add(pagePanel);
+            Controls.Add(pageBar);
             Controls.Add(userLabel);
+            // The page's trees are there once it has loaded.
+            dataSearchPage.Load += (sender, e) => dataSearchPage.ITEMCHANGED = dataSearchPage.OnItemChanged;
+            dataSearchPage.onGenerateChart += (sender, e) => AnalysisChart.GetInstance().OnGenerateChart(e);
+            dataSearchPage.showMakeAnalysisForm += (enddraw, e) => { AnalysisChart.GetInstance().Show(); AnalysisChart.GetInstance().Activate(); };
+            AddPage("数据查询", dataSearchPage);
             heartBeatTimer.Tick += (sender, e) => SendHeartBeat();
-            Load += (sender, e) => { SendHeartBeat(); heartBeatTimer.Start(); };
+            Load += (sender, e) => { ShowPage(dataSearchPage); SendHeartBeat(); heartBeatTimer.Start(); };
             FormClosed += (sender, e) => Program.GalnoLinlicationContext.GetInstance().ExitThread();
+        }
+
+        /// <summary>
+        /// A button in the page bar that shows the page.
+        /// </summary>
+        internal void AddPage(string name, Form page)
+        {
+            page.TopLevel = false;
+            page.FormBorderStyle = FormBorderStyle.None;
+            page.Dock = DockStyle.Fill;
+            pageBar.Items.Add(name, null, (sender, e) => ShowPage(page));
+        }
+
+        /// <summary>
+        /// Shows the page in place of the current one. The industry tree is shared, so the data
+        /// search page gives it up when it is left and takes it back when it is shown again.
+        /// </summary>
+        internal void ShowPage(Form page)
+        {
+            if (page == currentPage)
+            {
+                return;
+            }
+            if (currentPage == dataSearchPage)
+            {
+                dataSearchPage.InitIndustryOnUnActivedForm();
+            }
+            if (currentPage != null)
+            {
+                currentPage.Hide();
+            }
+            if (page == dataSearchPage && page.Parent != null)
+            {
+                dataSearchPage.InitIndustryOnActivedForm();
+                Program.GalnoLinlicationContext.GetInstance().TREEVIEW.Show();
+            }
+            page.Parent = pagePanel;
+            page.Show();
+            currentPage = page;
         }
 
         private void SendHeartBeat()

@@ -608,9 +608,7 @@ namespace GalnoLin.Analysis
                 formula.Data = dt;
                 formula.DataUnit = unit;
                 formula.Source = source;
-                formula.Table = new DataFormula.TableItem();
-                formula.Table.id = table_id;
-                formula.Table.col_name = column_name;
+                formula.Table = new DataFormula.TableItem { id = table_id, col_name = column_name };
 
                 analysisTabCard1.InsertFormula(formula);
             }

@@ -1375,8 +1375,8 @@ namespace GalnoLin.Analysis
                 SetChartDefaultProperties();
                 Bitmap img = AddLogoToImage(tempPath);
                 img.Save(tempPath);
-                //构造Excel，使用 LateBinding 的方法建立新的 Excel application
-                Microsoft.Office.Interop.Excel.Application excel = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(System.Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                //构造Excel，建立新的 Excel application
+                Microsoft.Office.Interop.Excel.Application excel = new Microsoft.Office.Interop.Excel.Application();
                 if (excel == null)
                 {
                     return;
@@ -2577,6 +2577,8 @@ namespace GalnoLin.Analysis
             None,
             FalsityYear,
             FalsityMonth,
+            // 同比：各年数据共用一条不带年份的X轴，显示方式与FalsityYear相同
+            YearOnYearBasis = FalsityYear,
         }
 
         public void SettingChartAxisXInterval()

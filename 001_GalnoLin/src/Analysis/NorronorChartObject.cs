@@ -11,7 +11,6 @@ using System.Text.RegularExpressions;
 using GalnoLin.Analysis.Formula;
 using GalnoLin.entity;
 using System.Xml.XPath;
-using GalnoLin.Analysis.StatisticalType;
 
 namespace GalnoLin.Analysis
 {

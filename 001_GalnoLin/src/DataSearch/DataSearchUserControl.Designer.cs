@@ -426,7 +426,7 @@ namespace GalnoLin.DataSearch
             // 
             this.dateTimePicker1.CustomFormat = "yyyy-MM-dd";
             this.dateTimePicker1.Font = new System.Drawing.Font("宋体", 9F);
-            this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dateTimePicker1.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dateTimePicker1.Location = new System.Drawing.Point(28, 8);
             this.dateTimePicker1.Name = "dateTimePicker1";
             this.dateTimePicker1.Size = new System.Drawing.Size(80, 21);
@@ -448,7 +448,7 @@ namespace GalnoLin.DataSearch
             // 
             this.dateTimePicker2.CustomFormat = "yyyy-MM-dd";
             this.dateTimePicker2.Font = new System.Drawing.Font("宋体", 9F);
-            this.dateTimePicker2.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.dateTimePicker2.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
             this.dateTimePicker2.Location = new System.Drawing.Point(133, 8);
             this.dateTimePicker2.Name = "dateTimePicker2";
             this.dateTimePicker2.Size = new System.Drawing.Size(80, 21);
@@ -1893,12 +1893,12 @@ namespace GalnoLin.DataSearch
             ToolStripMenuItem toolstripmenuitem_parent = (sender as ToolStripMenuItem).OwnerItem as ToolStripMenuItem;
             groupStatistics = groupStatistics_option[toolstripmenuitem_parent.Text];
             DateTime dtime;
-            GalnoLin.DataSearch.GroupCalculationType gctype = GalnoLin.DataSearch.GroupCalculationType.None;
+            Norronor.Core.Query.Group.GroupType gctype = Norronor.Core.Query.Group.GroupType.None;
             just = false;
             switch (sender.ToString())
             {
                 case "周":
-                    gctype = GalnoLin.DataSearch.GroupCalculationType.Week;
+                    gctype = Norronor.Core.Query.Group.GroupType.Week;
                     timeUpdate = TimeUpdate.Day;
                     if (dateTimePicker1.Value.Date.DayOfWeek != 0)
                     {
@@ -1910,17 +1910,17 @@ namespace GalnoLin.DataSearch
                     }
                     break;
                 case "月":
-                    gctype = GalnoLin.DataSearch.GroupCalculationType.Month;
+                    gctype = Norronor.Core.Query.Group.GroupType.Month;
                     timeUpdate = TimeUpdate.Month;
                     dtime = new DateTime(dateTimePicker1.Value.Year, dateTimePicker1.Value.Month, 1);
                     break;
                 case "季度":
-                    gctype = GalnoLin.DataSearch.GroupCalculationType.Quarter;
+                    gctype = Norronor.Core.Query.Group.GroupType.Quarter;
                     timeUpdate = TimeUpdate.Month;
                     dtime = new DateTime(dateTimePicker1.Value.Year, System.Convert.ToInt32(((dateTimePicker1.Value.Month - 1) / 3)) * 3 + 1, 1);
                     break;
                 case "年":
-                    gctype = GalnoLin.DataSearch.GroupCalculationType.Year;
+                    gctype = Norronor.Core.Query.Group.GroupType.Year;
                     timeUpdate = TimeUpdate.Year;
                     dtime = new DateTime(dateTimePicker1.Value.Year, 1, 1);
                     break;
@@ -2333,7 +2333,7 @@ namespace GalnoLin.DataSearch
         protected System.Windows.Forms.TreeNode selectedNode = null;
         protected bool bSelectedNodePermissionJust = false;
         protected string account = GalnoLin.entity.RemoteUser.account;
-        private GalnoLin.DataSearch.TimeUpdate timeUpdate = GalnoLin.DataSearch.TimeUpdate.None;
+        private GalnoLin.TimeUpdate timeUpdate = GalnoLin.TimeUpdate.None;
         protected bool bFormatFlag = true;
         protected bool hasGroupStatisticsData = false;
         protected bool hasYearOnYearData = false;

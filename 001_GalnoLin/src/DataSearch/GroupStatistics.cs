@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using Norronor.Core.Query.Group;
 
 namespace GalnoLin.DataSearch
 {
@@ -22,7 +23,7 @@ namespace GalnoLin.DataSearch
         /// </summary>
         /// <param name="dt"></param>
         /// <returns></returns>
-        public DataTable GroupStatisticsOfDate(DataTable dt, GroupCalculationType calculationType)
+        public DataTable GroupStatisticsOfDate(DataTable dt, GroupType calculationType)
         {
             // Work on a copy so sorting does not reorder the caller's table. Column 0 must hold
             // dates as yyyyMMdd text. Because that text has a fixed width, a descending text sort
@@ -47,16 +48,16 @@ namespace GalnoLin.DataSearch
                 table_single.PrimaryKey = new DataColumn[] { table_single.Columns[0] };
                 switch (calculationType)
                 {
-                    case GroupCalculationType.Week:
+                    case GroupType.Week:
                         GroupCalculationOfWeek(table_single, i);
                         break;
-                    case GroupCalculationType.Month:
+                    case GroupType.Month:
                         GroupCalculationOfMonth(table_single, i);
                         break;
-                    case GroupCalculationType.Quarter:
+                    case GroupType.Quarter:
                         GroupCalculationOfQuarter(table_single, i);
                         break;
-                    case GroupCalculationType.Year:
+                    case GroupType.Year:
                         GroupCalculationOfYear(table_single, i);
                         break;
                     // Any other type leaves table_single without rows, so only its columns are

@@ -4,18 +4,11 @@ using System.Linq;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
-using GalnoLin.Layers;
 using GalnoLin.Analysis;
-using GalnoLin.Tools;
 using GalnoLin.entity;
 using GalnoLin.IO;
 using System.Collections;
-using GalnoLin.PanelExtend;
-using GalnoLin.Report;
 using GalnoLin.DataSearch;
-using GalnoLin.datamanagement.JALTELIO;
-using GalnoLin.date_manage;
-using GalnoLin.Search;
 using System.Xml.Linq;
 
 namespace GalnoLin.DataSearch

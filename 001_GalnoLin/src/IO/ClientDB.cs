@@ -1,5 +1,7 @@
+using System.Data;
 using System.Data.SQLite;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using GalnoLin.entity;
 
@@ -49,6 +51,40 @@ namespace GalnoLin.IO
                 config.TYPE_TREE_VERSION = address.version;
             }
             return true;
+        }
+
+        /// <summary>
+        /// The table's rows between the time keys begin and end (yyyy, yyyyMM or yyyyMMdd; 0 = no
+        /// limit), column 0 the time. The local copy is fetched again when the server has another
+        /// version; null when there is none.
+        /// </summary>
+        public DataTable RequestTable(long id, int begin, int end)
+        {
+            string name = "TableName_ID_" + id;
+            RemoteTable.Address address = RemoteTable.GetFromID(id);
+            LocalTableVersion local = LocalTableVersion.GetTableVersion(id, Connection);
+            if (address.version != string.Empty && (local == null || local.Version != address.version || !LocalTable.IsExistTable(name, Connection)))
+            {
+                DataTable remote = RemoteTable.GetTable(address.url_path);
+                if (remote != null)
+                {
+                    int timeType = RemoteTableInfo.GetFromID(id).TableInfo.TimeType;
+                    LocalTable.DropTable(name, Connection);
+                    LocalTable.CreateTable(name, remote.Columns.Cast<DataColumn>().Skip(1).Select(c => c.ColumnName).ToArray(), Connection);
+                    LocalTable.InsertData(name, remote, timeType, Connection);
+                    LocalTableVersion.AddItem(new LocalTableVersion() { ID = id, Version = address.version }, Connection);
+                }
+            }
+            return LocalTable.IsExistTable(name, Connection) ? LocalTable.GetTable(name, begin, end, Connection) : null;
+        }
+
+        /// <summary>
+        /// The table's column names, the time column first; null when the server has none.
+        /// </summary>
+        public string[] RequestColumnByTableID(long id)
+        {
+            string line = new HttpData().ReadUrl(string.Format(RemoteServices.getDataColumnHeaderUrl, id));
+            return string.IsNullOrEmpty(line) ? null : line.Split(',').Select(x => x.Trim('[', ']')).ToArray();
         }
 
         public TableIndustry GetIndustriesFromSQLite()

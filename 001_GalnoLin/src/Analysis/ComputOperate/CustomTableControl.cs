@@ -5,7 +5,6 @@ using GalnoLin.Ayalyse;
 using System.Threading;
 using GalnoLin.Analysis.Formula;
 using GalnoLin.IO;
-using GalnoLin.Analysis.Formula.Helper;
 
 namespace GalnoLin.Analysis.ComputOperate
 {

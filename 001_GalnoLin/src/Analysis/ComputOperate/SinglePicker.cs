@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GalnoLin.IO;
-using GalnoLin.Data.Element;
 using GalnoLin.Analysis.Formula;
 using System.Xml;
 

@@ -5,7 +5,6 @@ using System.Data;
 
 using System.Xml;
 using GalnoLin.Analysis.MyChart;
-using GalnoLin.Analysis.Algorithm;
 
 namespace GalnoLin.Analysis.Formula
 {

@@ -63,6 +63,14 @@ namespace GalnoLin.Analysis.Formula
         }
 
         /// <summary>
+        /// 列表的时间类型取各公式中最细的一种（日 > 月 > 年），与图表的TimeType只能变细一致；没有公式时为None
+        /// </summary>
+        public override TimeUpdate GetTimeType()
+        {
+            return items.Select(m => m.GetTimeType()).DefaultIfEmpty(TimeUpdate.None).Max();
+        }
+
+        /// <summary>
         /// 从一个Xml节点获取公式
         /// </summary>
         /// <param name="typeName"></param>

@@ -6,7 +6,6 @@ using System.Text;
 using GalnoLin.Analysis.Interfaces;
 using GalnoLin.Analysis.Formula;
 using GalnoLin.Data;
-using GalnoLin.Data.Element;
 using GalnoLin.IO;
 using System.Windows.Forms;
 
