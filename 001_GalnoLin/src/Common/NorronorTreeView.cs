@@ -185,9 +185,25 @@ namespace GalnoLin.Common
             base.OnDrawNode(e);
             TreeItemTag tag = e.Node.Tag as TreeItemTag;
             e.DrawDefault = true;
+            if (DrawMode == TreeViewDrawMode.OwnerDrawAll && (e.State & TreeNodeStates.Selected) != 0 && !e.Bounds.IsEmpty)
+            {
+                // The default drawing leaves the selected node's text without its highlight here.
+                e.DrawDefault = false;
+                e.Graphics.FillRectangle(SystemBrushes.Highlight, e.Node.Bounds);
+                TextRenderer.DrawText(e.Graphics, e.Node.Text, Font, e.Node.Bounds.Location, SystemColors.HighlightText);
+            }
+            if (DrawMode == TreeViewDrawMode.OwnerDrawAll && e.Node.Nodes.Count > 0 && !e.Bounds.IsEmpty)
+            {
+                // The expand mark, which the default drawing leaves out here.
+                Rectangle box = new Rectangle(e.Node.Bounds.X - 13, e.Node.Bounds.Y + e.Node.Bounds.Height / 2 - 4, 8, 8);
+                e.Graphics.DrawRectangle(Pens.Gray, box);
+                e.Graphics.DrawLine(Pens.Black, box.X + 2, box.Y + 4, box.X + 6, box.Y + 4);
+                if (!e.Node.IsExpanded)
+                    e.Graphics.DrawLine(Pens.Black, box.X + 4, box.Y + 2, box.X + 4, box.Y + 6);
+            }
             if (tag != null && tag.updateRate > 0 && !e.Bounds.IsEmpty)
             {
-                Point at = new Point(e.Bounds.Right + 2, e.Bounds.Y);
+                Point at = new Point(e.Node.Bounds.Right + 2, e.Node.Bounds.Y);
                 TextRenderer.DrawText(e.Graphics, "(" + tag.updateRate + ")", Font, at, Color.Red);
             }
         }

@@ -24,10 +24,6 @@ namespace GalnoLin.Controls
         {
             container.Add(this);
         }
-        [DllImport("user32.dll ", CharSet = CharSet.Ansi)]
-        private static extern IntPtr GetWindowDC(IntPtr hWnd);
-        [DllImport("user32.dll ", CharSet = CharSet.Ansi)]
-        private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
@@ -35,11 +31,8 @@ namespace GalnoLin.Controls
             // base.WndProc so that the native painting cannot cover it.
             if (m.Msg == 0x000F || m.Msg == 0x0133)
             {
-                // The window DC also covers the non-client area, so drawing at 0,0 reaches the
-                // outer frame.
-                IntPtr NewControl = GetWindowDC(m.HWnd);
-                if (NewControl.ToInt32() == 0) return;
-                Graphics g = Graphics.FromHdc(NewControl);
+                // Drawn on the control itself: user32's window DC is not there under Mono.
+                Graphics g = Graphics.FromHwnd(m.HWnd);
                 if (this.hollimage != null)
                 {
                     g.DrawImage(this.hollimage,  new Rectangle(0,0,this.Width,this.Height));
@@ -55,8 +48,7 @@ namespace GalnoLin.Controls
                 ControlPaint.DrawBorder(g,
                     new Rectangle(0, 0, this.Width, this.Height),
                     bordercolor, ButtonBorderStyle.Solid);
-                // Every DC taken with GetWindowDC has to be handed back with ReleaseDC.
-                ReleaseDC(m.HWnd, NewControl);
+                g.Dispose();
             }
         }
         public Color BorderColor
