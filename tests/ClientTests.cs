@@ -36,6 +36,7 @@ namespace Tests
         public readonly string Privilege;
         public readonly string[] TreeAfterLogin;
         public readonly int LogLinesBeforeClose;
+        public readonly DataSearchRun DataSearch;
         readonly List<string> answered = new List<string>();
 
         public ClientSession()
@@ -58,7 +59,7 @@ namespace Tests
             // Message boxes are answered as a user would.
             var answer = new System.Threading.Timer(_ =>
             {
-                foreach (var box in Application.OpenForms.Cast<Form>().Where(x => !(x is LoginForm || x is MainForm || x is DataCheckForm)).ToList())
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(x => x.GetType().DeclaringType == typeof(MessageBox)).ToList())
                     box.BeginInvoke(new Action(box.Close));
             }, null, 500, 300);
 
@@ -87,6 +88,7 @@ namespace Tests
             Account = RemoteUser.account;
             Privilege = RemoteUser.privilege;
             WaitFor(() => CoreServerFixture.LogLines("/heartbeat/notify.do") > heartBeats ? "sent" : null);
+            DataSearch = new DataSearchRun(main);
 
             LogLinesBeforeClose = CoreServerFixture.LogLines("/login/exit.do");
             main.Invoke(new Action(main.Close));

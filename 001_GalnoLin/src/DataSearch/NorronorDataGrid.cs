@@ -127,7 +127,11 @@ namespace GalnoLin.DataSearch
                 return;
             }
             this.AutoGenerateColumns = true;
-            this.DataSource = table;
+            // Bound newest first, so a row of the grid is the same row of DataSource, as the
+            // callers that read DataSource by a selected row's index expect.
+            DataView newestFirst = new DataView(table);
+            newestFirst.Sort = "[" + table.Columns[0].ColumnName + "] DESC";
+            this.DataSource = newestFirst.ToTable();
 
             for (int i = 0; i < this.Columns.Count; i++)
             {
