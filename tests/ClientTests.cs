@@ -42,6 +42,11 @@ namespace Tests
         public ClientSession()
         {
             File.Delete("userInfo.dat");
+            // Exports into this folder are listed for the update check.
+            if (Directory.Exists(TableTabRun.ExportFolder)) Directory.Delete(TableTabRun.ExportFolder, true);
+            Directory.CreateDirectory(TableTabRun.ExportFolder);
+            new System.Xml.Linq.XElement("Configure", new System.Xml.Linq.XAttribute("DefaultPath", TableTabRun.ExportFolder), new System.Xml.Linq.XAttribute("ConfirmUpdate", "Yes"))
+                .Save(Path.Combine(Application.StartupPath, "Data", "MyExcelData.xml"));
             var opened = Path.Combine(Path.GetTempPath(), "client_opened.txt");
             File.Delete(opened);
             Environment.SetEnvironmentVariable("OPENED_URLS", opened);

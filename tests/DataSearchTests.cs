@@ -30,6 +30,7 @@ namespace Tests
         public readonly string RefusedTab;
         public readonly string[] RefusedColumns;
         public readonly int RefusedRows;
+        public readonly bool RefusedExportAsked;
         public readonly string[] FavouritesAfterAdd, FavouritesTreeAfterAdd, FavouritesAfterRemove;
         public readonly int StarAfterAdd, StarAfterRemove;
         public readonly string[] SearchFound;
@@ -41,6 +42,7 @@ namespace Tests
         public readonly double[] ChartFirstSeries;
         public readonly string[] TabsAfterCloseOne, TabsAfterCloseOthers;
         public readonly int TabsAfterCloseAll;
+        public readonly TableTabRun TableTab;
 
         public DataSearchRun(MainForm main)
         {
@@ -62,6 +64,7 @@ namespace Tests
             RefusedTab = refused.Text;
             RefusedColumns = ClientSession.WaitFor(() => Ui(() => { var grid = Grid(refused); return grid.Columns.Count > 0 ? grid.Columns.Cast<DataGridViewColumn>().Select(x => x.HeaderText).ToArray() : null; }));
             RefusedRows = Ui(() => Grid(refused).Rows.Count);
+            RefusedExportAsked = Ui(() => { Call(refused.Tag, "exportDataButton_Click"); return Application.OpenForms.Cast<Form>().Any(x => x.GetType().DeclaringType == typeof(CommonDialog)); });
 
             // Right-click on 粮食 adds its tables; right-click in 我的收藏 removes them.
             Click(industry, Ui(() => industry.Nodes[0].Nodes[0]), MouseButtons.Right);
@@ -108,6 +111,8 @@ namespace Tests
             ChartFirstSeries = Ui(() => chart.Series[0].Points.Select(x => x.YValues[0]).ToArray());
             Ui(() => AnalysisChart.GetInstance().Close());
 
+            TableTab = new TableTabRun(this, Ui(() => industry.SearchNodes(x => Meta(x) == 102)[0]));
+
             Ui(() => tabs.ClosePageByTag(tabs.TabPages[tabs.TabPages.Count - 1].Tag));
             TabsAfterCloseOne = Tabs();
             Ui(() =>
@@ -121,22 +126,36 @@ namespace Tests
             TabsAfterCloseAll = Ui(() => tabs.TabPages.Count);
         }
 
-        T Ui<T>(Func<T> func)
+        internal T Ui<T>(Func<T> func)
         {
             return (T)main.Invoke(func);
         }
 
-        void Ui(Action action)
+        internal void Ui(Action action)
         {
             main.Invoke(action);
         }
 
-        static T Field<T>(object target, string name)
+        internal void Later(Action action)
+        {
+            main.BeginInvoke(action);
+        }
+
+        internal TabPage Open(TreeNode node)
+        {
+            Ui(() => page.ChangeTabcontrol("产业链"));
+            Click(Ui(() => (NorronorTreeView)node.TreeView), node, MouseButtons.Left);
+            var tab = Ui(() => tabs.SelectedTab);
+            WaitForRows(tab);
+            return tab;
+        }
+
+        internal static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
         }
 
-        static void Call(object target, string name)
+        internal static void Call(object target, string name)
         {
             target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { null, EventArgs.Empty });
         }
@@ -147,7 +166,7 @@ namespace Tests
             return tag == null ? -1 : tag.meta_id;
         }
 
-        static NorronorDataGrid Grid(TabPage tab)
+        internal static NorronorDataGrid Grid(TabPage tab)
         {
             return Field<NorronorDataGrid>(tab.Tag, "norronorDataGrid1");
         }
@@ -207,6 +226,7 @@ namespace Tests
             Assert.Equal("草鱼-草鱼批发价格", run.RefusedTab);
             Assert.Equal(new[] { "时间", "北京", "广州" }, run.RefusedColumns);
             Assert.Equal(0, run.RefusedRows);
+            Assert.False(run.RefusedExportAsked);
         }
 
         [Fact]
@@ -244,7 +264,7 @@ namespace Tests
         [Fact]
         public void TabsCloseOneByOneAllButOneAndAll()
         {
-            Assert.Equal(new[] { "种植业-玉米产量", "草鱼-草鱼批发价格" }, run.TabsAfterCloseOne);
+            Assert.Equal(new[] { "种植业-玉米产量", "草鱼-草鱼批发价格", "鸡蛋-鸡蛋日度价格" }, run.TabsAfterCloseOne);
             Assert.Equal(new[] { "草鱼-草鱼批发价格" }, run.TabsAfterCloseOthers);
             Assert.Equal(0, run.TabsAfterCloseAll);
         }

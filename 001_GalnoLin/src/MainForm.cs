@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using GalnoLin.Analysis;
+using GalnoLin.DataSearch;
 using GalnoLin.entity;
 using GalnoLin.IO;
 
@@ -36,6 +37,8 @@ namespace GalnoLin
             AddPage("数据查询", dataSearchPage);
             heartBeatTimer.Tick += (sender, e) => SendHeartBeat();
             Load += (sender, e) => { ShowPage(dataSearchPage); SendHeartBeat(); heartBeatTimer.Start(); };
+            // The saved exports are refreshed once the industry tree knows the user's tables.
+            Shown += (sender, e) => new UpdateExcelData().UpdateExcel();
             FormClosed += (sender, e) => Program.GalnoLinlicationContext.GetInstance().ExitThread();
         }
 

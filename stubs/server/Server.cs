@@ -166,7 +166,11 @@ static class Server
                 return Search(Decode(Get(p, "indName")), Get(p, "updateFreq"), Decode(Get(p, "keyword")), int.Parse(Get(p, "PageNo")), int.Parse(Get(p, "pageSize")));
             case "/cfgErrorDataController/updateErrotData.do":
                 type = "text/xml";
-                return new XElement("result", new XElement("state", "true"), new XElement("message", "已记录")).ToString();
+                // A correction of a known table is kept in corrections.txt.
+                var known = Table(Get(p, "metaId"), "id") != null;
+                if (known)
+                    File.AppendAllText(Path.Combine(work, "corrections.txt"), string.Join("\t", new[] { "metaId", "columnName", "timeInt", "oldData", "newData", "clname" }.Select(x => Decode(Get(p, x)))) + Environment.NewLine);
+                return new XElement("result", new XElement("state", known ? "true" : "false"), new XElement("message", known ? "已记录" : "没有这张表")).ToString();
             case "/cylTree/opCylTree.do":
                 return JsonConvert.SerializeObject(TreeOperations().Where(x => x.id > int.Parse(Get(p, "opid"))));
         }

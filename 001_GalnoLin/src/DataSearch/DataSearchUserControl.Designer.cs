@@ -887,14 +887,14 @@ namespace GalnoLin.DataSearch
                                 exceltable.Rows[i][0] = norronorDataGrid1.Rows[i].Cells[0].FormattedValue.ToString();
                             }
                             List<string> excelinfo = new List<string> { "表名：" + tableNameLabel.Text + GroupStatisticsDataName, label7.Text + dataSourcetextBox7.Text, label5.Text + timetypetextBox5.Text, label4.Text + updateTimetextBox4.Text, label8.Text + explaintextBox1.Text };
-                            bool issucees = DataSearch_Form.SaveDataTableToExcel(exceltable, dlg.FileName, dlg.FileName.Substring(dlg.FileName.LastIndexOf("\\") + 1), excelinfo);
+                            bool issucees = DataSearch_Form.SaveDataTableToExcel(exceltable, dlg.FileName, System.IO.Path.GetFileName(dlg.FileName), excelinfo);
                             if (issucees)
                             {
                                 MessageBox.Show("数据导出成功", "成功");
                                 if (dlg.FileName.Contains(GalnoLin.entity.UserSettings.execl_defaulepath) && GalnoLin.entity.UserSettings.excel_confirmupdate == "Yes" && !hasGroupStatisticsData && !hasYearOnYearData)
                                 {
                                     exceltable.Namespace = selectedNode.FullPath.Replace("\\", "-");
-                                    SaveExcelDataToXml(exceltable, dlg.FileName.Substring(dlg.FileName.LastIndexOf("\\") + 1));
+                                    SaveExcelDataToXml(exceltable, System.IO.Path.GetFileName(dlg.FileName));
                                 }
                                 SendExcelDataToService(rti.TableInfo.ID.ToString());
                             }
@@ -908,7 +908,7 @@ namespace GalnoLin.DataSearch
         private void SaveExcelDataToXml(System.Data.DataTable exceltable, string filename)
         {
             string path = System.Windows.Forms.Application.ExecutablePath;
-            path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), @"Data\MyExcelData.xml");
+            path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(path), "Data", "MyExcelData.xml");
             System.Xml.Linq.XDocument doc = new System.Xml.Linq.XDocument();
             try
             {

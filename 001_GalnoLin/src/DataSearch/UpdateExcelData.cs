@@ -27,7 +27,7 @@ namespace GalnoLin.DataSearch
         {
             //记载配置文件
             string path = Application.ExecutablePath;
-            path = Path.Combine(Path.GetDirectoryName(path), "Data\\MyExcelData.xml");
+            path = Path.Combine(Path.GetDirectoryName(path), "Data", "MyExcelData.xml");
             XDocument doc = XDocument.Load(path);
             XElement root = doc.Element("Configure");
 

@@ -120,7 +120,7 @@ namespace GalnoLin.DataSearch
         {
 
             string path = Application.ExecutablePath;//获得当前执行的exe文件的路径和名称。   
-            path = Path.Combine(Path.GetDirectoryName(path), "Data\\MyExcelData.xml");
+            path = Path.Combine(Path.GetDirectoryName(path), "Data", "MyExcelData.xml");
 
             try
             {
