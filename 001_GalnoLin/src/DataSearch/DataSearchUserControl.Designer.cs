@@ -1843,7 +1843,11 @@ namespace GalnoLin.DataSearch
             GroupStatisticsDataName = string.Empty;
             InitializationToolStripMentItem(contextMenuStrip_NorronorDataGrid);
             InitializationToolStripMentItem(contextMenuStrip_statisticaldata);
-            contextMenuStrip_statisticaldata.Items.Clear();
+            // Disposed, not only removed: Mono's finalizer of a left-over ToolStripTextBox ends the program.
+            while (contextMenuStrip_statisticaldata.Items.Count > 0)
+            {
+                contextMenuStrip_statisticaldata.Items[0].Dispose();
+            }
             hasYearOnYearData = false;
         }
 
@@ -2093,7 +2097,7 @@ namespace GalnoLin.DataSearch
                     {
                         toolstriptextboxmenuitem.Text = "0101";
                     }
-                    toolTip1.Hide(toolstriptextboxmenuitem.TextBox);
+                    toolTip1.Hide(this);
                 };
 
                 toolstriptextboxmenuitem.KeyPress += delegate(object sender3, KeyPressEventArgs e3)
@@ -2123,13 +2127,14 @@ namespace GalnoLin.DataSearch
             if (!JustDate(toolchxtbox.Text, true, 4))
             {
                 toolchxtbox.ForeColor = Color.Red;
-                toolTip1.Show("例：1月1日请输入0101", toolchxtbox.TextBox, new Point(toolchxtbox.TextBox.Location.X, toolchxtbox.TextBox.Location.Y + toolchxtbox.TextBox.Height));
+                // Shown on this control: Mono's ToolTip throws for a window inside a drop-down menu.
+                toolTip1.Show("例：1月1日请输入0101", this, PointToClient(toolchxtbox.TextBox.PointToScreen(new Point(0, toolchxtbox.TextBox.Height))));
             }
             else
             {
                 toolchxtbox.ForeColor = Color.FromArgb(102, 102, 102);
                 (toolchxtbox.OwnerItem).Tag = toolchxtbox.Text;
-                toolTip1.Hide(toolchxtbox.TextBox);
+                toolTip1.Hide(this);
             }
         }
 
