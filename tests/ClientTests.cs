@@ -43,6 +43,7 @@ namespace Tests
         {
             File.Delete("userInfo.dat");
             // Exports into this folder are listed for the update check.
+            new System.Xml.Linq.XElement("ChartData").Save(Path.Combine(Application.StartupPath, "Data", "MyChartData.xml"));
             if (Directory.Exists(TableTabRun.ExportFolder)) Directory.Delete(TableTabRun.ExportFolder, true);
             Directory.CreateDirectory(TableTabRun.ExportFolder);
             new System.Xml.Linq.XElement("Configure", new System.Xml.Linq.XAttribute("DefaultPath", TableTabRun.ExportFolder), new System.Xml.Linq.XAttribute("ConfirmUpdate", "Yes"))
@@ -50,6 +51,7 @@ namespace Tests
             var opened = Path.Combine(Path.GetTempPath(), "client_opened.txt");
             File.Delete(opened);
             Environment.SetEnvironmentVariable("OPENED_URLS", opened);
+            Environment.SetEnvironmentVariable("EXCEL_STANDIN_LOG", ChartRun.ExcelLog);
             Environment.SetEnvironmentVariable("PATH", Path.Combine(CoreServerFixture.Work, "..", "opener") + ":" + Environment.GetEnvironmentVariable("PATH"));
 
             var ui = new Thread(() => Application.Run(Program.GalnoLinlicationContext.GetInstance()));
@@ -65,7 +67,12 @@ namespace Tests
             var answer = new System.Threading.Timer(_ =>
             {
                 foreach (var box in Application.OpenForms.Cast<Form>().Where(x => x.GetType().DeclaringType == typeof(MessageBox)).ToList())
-                    box.BeginInvoke(new Action(box.Close));
+                    box.BeginInvoke(new Action(() =>
+                    {
+                        // OK or Yes where the box offers it.
+                        var yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.OK || b.DialogResult == DialogResult.Yes);
+                        if (yes != null) yes.PerformClick(); else box.Close();
+                    }));
             }, null, 500, 300);
 
             Set(login, "userName", "");

@@ -43,6 +43,7 @@ namespace Tests
         public readonly string[] TabsAfterCloseOne, TabsAfterCloseOthers;
         public readonly int TabsAfterCloseAll;
         public readonly TableTabRun TableTab;
+        public readonly ChartRun Chart;
 
         public DataSearchRun(MainForm main)
         {
@@ -109,7 +110,8 @@ namespace Tests
             var chart = Ui(() => Field<Chart>(AnalysisChart.GetInstance().ChartForm, "chart1"));
             ChartSeries = Ui(() => chart.Series.Select(x => x.Name).ToArray());
             ChartFirstSeries = Ui(() => chart.Series[0].Points.Select(x => x.YValues[0]).ToArray());
-            Ui(() => AnalysisChart.GetInstance().Close());
+            var soybean = Open(Ui(() => industry.SearchNodes(x => Meta(x) == 106)[0]));
+            Chart = new ChartRun(this, first, soybean);
 
             TableTab = new TableTabRun(this, Ui(() => industry.SearchNodes(x => Meta(x) == 102)[0]));
 
@@ -264,7 +266,7 @@ namespace Tests
         [Fact]
         public void TabsCloseOneByOneAllButOneAndAll()
         {
-            Assert.Equal(new[] { "种植业-玉米产量", "草鱼-草鱼批发价格", "鸡蛋-鸡蛋日度价格" }, run.TabsAfterCloseOne);
+            Assert.Equal(new[] { "种植业-玉米产量", "草鱼-草鱼批发价格", "鸡蛋-鸡蛋日度价格", "大豆-大豆供需平衡表" }, run.TabsAfterCloseOne);
             Assert.Equal(new[] { "草鱼-草鱼批发价格" }, run.TabsAfterCloseOthers);
             Assert.Equal(0, run.TabsAfterCloseAll);
         }

@@ -100,7 +100,7 @@ namespace GalnoLin.Analysis
 		protected void InsertMyChartData(BaseFormula obj)
 		{
 			string path = Application.ExecutablePath;
-			path = Path.Combine(Path.GetDirectoryName(path), @"Data\MyChartData.xml");
+			path = Path.Combine(Path.GetDirectoryName(path), "Data", "MyChartData.xml");
 			// When the library file does not exist nothing is written and no error is shown.
 			if (File.Exists(path))
 			{
@@ -646,7 +646,7 @@ namespace GalnoLin.Analysis
         protected void New_InsertMyChartData(ListFormula obj)
         {
             string path = Application.ExecutablePath;
-            path = Path.Combine(Path.GetDirectoryName(path), @"Data\MyChartData.xml");
+            path = Path.Combine(Path.GetDirectoryName(path), "Data", "MyChartData.xml");
             // When the library file does not exist the save does nothing, yet the caller still
             // reports success.
             if (File.Exists(path))
@@ -685,7 +685,7 @@ namespace GalnoLin.Analysis
         {
             bool tag = false;
             string path = Application.ExecutablePath;
-            path = Path.Combine(Path.GetDirectoryName(path), @"Data\MyChartData.xml");
+            path = Path.Combine(Path.GetDirectoryName(path), "Data", "MyChartData.xml");
             XmlDocument xmldoc = new XmlDocument(); // 创建XML文档
             // Load throws when the library file is missing; this method does not catch it.
             xmldoc.Load(path);

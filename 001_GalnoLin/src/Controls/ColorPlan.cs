@@ -56,7 +56,7 @@ namespace GalnoLin.Controls
         {
             List<int> intColor = new List<int>();
              string exepath = Application.ExecutablePath;
-            exepath = Path.Combine(Path.GetDirectoryName(exepath), "Data\\MyColorData.xml");
+            exepath = Path.Combine(Path.GetDirectoryName(exepath), "Data", "MyColorData.xml");
             if (File.Exists(exepath))
             {
                 XmlDocument xmlDoc = new XmlDocument();
@@ -75,7 +75,7 @@ namespace GalnoLin.Controls
         private void SaveColor(int[] color_array)
         {
             string exepath = Application.ExecutablePath;
-            exepath = Path.Combine(Path.GetDirectoryName(exepath), "Data\\MyColorData.xml");
+            exepath = Path.Combine(Path.GetDirectoryName(exepath), "Data", "MyColorData.xml");
 
             XmlDocument xmlDoc = new XmlDocument();
             try

@@ -167,13 +167,13 @@ namespace GalnoLin.IO
                 comm.Parameters.Add(p);
                 comm.CommandText = sql;
 
-                // The reader is never closed here; SQLite may keep the statement open until it is
-                // collected.
-                SQLiteDataReader reader = comm.ExecuteReader();
-
-                if (reader.Read() && int.Parse(reader[0].ToString()) != 0)
+                // Closed at once: an open statement keeps the table from being dropped.
+                using (SQLiteDataReader reader = comm.ExecuteReader())
                 {
-                    ret = true;
+                    if (reader.Read() && int.Parse(reader[0].ToString()) != 0)
+                    {
+                        ret = true;
+                    }
                 }
             }
 

@@ -57,13 +57,15 @@ namespace GalnoLin.IO
             p.Value = id;
             SQLiteCommand cmd = new SQLiteCommand(sb.ToString(), conn);
             cmd.Parameters.Add(p);
-            SQLiteDataReader read = cmd.ExecuteReader();
-            if (read.Read())
+            using (SQLiteDataReader read = cmd.ExecuteReader())
             {
-                tv = new LocalTableVersion();
-                tv.id = id;
-                // A NULL version becomes an empty string through ToString.
-                tv.version = read["version"].ToString();
+                if (read.Read())
+                {
+                    tv = new LocalTableVersion();
+                    tv.id = id;
+                    // A NULL version becomes an empty string through ToString.
+                    tv.version = read["version"].ToString();
+                }
             }
 
             return tv;
