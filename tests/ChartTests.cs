@@ -28,6 +28,11 @@ namespace Tests
         public readonly bool DataExportRefused;
         public readonly int SeriesBeforeClose, SeriesAfterClose, SeriesAfterClear;
         public readonly double[] PieSlices;
+        public readonly SeriesChartType TypeAfterChange;
+        public readonly bool HiddenSeriesEnabled;
+        public readonly Docking LegendDocking;
+        public readonly string Picture;
+        public readonly byte[] PictureHeader;
 
         public ChartRun(DataSearchRun run, TabPage table, TabPage soybean)
         {
@@ -40,6 +45,27 @@ namespace Tests
             // Max of the first series' tab.
             run.Ui(() => Descendants((Control)tabs.TabPages[0].Tag).OfType<CheckBox>().First(x => x.Text == "Max").Checked = true);
             MaxLine = run.Ui(() => chart.Series.First(x => x.Name.EndsWith("-最大值")).Points.Select(p => p.YValues[0]).Distinct().ToArray());
+
+            var first = run.Ui(() => (Control)tabs.TabPages[0].Tag);
+            run.Ui(() => Descendants(first).OfType<RadioButton>().First(x => x.Name == "radioButton2").Checked = true);
+            TypeAfterChange = run.Ui(() => chart.Series[0].ChartType);
+            run.Ui(() => Descendants(first).OfType<CheckBox>().First(x => x.Text == "隐藏").Checked = true);
+            HiddenSeriesEnabled = run.Ui(() => chart.Series[0].Enabled);
+            run.Ui(() => Descendants(first).OfType<CheckBox>().First(x => x.Text == "隐藏").Checked = false);
+            run.Ui(() => DataSearchRun.Field<ComboBox>(form, "comboBox1").SelectedIndex = 4);
+            LegendDocking = run.Ui(() => chart.Legends[0].Docking);
+
+            Picture = Path.Combine(Path.GetTempPath(), "client_chart.png");
+            File.Delete(Picture);
+            run.Later(() => form.SaveChartToPicture(null, EventArgs.Empty));
+            var dialog = ClientSession.WaitFor(() => run.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().DeclaringType == typeof(CommonDialog))));
+            run.Ui(() =>
+            {
+                var controls = Descendants(dialog).ToList();
+                controls.OfType<ComboBox>().First(x => x.GetType() == typeof(ComboBox) && x.DropDownStyle == ComboBoxStyle.DropDown).Text = Picture;
+                controls.OfType<Button>().First(x => x.Text.Contains("Save") || x.Text.Contains("保存")).PerformClick();
+            });
+            PictureHeader = ClientSession.WaitFor(() => File.Exists(Picture) && new FileInfo(Picture).Length > 0 ? File.ReadAllBytes(Picture).Take(4).ToArray() : null);
 
             run.Ui(() =>
             {
@@ -122,6 +148,20 @@ namespace Tests
         public void TheMaxLineHoldsTheSeriesLargestValue()
         {
             Assert.Equal(new[] { 30743d }, run.MaxLine);
+        }
+
+        [Fact]
+        public void ASeriesTabChangesItsTypeAndVisibility()
+        {
+            Assert.NotEqual(SeriesChartType.Line, run.TypeAfterChange);
+            Assert.False(run.HiddenSeriesEnabled);
+        }
+
+        [Fact]
+        public void TheLegendMovesToTheBottomAndThePictureIsSaved()
+        {
+            Assert.Equal(Docking.Bottom, run.LegendDocking);
+            Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, run.PictureHeader);
         }
 
         [Fact]

@@ -484,6 +484,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal static string FormatNumber(double v, string fmt)
         {
             if (v == 0) v = 0;
+            // A date pattern reads the value as a date, as the control keeps dates as OADates.
+            if (!string.IsNullOrEmpty(fmt) && fmt.IndexOfAny(new[] { 'y', 'M', 'd' }) >= 0) return FormatDate(v, fmt);
             try { return v.ToString(string.IsNullOrEmpty(fmt) ? "G15" : fmt, CultureInfo.CurrentCulture); }
             catch (FormatException) { return v.ToString("G15", CultureInfo.CurrentCulture); }
         }
