@@ -2299,6 +2299,9 @@ namespace GalnoLin.Analysis
             t.AutoSize = false;
             toolStripDropDown.Padding = Padding.Empty;
             toolStripDropDown.Items.Add(t);
+            // For Mono: its ToolStripControlHost neither moves the hidden panel from its designer location nor shows it
+            panel_ChartAxisAttribute.Location = Point.Empty;
+            panel_ChartAxisAttribute.Visible = true;
             toolStripDropDown.Closed += (object sender, ToolStripDropDownClosedEventArgs e1) =>
             {
                 label_ChartAxisAttribute.BackColor = Color.FromArgb(241, 241, 241);
