@@ -33,6 +33,8 @@ namespace Tests
         public readonly Docking LegendDocking;
         public readonly string Picture;
         public readonly byte[] PictureHeader;
+        public readonly string MaxAfterBadNumber;
+        public readonly double AxisMaximum;
 
         public ChartRun(DataSearchRun run, TabPage table, TabPage soybean)
         {
@@ -74,6 +76,10 @@ namespace Tests
                 form.GetType().GetMethod("button3_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
             });
             PointsAfterRange = run.Ui(() => chart.Series[0].Points.Count);
+
+            var axis = DataSearchRun.Field<NorronorChartAxisAttribute>(form, "norronorChartAxisAttribute1");
+            MaxAfterBadNumber = run.Ui(() => { axis.AxisLeftMax = "abc"; return axis.AxisLeftMax; });
+            AxisMaximum = run.Ui(() => { axis.AxisLeftMax = "50000"; return chart.ChartAreas[0].AxisY.Maximum; });
 
             InfosAfterSave = Save(run, window);
             InfosAfterSecondSave = Save(run, window);
@@ -162,6 +168,13 @@ namespace Tests
         {
             Assert.Equal(Docking.Bottom, run.LegendDocking);
             Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, run.PictureHeader);
+        }
+
+        [Fact]
+        public void TheAxisMaximumRefusesABadNumberAndTakesAGoodOne()
+        {
+            Assert.NotEqual("abc", run.MaxAfterBadNumber);
+            Assert.Equal(50000d, run.AxisMaximum);
         }
 
         [Fact]
