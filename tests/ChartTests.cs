@@ -45,29 +45,22 @@ namespace Tests
             Func<string[]> names = () => run.Ui(() => chart.Series.Select(x => x.Name).ToArray());
 
             // Max of the first series' tab.
-            run.Ui(() => Descendants((Control)tabs.TabPages[0].Tag).OfType<CheckBox>().First(x => x.Text == "Max").Checked = true);
+            run.Ui(() => DataSearchRun.Descendants((Control)tabs.TabPages[0].Tag).OfType<CheckBox>().First(x => x.Text == "Max").Checked = true);
             MaxLine = run.Ui(() => chart.Series.First(x => x.Name.EndsWith("-最大值")).Points.Select(p => p.YValues[0]).Distinct().ToArray());
 
             var first = run.Ui(() => (Control)tabs.TabPages[0].Tag);
-            run.Ui(() => Descendants(first).OfType<RadioButton>().First(x => x.Name == "radioButton2").Checked = true);
+            run.Ui(() => DataSearchRun.Descendants(first).OfType<RadioButton>().First(x => x.Name == "radioButton2").Checked = true);
             TypeAfterChange = run.Ui(() => chart.Series[0].ChartType);
-            run.Ui(() => Descendants(first).OfType<CheckBox>().First(x => x.Text == "隐藏").Checked = true);
+            run.Ui(() => DataSearchRun.Descendants(first).OfType<CheckBox>().First(x => x.Text == "隐藏").Checked = true);
             HiddenSeriesEnabled = run.Ui(() => chart.Series[0].Enabled);
-            run.Ui(() => Descendants(first).OfType<CheckBox>().First(x => x.Text == "隐藏").Checked = false);
+            run.Ui(() => DataSearchRun.Descendants(first).OfType<CheckBox>().First(x => x.Text == "隐藏").Checked = false);
             run.Ui(() => DataSearchRun.Field<ComboBox>(form, "comboBox1").SelectedIndex = 4);
             LegendDocking = run.Ui(() => chart.Legends[0].Docking);
 
             Picture = Path.Combine(Path.GetTempPath(), "client_chart.png");
             File.Delete(Picture);
-            run.Later(() => form.SaveChartToPicture(null, EventArgs.Empty));
-            var dialog = ClientSession.WaitFor(() => run.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().DeclaringType == typeof(CommonDialog))));
-            run.Ui(() =>
-            {
-                var controls = Descendants(dialog).ToList();
-                controls.OfType<ComboBox>().First(x => x.GetType() == typeof(ComboBox) && x.DropDownStyle == ComboBoxStyle.DropDown).Text = Picture;
-                controls.OfType<Button>().First(x => x.Text.Contains("Save") || x.Text.Contains("保存")).PerformClick();
-            });
-            PictureHeader = ClientSession.WaitFor(() => File.Exists(Picture) && new FileInfo(Picture).Length > 0 ? File.ReadAllBytes(Picture).Take(4).ToArray() : null);
+            TableTabRun.Save(run, () => form.SaveChartToPicture(null, EventArgs.Empty), Picture);
+            PictureHeader = File.ReadAllBytes(Picture).Take(4).ToArray();
 
             run.Ui(() =>
             {
@@ -129,15 +122,6 @@ namespace Tests
             }));
         }
 
-        static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (var grandChild in Descendants(child))
-                    yield return grandChild;
-            }
-        }
     }
 
     [Collection("Windows")]

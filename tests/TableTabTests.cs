@@ -123,27 +123,17 @@ namespace Tests
         /// <summary>
         /// Runs what opens a save dialog, then types the path into it and presses Save.
         /// </summary>
-        static void Save(DataSearchRun run, Action open, string path)
+        internal static void Save(DataSearchRun run, Action open, string path)
         {
             run.Later(open);
             var dialog = ClientSession.WaitFor(() => run.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().DeclaringType == typeof(CommonDialog))));
             run.Ui(() =>
             {
-                var controls = Descendants(dialog).ToList();
-                controls.OfType<ComboBox>().First(x => x.Text.Contains("玉米现货价格")).Text = path;
+                var controls = DataSearchRun.Descendants(dialog).ToList();
+                controls.OfType<ComboBox>().First(x => x.GetType() == typeof(ComboBox) && x.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                 controls.OfType<Button>().First(x => x.Text.Contains("Save") || x.Text.Contains("保存")).PerformClick();
             });
-            ClientSession.WaitFor(() => File.Exists(path) ? path : null);
-        }
-
-        static IEnumerable<Control> Descendants(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (var grandChild in Descendants(child))
-                    yield return grandChild;
-            }
+            ClientSession.WaitFor(() => File.Exists(path) && new FileInfo(path).Length > 0 ? path : null);
         }
 
         static string[][] Cells(string path)
