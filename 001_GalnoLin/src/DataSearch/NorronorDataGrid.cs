@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace GalnoLin.DataSearch
 {
     /// <summary>
-    /// 数据查询用的表格：第 0 列为时间列（冻结、加粗），其余为数值列，空值和 NaN 显示为 "-"。
+    /// 数据查询用的表格：第 0 列为时间列（冻结、加粗，时间为文字），其余为数值列，空值和 NaN 显示为 "-"。
     /// 列头点击不自动排序，排序由使用者调用 Sort；SetData 之后按时间列降序。
     /// 没有数据行时在表格中间显示 ErrorText，TipText 作为表格的提示框文字（例如选中区域的统计）。
     /// </summary>
@@ -42,7 +42,6 @@ namespace GalnoLin.DataSearch
             this.RowHeadersVisible = false;
             this.ShowCellToolTips = false;
             this.BackgroundColor = Color.White;
-            this.DefaultCellStyle.NullValue = EmptyCellText;
 
             toolTip = new ToolTip();
             toolTip.AutoPopDelay = 30000;
@@ -139,10 +138,6 @@ namespace GalnoLin.DataSearch
                 if (i == 0)
                 {
                     SetTimeColumnStyle(column);
-                    if (column.ValueType == typeof(DateTime))
-                    {
-                        column.DefaultCellStyle.Format = GetDateTimeFormat(table, column.DataPropertyName);
-                    }
                 }
                 else
                 {
@@ -223,7 +218,6 @@ namespace GalnoLin.DataSearch
             }
             column.DefaultCellStyle.Font = timeFont;
             column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            column.DefaultCellStyle.NullValue = EmptyCellText;
             column.DefaultCellStyle.Padding = new Padding(5, 2, 5, 2);
             column.Width = Math.Max(MinColumnWidth, TextRenderer.MeasureText("0000年00月00日", timeFont).Width + 16);
         }
@@ -237,41 +231,6 @@ namespace GalnoLin.DataSearch
             Font headerFont = this.ColumnHeadersDefaultCellStyle.Font ?? this.Font;
             int width = TextRenderer.MeasureText(column.HeaderText, headerFont).Width + 30;
             column.Width = Math.Min(MaxColumnWidth, Math.Max(MinColumnWidth, width));
-        }
-
-        /// <summary>
-        /// DateTime 类型的时间列按数据的粒度显示：都是 1 月 1 日时只显示年，都是 1 日时显示年月
-        /// </summary>
-        private static string GetDateTimeFormat(DataTable table, string columnName)
-        {
-            bool yearOnly = true;
-            bool monthOnly = true;
-            foreach (DataRow row in table.Rows)
-            {
-                if (row[columnName] is DateTime)
-                {
-                    DateTime time = (DateTime)row[columnName];
-                    if (time.Day != 1)
-                    {
-                        yearOnly = false;
-                        monthOnly = false;
-                        break;
-                    }
-                    if (time.Month != 1)
-                    {
-                        yearOnly = false;
-                    }
-                }
-            }
-            if (table.Rows.Count > 0 && yearOnly)
-            {
-                return "yyyy年";
-            }
-            if (table.Rows.Count > 0 && monthOnly)
-            {
-                return "yyyy年MM月";
-            }
-            return "yyyy年MM月dd日";
         }
 
         /// <summary>
