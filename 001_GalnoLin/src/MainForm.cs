@@ -19,6 +19,7 @@ namespace GalnoLin
         private Timer heartBeatTimer = new Timer { Interval = 60000 };
         private Form currentPage;
         internal DataSearch_Form dataSearchPage = new DataSearch_Form();
+        internal AnalysisDefaultPage analysisPage = new AnalysisDefaultPage();
 
         public MainForm()
         {
@@ -35,6 +36,11 @@ namespace GalnoLin
             dataSearchPage.onGenerateChart += (sender, e) => AnalysisChart.GetInstance().OnGenerateChart(e);
             dataSearchPage.showMakeAnalysisForm += (enddraw, e) => { AnalysisChart.GetInstance().Show(); AnalysisChart.GetInstance().Activate(); };
             AddPage("数据查询", dataSearchPage);
+            analysisPage.onEditChartEvent += AnalysisChart.GetInstance().OnIntoChartEdit;
+            AnalysisChart.GetInstance().ReLoadMyChartData += (chartName, e) => analysisPage.ReloadNorronorMyChartData((string)chartName);
+            analysisPage.LoadNorronorFx();
+            analysisPage.LoadNorronorMyChartData();
+            AddPage("数据分析", analysisPage);
             heartBeatTimer.Tick += (sender, e) => SendHeartBeat();
             Load += (sender, e) => { ShowPage(dataSearchPage); SendHeartBeat(); heartBeatTimer.Start(); };
             // The saved exports are refreshed once the industry tree knows the user's tables.

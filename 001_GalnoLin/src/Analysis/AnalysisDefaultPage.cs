@@ -29,7 +29,7 @@ namespace GalnoLin.Analysis
         protected AnalysisMyCharView inmychartdataView = new AnalysisMyCharView();
 
         //所有框图的Xml路径
-        private string xmlpath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), @"Data\NorronorFxData.xml");
+        private string xmlpath = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Data", "NorronorFxData.xml");
         protected List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
         private List<Thread> threadList = new List<Thread>();
 
@@ -105,7 +105,7 @@ namespace GalnoLin.Analysis
         {
             string filename = Application.ExecutablePath;
             filename = Path.GetDirectoryName(filename);
-            filename = Path.Combine(filename, @"Data\UI\html_menu\datafxcl.html");
+            filename = Path.Combine(filename, "Data", "UI", "html_menu", "datafxcl.html");
 
             filename = filename.Replace('\\', '/');
             filename = "file:///" + filename.Replace(':', '|');
@@ -735,7 +735,7 @@ namespace GalnoLin.Analysis
             inmychartdataView.ItemHeight = 300;
 
             string xmlpath = Application.ExecutablePath;
-            xmlpath = Path.Combine(Path.GetDirectoryName(xmlpath), @"Data\MyChartData.xml");
+            xmlpath = Path.Combine(Path.GetDirectoryName(xmlpath), "Data", "MyChartData.xml");
             XmlDocument document = new XmlDocument();
             document.Load(xmlpath);
             XmlElement root = document.DocumentElement;
@@ -833,7 +833,7 @@ namespace GalnoLin.Analysis
             else
             {
                 string xmlpath = Application.ExecutablePath;
-                xmlpath = Path.Combine(Path.GetDirectoryName(xmlpath), @"Data\MyChartData.xml");
+                xmlpath = Path.Combine(Path.GetDirectoryName(xmlpath), "Data", "MyChartData.xml");
                 XmlDocument document = new XmlDocument();
                 document.Load(xmlpath);
                 XmlElement root = document.DocumentElement;

@@ -366,7 +366,7 @@ namespace GalnoLin.Analysis
         protected XmlElement SelectAnnotationFromXml(string titlename)
         {
             string curPath = Application.StartupPath;
-            curPath = Path.Combine(curPath, "Data\\MyChartData.xml");
+            curPath = Path.Combine(curPath, "Data", "MyChartData.xml");
             XmlDocument xmlDoc = new XmlDocument();
             // With a null resolver, loading the file never fetches external DTDs or entities.
             xmlDoc.XmlResolver = null;
@@ -399,13 +399,13 @@ namespace GalnoLin.Analysis
             { return; }
             // Control keeps its handlers in a private EventHandlerList. Each list entry is keyed
             // by a static non-public field named "Event" plus the event name, for example
-            // EventMouseDoubleClick. An event name without such a field makes fieldinfo null.
+            // EventMouseDoubleClick (Mono names it the event name plus "Event").
             BindingFlags styleFlags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;           //初始化字段信息的枚举 反射的枚举类型
             BindingFlags eventFlag = BindingFlags.Static | BindingFlags.NonPublic;
             Type type = typeof(Control);
             PropertyInfo propertyInfo = type.GetProperty("Events", styleFlags);                 //调用Controls的Events属性
             EventHandlerList eventHandlerList = (EventHandlerList)propertyInfo.GetValue(pControl, null);   //使用此特定绑定约束，搜索的成员列表为 Control下的  Events属性
-            FieldInfo fieldinfo = typeof(Control).GetField("Event" + pEventName, eventFlag);   //调用Controls下的对应私有字段
+            FieldInfo fieldinfo = typeof(Control).GetField("Event" + pEventName, eventFlag) ?? typeof(Control).GetField(pEventName + "Event", eventFlag);   //调用Controls下的对应私有字段
             object eventKey = fieldinfo.GetValue(pControl);                         //获取该控件的事件值
             Delegate eventHandler = eventHandlerList[eventKey];                     //获取对应控件的委托实例           
             if (eventHandler == null)       //没有找到返回
@@ -471,7 +471,7 @@ namespace GalnoLin.Analysis
         {
             string curPath = Application.ExecutablePath;
             curPath = Path.GetDirectoryName(curPath);
-            curPath = Path.Combine(curPath, "Data\\MyChartData.xml");
+            curPath = Path.Combine(curPath, "Data", "MyChartData.xml");
             if (File.Exists(curPath))
             {
                 XmlDocument doc = new XmlDocument();

@@ -68,8 +68,8 @@ namespace GalnoLin.Analysis.Formula
         {
             DataTable result = null;
             ClientDB clientDB = ClientDB.GetInstance();
-            DataTable dtLeft = clientDB.RequestTable(id_left, beginTime, endTime);
-            DataTable dtRight = clientDB.RequestTable(id_right, beginTime, endTime);
+            DataTable dtLeft = clientDB.RequestTable(id_left, Formula.ToTimeKey(id_left, beginTime), Formula.ToTimeKey(id_left, endTime));
+            DataTable dtRight = clientDB.RequestTable(id_right, Formula.ToTimeKey(id_right, beginTime), Formula.ToTimeKey(id_right, endTime));
             dtLeft = NorronorTableData.ReSetDatatable(dtLeft, columnName_Left);
             dtRight = NorronorTableData.ReSetDatatable(dtRight, columnName_Right);
             // Both tables must come back non-null. If either is missing, the result is null and

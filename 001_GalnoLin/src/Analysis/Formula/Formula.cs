@@ -45,6 +45,19 @@ namespace GalnoLin.Analysis.Formula
             return dt;
         }
         /// <summary>
+        /// 把 yyyyMMdd 时间戳换成表的时间键（年表 yyyy，月表 yyyyMM，日表不变；0 仍为不限）
+        /// </summary>
+        public static int ToTimeKey(long id, int stamp)
+        {
+            switch (GetTableTimeUpdate(id))
+            {
+                case TimeUpdate.Year: return stamp / 10000;
+                case TimeUpdate.Month: return stamp / 100;
+                default: return stamp;
+            }
+        }
+
+        /// <summary>
         /// 获取表的时间格式
         /// </summary>
         /// <param name="id"></param>

@@ -65,7 +65,7 @@ namespace GalnoLin.Analysis.Formula
             DataTable result = null;
             {
                 ClientDB clientDB = ClientDB.GetInstance();
-                result = clientDB.RequestTable(id, beginTime, endTime);
+                result = clientDB.RequestTable(id, Formula.ToTimeKey(id, beginTime), Formula.ToTimeKey(id, endTime));
                 // The thread-side update time is set from this table before the result is
                 // reshaped, so callers see the timing of the table just requested.
                 GetTimeType.GetInstance().Timeupdate_ForThread = Formula.GetTableTimeUpdate(id);
