@@ -37,6 +37,7 @@ namespace Tests
         public readonly string[] TreeAfterLogin;
         public readonly int LogLinesBeforeClose;
         public readonly DataSearchRun DataSearch;
+        public readonly WebPageRun WebPages;
         readonly List<string> answered = new List<string>();
 
         public ClientSession()
@@ -101,6 +102,7 @@ namespace Tests
             Privilege = RemoteUser.privilege;
             WaitFor(() => CoreServerFixture.LogLines("/heartbeat/notify.do") > heartBeats ? "sent" : null);
             DataSearch = new DataSearchRun(main);
+            WebPages = new WebPageRun(main, DataSearch);
 
             LogLinesBeforeClose = CoreServerFixture.LogLines("/login/exit.do");
             main.Invoke(new Action(main.Close));

@@ -1,7 +1,9 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using GalnoLin.Analysis;
+using GalnoLin.Common;
 using GalnoLin.DataSearch;
 using GalnoLin.entity;
 using GalnoLin.IO;
@@ -35,6 +37,23 @@ namespace GalnoLin
             dataSearchPage.onGenerateChart += (sender, e) => AnalysisChart.GetInstance().OnGenerateChart(e);
             dataSearchPage.showMakeAnalysisForm += (enddraw, e) => { AnalysisChart.GetInstance().Show(); AnalysisChart.GetInstance().Activate(); };
             AddPage("数据查询", dataSearchPage);
+            AddWebPage("公告", RemoteServices.notifyURL);
+            AddWebPage("要闻", RemoteServices.xwzxURL);
+            AddWebPage("行情播报", RemoteServices.hqbjURL);
+            AddWebPage("商机讨论", RemoteServices.yjbgURL);
+            AddWebPage("播种面积", RemoteServices.xysjURL);
+            AddWebPage("价值曲卡", RemoteServices.jzqbURL);
+            AddWebPage("换算工具", RemoteServices.toolURL);
+            AddWebPage("宜商水", RemoteServices.homeURL);
+            if (RemoteUser.globalAgriculture == "1")
+            {
+                AddWebPage("全球农业", RemoteServices.qqnyUrl);
+            }
+            if (RemoteUser.annual == "1")
+            {
+                AddWebPage("国内年鉴", RemoteServices.qgnjUrl);
+            }
+            AddWebPage("意见反馈", RemoteServices.FeedBackAddress);
             heartBeatTimer.Tick += (sender, e) => SendHeartBeat();
             Load += (sender, e) => { ShowPage(dataSearchPage); SendHeartBeat(); heartBeatTimer.Start(); };
             // The saved exports are refreshed once the industry tree knows the user's tables.
@@ -51,6 +70,34 @@ namespace GalnoLin
             page.FormBorderStyle = FormBorderStyle.None;
             page.Dock = DockStyle.Fill;
             pageBar.Items.Add(name, null, (sender, e) => ShowPage(page));
+        }
+
+        /// <summary>
+        /// A web page for the user's account. The page opens a table of the data search page by
+        /// its path in the industry tree, or by its id.
+        /// </summary>
+        private void AddWebPage(string name, string url)
+        {
+            WebForm page = new WebForm(url.Replace("<account>", RemoteUser.account));
+            page.getWebToDatasearch += OpenTable;
+            page.getWebToTarget += (id, msg) =>
+            {
+                TreeNode node = Program.GalnoLinlicationContext.GetInstance().TREEVIEW.SearchNodes(x => x.Tag is NorronorTreeView.TreeItemTag && ((NorronorTreeView.TreeItemTag)x.Tag).meta_id == id).FirstOrDefault();
+                if (node == null)
+                {
+                    MessageBox.Show("对不起！您没有权限查看该表。\n如需帮助，请联系右上角的客服人员。");
+                    return;
+                }
+                OpenTable(node.FullPath);
+            };
+            AddPage(name, page);
+        }
+
+        private void OpenTable(string path)
+        {
+            ShowPage(dataSearchPage);
+            dataSearchPage.ChangeTabcontrol("产业链");
+            dataSearchPage.SwitchTable(Program.GalnoLinlicationContext.GetInstance().TREEVIEW, path);
         }
 
         /// <summary>
