@@ -38,7 +38,7 @@ namespace Tests
         public readonly int LogLinesBeforeClose;
         public readonly DataSearchRun DataSearch;
         public readonly WebPageRun WebPages;
-        readonly List<string> answered = new List<string>();
+        internal static readonly List<string> Answered = new List<string>();
 
         public ClientSession()
         {
@@ -70,8 +70,9 @@ namespace Tests
                 foreach (var box in Application.OpenForms.Cast<Form>().Where(x => x.GetType().DeclaringType == typeof(MessageBox)).ToList())
                     box.BeginInvoke(new Action(() =>
                     {
+                        lock (Answered) Answered.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                         // OK or Yes where the box offers it.
-                        var yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == DialogResult.OK || b.DialogResult == DialogResult.Yes);
+                        var yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "OK" || b.Text == "Yes");
                         if (yes != null) yes.PerformClick(); else box.Close();
                     }));
             }, null, 500, 300);

@@ -44,6 +44,7 @@ namespace Tests
         public readonly int TabsAfterCloseAll;
         public readonly TableTabRun TableTab;
         public readonly ChartRun Chart;
+        public readonly AnalysisRun Analysis;
 
         public DataSearchRun(MainForm main)
         {
@@ -112,6 +113,7 @@ namespace Tests
             ChartFirstSeries = Ui(() => chart.Series[0].Points.Select(x => x.YValues[0]).ToArray());
             var soybean = Open(Ui(() => industry.SearchNodes(x => Meta(x) == 106)[0]));
             Chart = new ChartRun(this, first, soybean);
+            Analysis = new AnalysisRun(this, main);
 
             TableTab = new TableTabRun(this, Ui(() => industry.SearchNodes(x => Meta(x) == 102)[0]));
 

@@ -78,7 +78,7 @@ namespace Tests
             var answer = new System.Threading.Timer(_ =>
             {
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                    if (form != updater)
+                    if (form.GetType().DeclaringType == typeof(MessageBox))
                     {
                         answered = true;
                         form.Invoke(new Action(form.Close));

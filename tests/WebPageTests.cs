@@ -52,7 +52,7 @@ namespace Tests
         public void TheMainWindowHasTheWebPagesOfTheUsersFlags()
         {
             // demo has globalAgriculture but not annual.
-            Assert.Equal(new[] { "数据查询", "公告", "要闻", "行情播报", "商机讨论", "播种面积", "价值曲卡", "换算工具", "宜商水", "全球农业", "意见反馈" }, run.Pages);
+            Assert.Equal(new[] { "数据查询", "数据分析", "公告", "要闻", "行情播报", "商机讨论", "播种面积", "价值曲卡", "换算工具", "宜商水", "全球农业", "意见反馈" }, run.Pages);
             Assert.Equal(RemoteServices.notifyURL.Replace("<account>", "demo"), run.NoticeUrl);
         }
 

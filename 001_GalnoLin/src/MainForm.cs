@@ -91,7 +91,8 @@ namespace GalnoLin
             {
                 ShowPage(analysisPage);
                 analysisPage.ShowItem("布瑞克分析");
-                analysisPage.LoadNorronorFx(varietyname, tabname);
+                // After the gallery has shown the theme it had.
+                BeginInvoke(new MethodInvoker(() => analysisPage.LoadNorronorFx(varietyname, tabname)));
             };
             page.getWebToTarget += (id, msg) =>
             {

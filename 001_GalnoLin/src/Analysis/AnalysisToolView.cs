@@ -53,8 +53,7 @@ namespace GalnoLin.Analysis
             varietyBox.SelectedIndexChanged += (sender, e) => themeBox.DataSource = dataAnalysisCollection[varietyBox.Text].Keys.ToList();
             themeBox.SelectedIndexChanged += (sender, e) => ShowTheme();
             reSetChart = chart_name => reSetNorronorFxChart(varietyBox.Text, themeBox.Text, chart_name);
-            // 分析页先显示本视图再接上 Addmap_items，所以首次显示之后才载入所选主题
-            HandleCreated += (sender, e) => BeginInvoke(new MethodInvoker(ShowTheme));
+            HandleCreated += ShowFirstTheme;
         }
 
         /// <summary>
@@ -68,6 +67,15 @@ namespace GalnoLin.Analysis
                 dataAnalysisCollection = value;
                 varietyBox.DataSource = value.Keys.ToList();
             }
+        }
+
+        /// <summary>
+        /// 分析页先显示本视图再接上 Addmap_items，所以首次显示之后才载入所选主题
+        /// </summary>
+        private void ShowFirstTheme(object sender, EventArgs e)
+        {
+            HandleCreated -= ShowFirstTheme;
+            BeginInvoke(new MethodInvoker(ShowTheme));
         }
 
         /// <summary>
