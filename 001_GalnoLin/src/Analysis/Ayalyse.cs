@@ -6,4 +6,11 @@ namespace GalnoLin.Ayalyse
     public interface IDrawObject
     {
     }
+
+    /// <summary>
+    /// 图表线条结果视图的标记接口（CustomTableControl、SinglePicker实现）
+    /// </summary>
+    public interface IChartLineResultView
+    {
+    }
 }
