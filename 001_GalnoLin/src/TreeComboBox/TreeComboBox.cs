@@ -126,6 +126,9 @@ namespace TreeComboBox
             m_DropdownButton.BringToFront();
 
             LostFocus += new EventHandler(TreeComboBox_LostFocus);
+            // Laid out again after the form's font scaling has scaled the text box and the button
+            // as well (under Mono's font they stood past the right edge, the button out of sight).
+            Layout += (sender, e) => LayoutControls();
 
             // Only leaf nodes with a Tag can be picked. A picked leaf sets table_id to its
             // meta_id, raises TreeItemSelected and closes the list, but only if the permission
