@@ -10,6 +10,7 @@ using GalnoLin.Analysis.Formula;
 using GalnoLin.Common;
 using GalnoLin.Controls;
 using GalnoLin.Data;
+using GalnoLin.IO;
 using Norronor.Core.Service;
 using Xunit;
 
@@ -101,6 +102,33 @@ namespace Tests
                 Assert.Equal(new[] { "时间", "全国", "黑龙江", "吉林", "山东" }, DataSearchRun.Field<ComboBox>(picker, "comboBox1").Items.Cast<string>());
                 Assert.Equal("全国_玉米_玉米产量", picker.Text);
                 Assert.False(TreeComboBox.TreeComboBox.CheckPermission(tree, Node(tree, 2, 0, 0, 0)));
+            }
+        }
+
+        [Fact]
+        public void ADataPickerTakesTheTableChosenInTheTreePickerAndListsItsColumns()
+        {
+            ClientDB.GetInstance().RequestTable(101, 0, 0);
+            var picker = new DataPicker();
+            picker.DROPDOWN_ACTION = new DataDropDownAction(picker.OnTableIDSelected);
+            var pick = new System.Threading.Timer(_ =>
+            {
+                var dialog = Application.OpenForms.OfType<TreePicker>().FirstOrDefault();
+                if (dialog != null)
+                    dialog.BeginInvoke(new Action(() =>
+                    {
+                        var tree = DataSearchRun.Field<TreeView>(dialog, "tree");
+                        typeof(TreeView).GetMethod("OnNodeMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(tree, new object[] { new TreeNodeMouseClickEventArgs(Node(tree, 0, 0, 0, 0), MouseButtons.Left, 2, 0, 0) });
+                    }));
+            }, null, 500, 500);
+            using (var columns = new ComboBox())
+            {
+                picker.OnDropDownEvent(columns, EventArgs.Empty);
+                pick.Dispose();
+                Assert.Equal(101L, picker.TABLEID);
+                Assert.Equal("玉米产量", picker.TABLE_NAME);
+                Assert.Equal(new[] { "全国", "黑龙江", "吉林", "山东" }, columns.Items.Cast<string>());
             }
         }
 

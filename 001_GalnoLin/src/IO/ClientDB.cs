@@ -75,6 +75,14 @@ namespace GalnoLin.IO
                     LocalTableVersion.AddItem(new LocalTableVersion() { ID = id, Version = address.version }, Connection);
                 }
             }
+            // DBNative gives the pickers a table's columns from its tableinfo row.
+            if (address.version != string.Empty && TableInfo.GetFormID(id, Connection) == null)
+            {
+                TableInfo info = RemoteTableInfo.GetFromID(id).TableInfo;
+                info.FTP = address.url_path;
+                info.Version = address.version;
+                TableInfo.AddItem(info, Connection);
+            }
             return LocalTable.IsExistTable(name, Connection) ? LocalTable.GetTable(name, begin, end, Connection) : null;
         }
 

@@ -218,6 +218,7 @@ namespace GalnoLin.IO
                 // loaded or saved here.
                 o.updateFreq = read.GetInt32(8);
             }
+            read.Close();
 
             return o;
         }

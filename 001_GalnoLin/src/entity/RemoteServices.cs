@@ -46,6 +46,7 @@ namespace GalnoLin.entity
         public static string cancelcollection = CacheConfig.GetLocalConfig().NorronorDpManage + "/Focus/remoteOnFouceDataTable.do?username=<username>&id=<id>";
         public static string CollectionTreeURL = CacheConfig.GetLocalConfig().NorronorDpManage + "/Focus/tableTree.do?username=<username>";
         public static string CollectionTreeRateURL = CacheConfig.GetLocalConfig().NorronorDpManage + "/Focus/findFocusUpdateNum.do?username={0}";
+        public static string CollectionTreeTagURL = CacheConfig.GetLocalConfig().NorronorDpManage + "/Focus/findFocusTag.do?";
         //--意见反馈
         public static string FeedBackAddress = CacheConfig.GetLocalConfig().NorronorChina+"/client/helpInfo.do?account=<account>#liuyan";
 
