@@ -92,6 +92,49 @@ namespace Tests
             Assert.Empty(Directory.GetFileSystemEntries(install));
         }
 
+        /// <summary>
+        /// The update list in the program's folder names the launcher <paramref name="webname"/> at
+        /// <paramref name="version"/>, the user config kept Launcher at 1 and the update folder on
+        /// the FTP server holds the new exe; the client checks for its update as MainForm does.
+        /// </summary>
+        static string CheckClient(string webname, string version)
+        {
+            var folder = Application.StartupPath;
+            new XDocument(new XElement("updateList", new XElement("Application", new XElement("WebNorronorClient",
+                new XAttribute("version", version), new XAttribute("webname", webname))))).Save(Path.Combine(folder, "updateList.xml"));
+            GalnoLin.IO.LocalUserCacheConfig.GetLocalUserCacheConfig().LocalNorronorClientSoft =
+                new XElement("LocalNorronorClient", new XAttribute("localsoftname", "Launcher"), new XAttribute("version", "1"));
+            File.WriteAllText(Path.Combine(folder, "Launcher.exe"), "old");
+            File.Delete(Path.Combine(folder, webname + ".exe"));
+            File.Delete(Path.Combine(folder, "backup", "Launcher.exe"));
+            var server = Path.Combine(CoreServerFixture.Work, "ftp", "update");
+            Directory.CreateDirectory(server);
+            File.WriteAllText(Path.Combine(server, webname + ".exe"), "new");
+
+            new GalnoLin.UpdateNorronorClient().CheckForUpdate();
+            return folder;
+        }
+
+        [Fact]
+        public void ARaisedClientVersionFetchesTheNewLauncherAndKeepsTheOldOneInBackup()
+        {
+            var folder = CheckClient("Launcher2", "2");
+
+            Assert.Equal("new", File.ReadAllText(Path.Combine(folder, "Launcher2.exe")));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(folder, "backup", "Launcher.exe")));
+            var desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+            Assert.Contains("TargetPath=" + Path.Combine(folder, "Launcher2.exe"), File.ReadAllLines(Path.Combine(desktop, "Launcher2.lnk")));
+        }
+
+        [Fact]
+        public void AnUnchangedClientVersionFetchesNothing()
+        {
+            var folder = CheckClient("Launcher3", "1");
+
+            Assert.False(File.Exists(Path.Combine(folder, "Launcher3.exe")));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(folder, "Launcher.exe")));
+        }
+
         [Fact]
         public void TheAdvertIsFetchedWhenTheServerHasAnotherVersionOnly()
         {

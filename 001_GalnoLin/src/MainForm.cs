@@ -64,6 +64,7 @@ namespace GalnoLin
             Load += (sender, e) => { ShowPage(dataSearchPage); SendHeartBeat(); heartBeatTimer.Start(); };
             // The saved exports are refreshed once the industry tree knows the user's tables.
             Shown += (sender, e) => new UpdateExcelData().UpdateExcel();
+            Shown += (sender, e) => new UpdateNorronorClient().CheckForUpdate();
             FormClosed += (sender, e) => Program.GalnoLinlicationContext.GetInstance().ExitThread();
         }
 
