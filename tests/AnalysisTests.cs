@@ -79,7 +79,9 @@ namespace Tests
 
             var picture = Path.Combine(Path.GetTempPath(), "client_gallery.png");
             File.Delete(picture);
+            var told = ClientSession.Answered.Count(x => x == "保存成功！");
             TableTabRun.Save(run, () => AnalysisMyCharView.SaveChartToPicture(saved, EventArgs.Empty), picture);
+            ClientSession.WaitFor(() => ClientSession.Answered.Count(x => x == "保存成功！") > told ? "" : null);
             PictureSaved = File.ReadAllBytes(picture).Take(4).SequenceEqual(new byte[] { 0x89, 0x50, 0x4E, 0x47 });
             File.Delete(ChartRun.ExcelLog);
             run.Ui(() => AnalysisMyCharView.SaveChartToExcel(saved, EventArgs.Empty));
