@@ -190,7 +190,7 @@ namespace Tests
             return Field<Button>(tab.Tag, "addCollectionButton").ImageIndex;
         }
 
-        int WaitForRows(TabPage tab)
+        internal int WaitForRows(TabPage tab)
         {
             return int.Parse(ClientSession.WaitFor(() => Ui(() => Grid(tab).Rows.Count > 0 ? Grid(tab).Rows.Count.ToString() : null)));
         }

@@ -32,8 +32,11 @@ namespace Tests
                 var shown = DataSearchRun.Field<Form>(main, "currentPage");
                 return shown == main.dataSearchPage ? tabs.SelectedTab.Text : shown.Text;
             });
+            // Each table has loaded before the next step, and before the window closes.
             TabAfterTarget = open("要闻", page => page.SwitchToTarget(203, "鸡蛋日度价格"));
+            run.WaitForRows(run.Ui(() => tabs.SelectedTab));
             TabAfterDataSearch = open("公告", page => page.SwitchWebToDataSearch(@"畜牧业\生猪\生猪\生猪周度价格"));
+            run.WaitForRows(run.Ui(() => tabs.SelectedTab));
             NoticeUrl = url;
         }
     }
