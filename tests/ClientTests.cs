@@ -43,8 +43,6 @@ namespace Tests
         public ClientSession()
         {
             File.Delete("userInfo.dat");
-            // As in CoreServerFixture: the splash then fills a fresh table.db's headers.
-            Norronor.Core.Configration.TreeFileConfig.Default.HeaderVersion = "";
             // Exports into this folder are listed for the update check.
             new System.Xml.Linq.XElement("ChartData").Save(Path.Combine(Application.StartupPath, "Data", "MyChartData.xml"));
             if (Directory.Exists(TableTabRun.ExportFolder)) Directory.Delete(TableTabRun.ExportFolder, true);
