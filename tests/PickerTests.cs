@@ -21,9 +21,10 @@ namespace Tests
     /// industry tree (种植业 0/粮食 0/玉米 0/玉米产量 0, 小麦 1/小麦产量 0; 水产业 2 refused).
     /// </summary>
     [Collection("Windows")]
-    public class PickerTests
+    public class PickerTests : IClassFixture<CoreServerFixture>
     {
-        public PickerTests(ClientSession session)
+        // The core's data sync (CoreServerFixture) fills the table headers the table pickers list.
+        public PickerTests(ClientSession session, CoreServerFixture core)
         {
             // A test of HideIndustryTree may have left its own tree in the context.
             var tree = new NorronorTreeView { bMainTree = true, Privilege = session.Privilege };
