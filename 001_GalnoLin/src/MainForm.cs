@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using GalnoLin.Analysis;
-using GalnoLin.Common;
 using GalnoLin.DataSearch;
 using GalnoLin.entity;
 using GalnoLin.IO;
@@ -97,7 +96,7 @@ namespace GalnoLin
             };
             page.getWebToTarget += (id, msg) =>
             {
-                TreeNode node = Program.GalnoLinlicationContext.GetInstance().TREEVIEW.SearchNodes(x => x.Tag is NorronorTreeView.TreeItemTag && ((NorronorTreeView.TreeItemTag)x.Tag).meta_id == id).FirstOrDefault();
+                TreeNode node = Program.GalnoLinlicationContext.GetInstance().TREEVIEW.SearchTables(id).FirstOrDefault();
                 if (node == null)
                 {
                     MessageBox.Show("对不起！您没有权限查看该表。\n如需帮助，请联系右上角的客服人员。");

@@ -77,7 +77,7 @@ namespace GalnoLin
         private void OpenTable(int rowIndex)
         {
             long id = (long)((DataTable)resultGrid.DataSource).Rows[rowIndex]["meta_id"];
-            var nodes = tree.SearchNodes(x => x.Tag is NorronorTreeView.TreeItemTag && ((NorronorTreeView.TreeItemTag)x.Tag).meta_id == id);
+            var nodes = tree.SearchTables(id);
             if (nodes.Count == 0)
             {
                 MessageBox.Show("对不起！您没有权限查看该表。\n如需帮助，请联系右上角的客服人员。");

@@ -75,7 +75,7 @@ namespace GalnoLin.Common
                 else
                     industries.AddRange(node.Nodes.Cast<TreeNode>());
             }
-            foreach (TreeNode leaf in main.SearchNodes(x => x.Tag is TreeItemTag && ((TreeItemTag)x.Tag).meta_id == id))
+            foreach (TreeNode leaf in main.SearchTables(id))
             {
                 TreeNode node = leaf;
                 while (node != null && !(node.Tag is long))
@@ -118,6 +118,14 @@ namespace GalnoLin.Common
         }
 
         /// <summary>
+        /// The nodes of the table with this meta_id.
+        /// </summary>
+        public List<TreeNode> SearchTables(long id)
+        {
+            return SearchNodes(x => x.Tag is TreeItemTag && ((TreeItemTag)x.Tag).meta_id == id);
+        }
+
+        /// <summary>
         /// Adds the path items[0] -> … -> items[n-1] and gives the new leaf; null when the leaf is
         /// there already.
         /// </summary>
@@ -139,7 +147,7 @@ namespace GalnoLin.Common
         /// </summary>
         public void UpdateTreeNodeupdateRate(long id)
         {
-            foreach (TreeNode node in SearchNodes(x => x.Tag is TreeItemTag && ((TreeItemTag)x.Tag).meta_id == id))
+            foreach (TreeNode node in SearchTables(id))
                 ((TreeItemTag)node.Tag).updateRate = 0;
             Invalidate();
         }
