@@ -68,8 +68,10 @@ namespace GalnoLin.Analysis.Formula
         {
             DataTable result = null;
             ClientDB clientDB = ClientDB.GetInstance();
-            DataTable dtLeft = clientDB.RequestTable(id_left, Formula.ToTimeKey(id_left, beginTime), Formula.ToTimeKey(id_left, endTime));
-            DataTable dtRight = clientDB.RequestTable(id_right, Formula.ToTimeKey(id_right, beginTime), Formula.ToTimeKey(id_right, endTime));
+            TimeUpdate leftType = Formula.GetTableTimeUpdate(id_left);
+            TimeUpdate rightType = Formula.GetTableTimeUpdate(id_right);
+            DataTable dtLeft = clientDB.RequestTable(id_left, Formula.ToTimeKey(leftType, beginTime), Formula.ToTimeKey(leftType, endTime));
+            DataTable dtRight = clientDB.RequestTable(id_right, Formula.ToTimeKey(rightType, beginTime), Formula.ToTimeKey(rightType, endTime));
             dtLeft = NorronorTableData.ReSetDatatable(dtLeft, columnName_Left);
             dtRight = NorronorTableData.ReSetDatatable(dtRight, columnName_Right);
             // Both tables must come back non-null. If either is missing, the result is null and
@@ -77,7 +79,7 @@ namespace GalnoLin.Analysis.Formula
             if (dtLeft != null && dtRight != null) //左右表不为空
             {
                
-                GetTimeType.GetInstance().Timeupdate_ForThread = Formula.GetTableTimeUpdate(id_left);
+                GetTimeType.GetInstance().Timeupdate_ForThread = leftType;
 
                 NorronorTableData tableLeft = NorronorTableData.FromDataTable(dtLeft);
                 NorronorTableData tableRight = NorronorTableData.FromDataTable(dtRight);

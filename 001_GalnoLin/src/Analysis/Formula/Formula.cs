@@ -45,11 +45,11 @@ namespace GalnoLin.Analysis.Formula
             return dt;
         }
         /// <summary>
-        /// 把 yyyyMMdd 时间戳换成表的时间键（年表 yyyy，月表 yyyyMM，日表不变；0 仍为不限）
+        /// 把 yyyyMMdd 时间戳换成时间类型为 updateType 的表的时间键（年表 yyyy，月表 yyyyMM，日表不变；0 仍为不限）
         /// </summary>
-        public static int ToTimeKey(long id, int stamp)
+        public static int ToTimeKey(TimeUpdate updateType, int stamp)
         {
-            switch (GetTableTimeUpdate(id))
+            switch (updateType)
             {
                 case TimeUpdate.Year: return stamp / 10000;
                 case TimeUpdate.Month: return stamp / 100;

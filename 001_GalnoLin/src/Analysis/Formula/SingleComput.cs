@@ -65,10 +65,11 @@ namespace GalnoLin.Analysis.Formula
             DataTable result = null;
             {
                 ClientDB clientDB = ClientDB.GetInstance();
-                result = clientDB.RequestTable(id, Formula.ToTimeKey(id, beginTime), Formula.ToTimeKey(id, endTime));
+                TimeUpdate updateType = Formula.GetTableTimeUpdate(id);
+                result = clientDB.RequestTable(id, Formula.ToTimeKey(updateType, beginTime), Formula.ToTimeKey(updateType, endTime));
                 // The thread-side update time is set from this table before the result is
                 // reshaped, so callers see the timing of the table just requested.
-                GetTimeType.GetInstance().Timeupdate_ForThread = Formula.GetTableTimeUpdate(id);
+                GetTimeType.GetInstance().Timeupdate_ForThread = updateType;
                 result = NorronorTableData.ReSetDatatable(result, name);
             }
             return result;
