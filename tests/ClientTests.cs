@@ -36,6 +36,7 @@ namespace Tests
         public readonly string Privilege;
         public readonly string[] TreeAfterLogin;
         public readonly int LogLinesBeforeClose;
+        public readonly string DeviceReport;
         public readonly DataSearchRun DataSearch;
         public readonly WebPageRun WebPages;
         internal static readonly List<string> Answered = new List<string>();
@@ -93,6 +94,7 @@ namespace Tests
             OpenedUrls = WaitFor(() => File.Exists(opened) && File.ReadAllLines(opened).Length == 2 ? File.ReadAllLines(opened) : null);
 
             var heartBeats = CoreServerFixture.LogLines("/heartbeat/notify.do");
+            var reports = CoreServerFixture.LogLines("/clientInfoCollectionAction/collection.action");
             Set(login, "passWord", "demo123");
             login.Invoke(new Action(() => Get<CheckBox>(login, "savePassCheckedButton").Checked = true));
             Call(login, "login");
@@ -102,6 +104,8 @@ namespace Tests
             Account = RemoteUser.account;
             Privilege = RemoteUser.privilege;
             WaitFor(() => CoreServerFixture.LogLines("/heartbeat/notify.do") > heartBeats ? "sent" : null);
+            DeviceReport = WaitFor(() => CoreServerFixture.LogLines("/clientInfoCollectionAction/collection.action") > reports
+                ? File.ReadAllLines(Path.Combine(CoreServerFixture.Work, "server.log")).Last(x => x.Contains("/clientInfoCollectionAction/collection.action")) : null);
             DataSearch = new DataSearchRun(main);
             WebPages = new WebPageRun(main, DataSearch);
 
@@ -189,6 +193,13 @@ namespace Tests
             // 水产业 is refused, not hidden: its tables show headers only.
             Assert.Equal(new[] { "种植业", "畜牧业", "水产业" }, session.TreeAfterLogin);
             Assert.Equal(session.LogLinesBeforeClose + 1, CoreServerFixture.LogLines("/login/exit.do"));
+        }
+
+        [Fact]
+        public void TheMainWindowReportsTheAccountAndTheScreen()
+        {
+            Assert.Contains("account=demo&", session.DeviceReport);
+            Assert.Contains(string.Format("screenResolution={0}*{1}&", Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height), session.DeviceReport);
         }
 
         [Fact]

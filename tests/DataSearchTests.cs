@@ -33,6 +33,8 @@ namespace Tests
         public readonly bool RefusedExportAsked;
         public readonly string[] FavouritesAfterAdd, FavouritesTreeAfterAdd, FavouritesAfterRemove;
         public readonly int StarAfterAdd, StarAfterRemove;
+        public readonly int IndustryLeavesAfterUnstar;
+        public readonly string[] FavouritesAfterUnstar, FavouritesTreeAfterUnstar;
         public readonly string[] SearchFound;
         public readonly string TabAfterSearch;
         public readonly int TabsBeforeReopen, TabsAfterReopen;
@@ -74,6 +76,13 @@ namespace Tests
             var favourites = Field<NorronorTreeView>(page, "norronorTreeView_mycollection");
             FavouritesTreeAfterAdd = Ui(() => favourites.SearchNodes(x => true).Select(x => x.Text).ToArray());
             StarAfterAdd = Ui(() => Star(first));
+            // The star of a tab opened from 产业链 takes the table out of 我的收藏 only.
+            var imports = Open(Ui(() => industry.SearchNodes(x => Meta(x) == 103)[0]));
+            Ui(() => Call(imports.Tag, "OnSaveButton"));
+            IndustryLeavesAfterUnstar = Ui(() => industry.SearchNodes(x => Meta(x) == 103).Count);
+            FavouritesAfterUnstar = Favourites();
+            FavouritesTreeAfterUnstar = Ui(() => favourites.SearchNodes(x => true).Select(x => x.Text).ToArray());
+            Ui(() => tabs.ClosePageByTag(imports.Tag));
             Ui(() => page.ChangeTabcontrol("我的收藏"));
             Click(favourites, Ui(() => favourites.Nodes[0]), MouseButtons.Right);
             FavouritesAfterRemove = Favourites();
@@ -94,7 +103,7 @@ namespace Tests
             Click(industry, Ui(() => industry.SearchNodes(x => Meta(x) == 101)[0]), MouseButtons.Left);
             TabsAfterReopen = Ui(() => tabs.TabPages.Count);
             SelectedAfterReopen = Ui(() => tabs.SelectedTab.Text);
-            // The refused table and the searched one opened new tabs; the server records both.
+            // The refused table, the un-starred one and the searched one opened new tabs; the server records each.
             ClicksRecorded = int.Parse(ClientSession.WaitFor(() => CoreServerFixture.LogLines("/click/talbesearch.do") > clicks ? (CoreServerFixture.LogLines("/click/talbesearch.do") - clicks).ToString() : null));
 
             // Three years of the four provinces make four lines of three points.
@@ -254,6 +263,14 @@ namespace Tests
         }
 
         [Fact]
+        public void TheStarOfATabOpenedFromTheIndustryTreeRemovesTheFavouriteOnly()
+        {
+            Assert.Equal(1, run.IndustryLeavesAfterUnstar);
+            Assert.Equal(new[] { "1", "2", "4", "5" }, run.FavouritesAfterUnstar);
+            Assert.Equal(new[] { "种植业", "粮食", "玉米", "玉米产量", "玉米现货价格", "小麦", "小麦产量", "小麦周度价格" }, run.FavouritesTreeAfterUnstar);
+        }
+
+        [Fact]
         public void TheSearchFindsTablesByAWordAndOpensTheChosenOne()
         {
             Assert.Equal(new[] { "玉米现货价格", "小麦周度价格", "生猪周度价格", "鸡蛋日度价格", "草鱼批发价格" }, run.SearchFound);
@@ -265,7 +282,7 @@ namespace Tests
         {
             Assert.Equal(run.TabsBeforeReopen, run.TabsAfterReopen);
             Assert.Equal("种植业-玉米产量", run.SelectedAfterReopen);
-            Assert.Equal(2, run.ClicksRecorded);
+            Assert.Equal(3, run.ClicksRecorded);
         }
 
         [Fact]

@@ -1242,7 +1242,7 @@ namespace GalnoLin
 			userControl = new DataSearchUserControl();
 			userControl.onDisCollectNode += delegate (object sender_dis, GalnoLin.DataSearch.DataSearchUserControl.CollectTreeEventArgs e_dis)
 			{
-				this.OnDiscollectNode(e_dis.CollectedTree);
+				this.OnDisCollectSingleNode(e_dis.CollectedTree);
 			};
 			userControl.onCollectNode += delegate (object sender_collect, GalnoLin.DataSearch.DataSearchUserControl.CollectTreeEventArgs e_collect)
 			{

@@ -6,6 +6,7 @@ using GalnoLin.Analysis;
 using GalnoLin.DataSearch;
 using GalnoLin.entity;
 using GalnoLin.IO;
+using Norronor.Core.Utils;
 
 namespace GalnoLin
 {
@@ -27,6 +28,8 @@ namespace GalnoLin
             Text = "示例数据终端";
             Size = new Size(1000, 700);
             StartPosition = FormStartPosition.CenterScreen;
+            // The pages are laid out for the whole screen.
+            WindowState = FormWindowState.Maximized;
             userLabel.Text = string.Format("{0}    有效期至：{1}（剩余{2}天）    客服：{3} {4}",
                 RemoteUser.name, RemoteUser.validDate, RemoteUser.excessDays, RemoteUser.salesManager, RemoteUser.salesManagerPhone);
             Controls.Add(pagePanel);
@@ -64,6 +67,7 @@ namespace GalnoLin
             // The saved exports are refreshed once the industry tree knows the user's tables.
             Shown += (sender, e) => new UpdateExcelData().UpdateExcel();
             Shown += (sender, e) => new UpdateNorronorClient().CheckForUpdate();
+            Shown += (sender, e) => SendEquipmentInformation();
             FormClosed += (sender, e) => Program.GalnoLinlicationContext.GetInstance().ExitThread();
         }
 
@@ -145,6 +149,26 @@ namespace GalnoLin
         private void SendHeartBeat()
         {
             new HttpData().ReadUrl(RemoteServices.HeartBeatAddress.Replace("<account>", RemoteUser.account).Replace("<mac>", RemoteUser.mac));
+        }
+
+        /// <summary>
+        /// 上报本机信息：账号、日期、操作系统、屏幕分辨率、内存。
+        /// </summary>
+        private void SendEquipmentInformation()
+        {
+            string system;
+            try
+            {
+                system = MachineInfo.GetSystemVersion();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no WMI.
+                system = "Unknown";
+            }
+            Rectangle screen = Screen.PrimaryScreen.Bounds;
+            new HttpData().ReadUrl(string.Format(RemoteServices.collectEquipmentInformation, RemoteUser.account, DateTime.Now.ToString("yyyy-MM-dd"),
+                Uri.EscapeDataString(system), screen.Width + "*" + screen.Height, MachineInfo.GetTotalPhysicalMemory()));
         }
     }
 }
