@@ -26,6 +26,7 @@ namespace Tests
         public readonly int InfosAfterSave, InfosAfterSecondSave;
         public readonly string ExcelCalls;
         public readonly bool DataExportRefused;
+        public readonly string DataFile;
         public readonly int SeriesBeforeClose, SeriesAfterClose, SeriesAfterClear;
         public readonly double[] PieSlices;
         public readonly SeriesChartType TypeAfterChange;
@@ -84,6 +85,11 @@ namespace Tests
             RemoteUser.exportpermission = 0;
             DataExportRefused = run.Ui(() => { form.SaveChartToExcelAsData(null, EventArgs.Empty); return !Application.OpenForms.Cast<Form>().Any(x => x.GetType().DeclaringType == typeof(CommonDialog)); });
             RemoteUser.exportpermission = 1;
+            DataFile = Path.Combine(Path.GetTempPath(), "client_chart_data.xls");
+            File.Delete(DataFile);
+            var exported = ClientSession.Answered.Count(x => x == "数据导出成功");
+            TableTabRun.Save(run, () => form.SaveChartToExcelAsData(null, EventArgs.Empty), DataFile);
+            ClientSession.WaitFor(() => ClientSession.Answered.Count(x => x == "数据导出成功") > exported ? "" : null);
 
             SeriesBeforeClose = names().Length;
             run.Ui(() => tabs.ClosePageByTag(tabs.TabPages[1].Tag));
@@ -132,6 +138,20 @@ namespace Tests
         public ChartTests(ClientSession session)
         {
             run = session.DataSearch.Chart;
+        }
+
+        [Fact]
+        public void TheDataExportWritesTheChartsPointsOnASheetNamedAfterTheFile()
+        {
+            using (var stream = File.OpenRead(run.DataFile))
+            {
+                var sheet = NPOI.SS.UserModel.WorkbookFactory.Create(stream).GetSheetAt(0);
+                Assert.Equal("client_chart_data.xls", sheet.SheetName);
+                Assert.Equal("时间,玉米玉米产量[全国],玉米玉米产量[黑龙江],玉米玉米产量[吉林],玉米玉米产量[山东]", string.Join(",", sheet.GetRow(0).Cells));
+                Assert.Equal("2025年,30743,4638,3549,3140", string.Join(",", sheet.GetRow(1).Cells));
+                // The five years the chart's range holds, 2021 to 2025.
+                Assert.Equal(5, sheet.LastRowNum);
+            }
         }
 
         [Fact]

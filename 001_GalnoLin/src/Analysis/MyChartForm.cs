@@ -1444,9 +1444,8 @@ namespace GalnoLin.Analysis
                     {
                         result = NorronorTableData.SetDateTimeColumn(result, Mode, TimeType);
                     }
-                    // The last path segment, the file name with its extension, is passed as the
-                    // sheet name.
-                    bool bRet = DataSearch_Form.SaveDataTableToExcel(result, save.FileName, save.FileName.Substring(save.FileName.LastIndexOf(@"\") + 1), null, null);
+                    // The file name with its extension is passed as the sheet name.
+                    bool bRet = DataSearch_Form.SaveDataTableToExcel(result, save.FileName, Path.GetFileName(save.FileName), null, null);
                     if (bRet)
                     {
                         MessageBox.Show("数据导出成功", "成功");
