@@ -63,12 +63,14 @@ namespace GalnoLin.IO
             string name = "TableName_ID_" + id;
             RemoteTable.Address address = RemoteTable.GetFromID(id);
             LocalTableVersion local = LocalTableVersion.GetTableVersion(id, Connection);
+            RemoteTableInfo remoteInfo = null;
             if (address.version != string.Empty && (local == null || local.Version != address.version || !LocalTable.IsExistTable(name, Connection)))
             {
                 DataTable remote = RemoteTable.GetTable(address.url_path);
                 if (remote != null)
                 {
-                    int timeType = RemoteTableInfo.GetFromID(id).TableInfo.TimeType;
+                    remoteInfo = RemoteTableInfo.GetFromID(id);
+                    int timeType = remoteInfo.TableInfo.TimeType;
                     LocalTable.DropTable(name, Connection);
                     LocalTable.CreateTable(name, remote.Columns.Cast<DataColumn>().Skip(1).Select(c => c.ColumnName).ToArray(), Connection);
                     LocalTable.InsertData(name, remote, timeType, Connection);
@@ -78,7 +80,8 @@ namespace GalnoLin.IO
             // DBNative gives the pickers a table's columns from its tableinfo row.
             if (address.version != string.Empty && TableInfo.GetFormID(id, Connection) == null)
             {
-                TableInfo info = RemoteTableInfo.GetFromID(id).TableInfo;
+                // The table info fetched for the download serves here too.
+                TableInfo info = (remoteInfo ?? RemoteTableInfo.GetFromID(id)).TableInfo;
                 info.FTP = address.url_path;
                 info.Version = address.version;
                 TableInfo.AddItem(info, Connection);
