@@ -443,7 +443,17 @@ namespace GalnoLin.Analysis
             {
                 // Returns true only when no saved chart has this title, so names that already
                 // exist are refused.
-                if (MyChartDataInOrNot(saveChartDialog.ChartName))
+                bool nameFree;
+                try
+                {
+                    nameFree = MyChartDataInOrNot(saveChartDialog.ChartName);
+                }
+                catch (IOException)
+                {
+                    MessageBox.Show("图表库文件不存在！");
+                    return;
+                }
+                if (nameFree)
                 {
                     ListFormula obj = new ListFormula();
                     obj.FormulaName = saveChartDialog.ChartName;
@@ -526,19 +536,19 @@ namespace GalnoLin.Analysis
             if (xmlElem != null && target != null)
             {
                 XmlDocument xmlDoc = new XmlDocument();
-                XmlElement xmlItem = xmlDoc.CreateElement("Item");
-                XmlAttribute xmlAttClassName = xmlDoc.CreateAttribute("ClassName");
+                XmlElement xmlItem = xmlElem.OwnerDocument.CreateElement("Item");
+                XmlAttribute xmlAttClassName = xmlElem.OwnerDocument.CreateAttribute("ClassName");
                 xmlAttClassName.Value = target.GetType().FullName;
                 xmlItem.Attributes.Append(xmlAttClassName);
 
                 string strXml = target.ToXml();
-                if (string.IsNullOrEmpty(strXml))
+                if (!string.IsNullOrEmpty(strXml))
                 {
                     try
                     {
                         xmlDoc.LoadXml(strXml);
-                        xmlItem.AppendChild(xmlDoc.DocumentElement);
-                        xmlItem.AppendChild(xmlProperty);
+                        xmlItem.AppendChild(xmlElem.OwnerDocument.ImportNode(xmlDoc.DocumentElement, true));
+                        xmlItem.AppendChild(xmlElem.OwnerDocument.ImportNode(xmlProperty, true));
                         xmlElem.AppendChild(xmlItem);
                         step_flag = true;
                     }
