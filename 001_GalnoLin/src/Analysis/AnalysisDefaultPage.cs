@@ -268,11 +268,14 @@ namespace GalnoLin.Analysis
             // Nothing starts if more than 16 loaders are already registered, or if one for the
             // same product and theme is still running. The name is the product plus the theme, so
             // a repeat click is ignored.
-            if (threadList.Count <= 15 && threadList.FirstOrDefault(o => o.Name == threadname) == null)
+            lock (threadList)
             {
-                thread.Name = variety + theme;
-                threadList.Add(thread);
-                thread.Start(vat);
+                if (threadList.Count <= 15 && threadList.FirstOrDefault(o => o.Name == threadname) == null)
+                {
+                    thread.Name = variety + theme;
+                    threadList.Add(thread);
+                    thread.Start(vat);
+                }
             }
         }
 
@@ -321,7 +324,10 @@ namespace GalnoLin.Analysis
             }
             // Removing the thread frees its name, so the same product and theme can be loaded
             // again later.
-            threadList.Remove(Thread.CurrentThread);
+            lock (threadList)
+            {
+                threadList.Remove(Thread.CurrentThread);
+            }
         }
 
         private void LoadSingleChart(object sender)
@@ -763,20 +769,30 @@ namespace GalnoLin.Analysis
         {
             // The snapshot fixes the order and the keys for the loop while entries are replaced in
             // the dictionary.
-            var xmlchartlist = inmychartdataView.myChartInforamtionCollection.ToList();
+            var xmlchartlist = ToListLocked(inmychartdataView.myChartInforamtionCollection);
             MethodInvoker del = null;
             //载入项目
             for (int i = 0; i < xmlchartlist.Count; i++)
             {
-                if (inmychartdataView.myChartInforamtionCollection[xmlchartlist[i].Key].XMLchart.Series.Count == 0)
+                bool needLoad;
+                var xmlchart = new AnalysisToolView.ChartInformation();
+                lock (inmychartdataView.myChartInforamtionCollection)
                 {
-
-                    var xmlchart = new AnalysisToolView.ChartInformation();
-                    xmlchart.XMLInformation = inmychartdataView.myChartInforamtionCollection[xmlchartlist[i].Key].XMLInformation;
-                    xmlchart.XmlChartName = inmychartdataView.myChartInforamtionCollection[xmlchartlist[i].Key].XmlChartName;
+                    needLoad = inmychartdataView.myChartInforamtionCollection[xmlchartlist[i].Key].XMLchart.Series.Count == 0;
+                    if (needLoad)
+                    {
+                        xmlchart.XMLInformation = inmychartdataView.myChartInforamtionCollection[xmlchartlist[i].Key].XMLInformation;
+                        xmlchart.XmlChartName = inmychartdataView.myChartInforamtionCollection[xmlchartlist[i].Key].XmlChartName;
+                    }
+                }
+                if (needLoad)
+                {
                     xmlchart.XMLchart = LoadVarietyInfoItem(xmlchart.XMLInformation);
 
-                    inmychartdataView.myChartInforamtionCollection[xmlchartlist[i].Key] = xmlchart;
+                    lock (inmychartdataView.myChartInforamtionCollection)
+                    {
+                        inmychartdataView.myChartInforamtionCollection[xmlchartlist[i].Key] = xmlchart;
+                    }
                 }
 
 
@@ -793,6 +809,14 @@ namespace GalnoLin.Analysis
                     this.Invoke(del);
                 }
 
+            }
+        }
+
+        private static List<T> ToListLocked<T>(IEnumerable<T> source)
+        {
+            lock (source)
+            {
+                return source.ToList();
             }
         }
 
@@ -816,10 +840,16 @@ namespace GalnoLin.Analysis
                 var del = new MethodInvoker(delegate()
                 {
                     AnalysisToolView.ChartInformation info = new AnalysisToolView.ChartInformation();
-                    info.XMLInformation = inmychartdataView.myChartInforamtionCollection[chartName].XMLInformation;
+                    lock (inmychartdataView.myChartInforamtionCollection)
+                    {
+                        info.XMLInformation = inmychartdataView.myChartInforamtionCollection[chartName].XMLInformation;
+                    }
                     info.XMLchart = LoadVarietyInfoItem(info.XMLInformation);
                 
-                    this.inmychartdataView.myChartInforamtionCollection[chartName] = info;
+                    lock (inmychartdataView.myChartInforamtionCollection)
+                    {
+                        this.inmychartdataView.myChartInforamtionCollection[chartName] = info;
+                    }
                     if (this.IsHandleCreated)
                     {
 
@@ -849,7 +879,10 @@ namespace GalnoLin.Analysis
                 cir .XmlChartName = chartName;
                 cir .XMLchart = LoadVarietyInfoItem(chartXML);
 
-                inmychartdataView.myChartInforamtionCollection.Add(chartName, cir);
+                lock (inmychartdataView.myChartInforamtionCollection)
+                {
+                    inmychartdataView.myChartInforamtionCollection.Add(chartName, cir);
+                }
             }
              
 
