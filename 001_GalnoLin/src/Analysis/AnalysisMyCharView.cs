@@ -157,12 +157,15 @@ namespace GalnoLin.Analysis
         /// </summary>
         private void ResetChart(Chart chart)
         {
+            chart.MouseMove -= new MouseEventHandler(AnalysisToolView_MouseMove);
             chart.MouseMove += new MouseEventHandler(AnalysisToolView_MouseMove);
+            chart.MouseLeave -= new EventHandler(AnalysisToolView_MouseLeave);
             chart.MouseLeave += new EventHandler(AnalysisToolView_MouseLeave);
             // Old double-click handlers are removed first, so a chart reloaded into the grid does
             // not open its editor more than once per double-click.
             ClearEvent(chart, "MouseDoubleClick");
             chart.MouseDoubleClick += new MouseEventHandler(ChartItem_MouseDoubleClick);
+            chart.MouseClick -= new MouseEventHandler(AnalysisMyCharView_MouseClick);
             chart.MouseClick += new MouseEventHandler(AnalysisMyCharView_MouseClick);
 
             chart.ContextMenuStrip = this.contextMenuStrip1;
@@ -527,7 +530,7 @@ namespace GalnoLin.Analysis
                 string btnText = string.Empty;
                 // The second title is blanked while the image is rendered and restored afterwards.
                 // An empty original title is restored as a single space.
-                if (chart.Titles[1] != null)
+                if (chart.Titles.Count > 1)
                 {
                     btnText = chart.Titles[1].Text;
                     chart.Titles[1].Text = " ";
@@ -536,7 +539,7 @@ namespace GalnoLin.Analysis
                 // style SelectClickChart uses.
                 chart.BorderlineDashStyle = ChartDashStyle.NotSet;
                 chart.SaveImage(strPath, format);
-                chart.Titles[1].Text = string.IsNullOrEmpty(btnText) ? " " : btnText;
+                if (chart.Titles.Count > 1) chart.Titles[1].Text = string.IsNullOrEmpty(btnText) ? " " : btnText;
                 chart.BorderlineDashStyle = ChartDashStyle.Solid;
                 chart.BorderlineWidth = 2;
                 chart.BorderlineColor = Color.FromArgb(122, 157, 207);
@@ -544,7 +547,7 @@ namespace GalnoLin.Analysis
                 Bitmap originalImage = new Bitmap(file);
                 Graphics g = Graphics.FromImage(originalImage);
                 string text = "来源：示例农业数据库";
-                Font font = chart.Titles[1].Font;
+                Font font = chart.Titles[chart.Titles.Count > 1 ? 1 : 0].Font;
                 SolidBrush solidBrush = new SolidBrush(Color.Black);
                 // The source line is drawn near the bottom-right corner. For example, an 800x400
                 // image puts it at x = 800 - (48 + 130 + 15) = 607 and y = 400 - 25 = 375.
@@ -570,7 +573,7 @@ namespace GalnoLin.Analysis
             Chart chart = (Chart)sender;
 
             var btnText = string.Empty;
-            if (chart.Titles[1] != null)
+            if (chart.Titles.Count > 1)
             {
                 btnText = chart.Titles[1].Text;
                 chart.Titles[1].Text = " ";
@@ -579,15 +582,15 @@ namespace GalnoLin.Analysis
             var strPath = Path.Combine(curPath, "NorronorImage.bmp");
             chart.BorderlineDashStyle = ChartDashStyle.NotSet;
             chart.SaveImage(strPath, ChartImageFormat.Bmp);
-            chart.Titles[1].Text = string.IsNullOrEmpty(btnText) ? " " : btnText;
+            if (chart.Titles.Count > 1) chart.Titles[1].Text = string.IsNullOrEmpty(btnText) ? " " : btnText;
             chart.BorderlineDashStyle = ChartDashStyle.Solid;
             chart.BorderlineWidth = 2;
             chart.BorderlineColor = Color.FromArgb(122, 157, 207);
-            FileStream file = new FileStream(strPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            MemoryStream file = new MemoryStream(File.ReadAllBytes(strPath));
             Bitmap originalImage = new Bitmap(file);
             Graphics g = Graphics.FromImage(originalImage);
             string text = "来源：示例农业数据库";
-            Font font = chart.Titles[1].Font;
+            Font font = chart.Titles[chart.Titles.Count > 1 ? 1 : 0].Font;
             SolidBrush solidBrush = new SolidBrush(Color.Black);
             PointF point = new PointF(originalImage.Width - (originalImage.Width * 6 / 100 + 130 + 15), originalImage.Height - 25);
             g.DrawString(text, font, solidBrush, point);
@@ -627,7 +630,7 @@ namespace GalnoLin.Analysis
             Chart chart = (Chart)sender;
 
             var btnText = string.Empty;
-            if (chart.Titles[1] != null)
+            if (chart.Titles.Count > 1)
             {
                 btnText = chart.Titles[1].Text;
                 chart.Titles[1].Text = " ";
@@ -638,7 +641,7 @@ namespace GalnoLin.Analysis
             var strPath = Path.Combine(curPath, "NorronorClipboardImage.bmp");
             chart.BorderlineDashStyle = ChartDashStyle.NotSet;
             chart.SaveImage(strPath, ChartImageFormat.Bmp);
-            chart.Titles[1].Text = string.IsNullOrEmpty(btnText) ? " " : btnText;
+            if (chart.Titles.Count > 1) chart.Titles[1].Text = string.IsNullOrEmpty(btnText) ? " " : btnText;
             chart.BorderlineDashStyle = ChartDashStyle.Solid;
             chart.BorderlineWidth = 2;
             chart.BorderlineColor = Color.FromArgb(122, 157, 207);
@@ -646,7 +649,7 @@ namespace GalnoLin.Analysis
             Bitmap originalImage = new Bitmap(file);
             Graphics g = Graphics.FromImage(originalImage);
             string text = "来源：示例农业数据库";
-            Font font = chart.Titles[1].Font;
+            Font font = chart.Titles[chart.Titles.Count > 1 ? 1 : 0].Font;
             SolidBrush solidBrush = new SolidBrush(Color.Black);
             PointF point = new PointF(originalImage.Width - (originalImage.Width * 6 / 100 + 130 + 15), originalImage.Height - 25);
             g.DrawString(text, font, solidBrush, point);
