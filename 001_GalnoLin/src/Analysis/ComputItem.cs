@@ -110,8 +110,8 @@ namespace GalnoLin.Analysis
                     Type t = a.GetType(type_name);
                     if (t != null)
                     {
-                        // Needs a public parameterless constructor. NormalUnit has none, so
-                        // CreateInstance throws for it; CustomTableUnit has one.
+                        // Needs a public parameterless constructor; NormalUnit and
+                        // CustomTableUnit both have one.
                         object o = Activator.CreateInstance(t);
                         ret = (ComputItem)o;
                     }
@@ -167,6 +167,8 @@ namespace GalnoLin.Analysis
         /// </summary>
         protected string unitName;
         protected OperatingDataTable.OperatorRow operate;
+
+        public NormalUnit() : this(null, null) { }
 
         public NormalUnit(string name, OperatingDataTable.OperatorRow op)
         {
@@ -305,9 +307,9 @@ namespace GalnoLin.Analysis
             XmlDocument doc = new XmlDocument();
             doc.LoadXml(xml);
 
-            // Expects Data as the first child of the first child. GetContext writes Data as the
-            // document root, so its output is read at the wrong depth.
-            XmlNode root = doc.FirstChild.FirstChild;
+            // Accepts Data as the document root, as GetContext writes it, or as the first child
+            // of the first child.
+            XmlNode root = doc.FirstChild.Name.Equals("Data") ? doc.FirstChild : doc.FirstChild.FirstChild;
             //如果是NormalUnit
             if (root.Name.Equals("Data"))
             {
