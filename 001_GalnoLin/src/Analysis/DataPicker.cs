@@ -210,7 +210,8 @@ namespace GalnoLin.Analysis
             DBNative db = Program.GalnoLinlicationContext.GetInstance().DB;
             db.DATARECV = this;
             db.RequestTableColumn(table_id);
-            // Appends without clearing, so every drop-down adds the whole list again.
+            // Clears first, so every drop-down shows the list once.
+            ((ComboBox)sender).Items.Clear();
             Initialize((ComboBox)sender);
         }
 
@@ -374,6 +375,7 @@ namespace GalnoLin.Analysis
 
             id = picker.id;
             column = picker.column;
+            table_name = picker.table_name;
         }
 
         public void OnDropDownEvent(object sender, EventArgs e)
