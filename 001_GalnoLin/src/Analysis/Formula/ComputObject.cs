@@ -170,7 +170,7 @@ namespace GalnoLin.Analysis.Formula
             int length = (int)s.Length;
             byte[] bytes = new byte[length];
             s.Read(bytes, 0, length);
-            string xml = Encoding.Default.GetString(bytes);
+            string xml = new StreamReader(new MemoryStream(bytes), Encoding.UTF8, true).ReadToEnd();
             try
             {
                 xmlDoc.LoadXml(xml);
