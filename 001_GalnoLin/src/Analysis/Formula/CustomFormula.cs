@@ -271,7 +271,7 @@ namespace GalnoLin.Analysis.Formula
             xmlColumnAttr.Value = SecondTable.col_name;
             xmlElemObjectTable.SetAttributeNode(xmlColumnAttr);
 
-
+            ret = true;
             return ret;
         }
 
