@@ -99,7 +99,10 @@ namespace GalnoLin.Analysis.Formula
                                     // the parsed float is stored converted to text.
                                     dt.Columns.Add(columnstr);
                                 }
-                                row[columnstr] = float.Parse(Col.InnerText);
+                                if (Col.InnerText != string.Empty)
+                                {
+                                    row[columnstr] = float.Parse(Col.InnerText);
+                                }
                             }
                         }
                         dt.Rows.Add(row);
@@ -138,7 +141,7 @@ namespace GalnoLin.Analysis.Formula
                         this.timeFlag = TimeUpdate.Year;
                     }
                     XmlNode xmlNode=xmlElem.FirstChild ;
-                    if (xmlNode.Name == "Data")
+                    if (xmlNode != null && xmlNode.Name == "Data")
                     {
                         foreach (XmlNode row in xmlNode.ChildNodes)
                         {
