@@ -504,6 +504,7 @@ namespace GalnoLin.Analysis.Formula
             xmlColumnAttr = xmlDoc.CreateAttribute("Column");
             xmlColumnAttr.Value = Table.col_name;
             xmlElemTable.SetAttributeNode(xmlColumnAttr);
+            ret = true;
             return ret;
         }
 
