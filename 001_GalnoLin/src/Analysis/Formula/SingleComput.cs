@@ -142,14 +142,13 @@ namespace GalnoLin.Analysis.Formula
             int length = (int)s.Length;
             byte[] bytes = new byte[length];
             s.Read(bytes, 0, length);
-            // The bytes are decoded with the system ANSI code page, not the encoding declared in
-            // the XML.
-            string xml = Encoding.Default.GetString(bytes);
+            // The bytes are decoded by the XML parser from the byte-order mark or the encoding
+            // declared in the XML.
             try
             {
                 // On malformed XML the exception is swallowed and the object keeps its earlier
                 // settings.
-                xmlDoc.LoadXml(xml);
+                xmlDoc.Load(new MemoryStream(bytes));
                 XmlElement rootElement = xmlDoc.DocumentElement;
                 if (rootElement != null)
                 {
@@ -192,6 +191,7 @@ namespace GalnoLin.Analysis.Formula
         {
             XmlDocument xmlDoc = new XmlDocument();
             XmlElement rootElement = xmlDoc.CreateElement(this.GetType().Name);
+            xmlDoc.AppendChild(rootElement);
 
             XmlElement xmlTable = null;
             XmlAttribute xmlAttr = null;
