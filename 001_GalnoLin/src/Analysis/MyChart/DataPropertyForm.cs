@@ -558,8 +558,8 @@ namespace GalnoLin.Analysis.MyChart
                 {
                     xmlDoc.LoadXml(xml);
                     XmlElement xmlElem = xmlDoc.DocumentElement;
-                    // Only a DataPropertyForm root is read. Child elements other than the three
-                    // named below, such as Hide, are skipped.
+                    // Only a DataPropertyForm root is read. Child elements other than the four
+                    // named below are skipped.
                     if (xmlElem.Name == "DataPropertyForm")
                     {
                         XmlNodeList xmlChilds = xmlElem.ChildNodes;
@@ -578,6 +578,10 @@ namespace GalnoLin.Analysis.MyChart
                             else if (xmlChild.Name == "ComputOptions")
                             {
                                 bReadRet = this.FromXmlComputOption(xmlChild);
+                            }
+                            else if (xmlChild.Name == "Hide")
+                            {
+                                bReadRet = this.FromXmlHide(xmlChild);
                             }
                             if (false == bReadRet)
                             {
@@ -745,14 +749,16 @@ namespace GalnoLin.Analysis.MyChart
                 if (rb.Checked)
                 {
                     IEnumerable<System.Windows.Forms.DataVisualization.Charting.SeriesChartType> charttype = sct_maps.Where(d => d.Key.Equals(sender)).Select(d => d.Value);
-                    // chart_type is only updated when someone subscribes. Without a handler the
-                    // click leaves chart_type unchanged.
-                    if (null != charttype && this.OnSetChartTypeChanged != null)
+                    // chart_type is always updated. Subscribers, if any, are then notified.
+                    if (null != charttype)
                     {
                         this.chart_type = charttype.First();
-                        CustomEventArgs<System.Windows.Forms.DataVisualization.Charting.SeriesChartType> eventargs = new CustomEventArgs<System.Windows.Forms.DataVisualization.Charting.SeriesChartType>();
-                        eventargs.EventParameter = this.chart_type;
-                        this.OnSetChartTypeChanged(this, eventargs);
+                        if (this.OnSetChartTypeChanged != null)
+                        {
+                            CustomEventArgs<System.Windows.Forms.DataVisualization.Charting.SeriesChartType> eventargs = new CustomEventArgs<System.Windows.Forms.DataVisualization.Charting.SeriesChartType>();
+                            eventargs.EventParameter = this.chart_type;
+                            this.OnSetChartTypeChanged(this, eventargs);
+                        }
                     }
                 }
             }
@@ -874,7 +880,7 @@ namespace GalnoLin.Analysis.MyChart
                 int i = 1;
                 try
                 {
-                    i = int.Parse(this.norronorCustomCombobox1.SelectedItem.ToString());
+                    i = int.Parse(Convert.ToString(this.norronorCustomCombobox1.SelectedItem));
                 }
                 catch (FormatException)
                 {
