@@ -108,9 +108,10 @@ namespace GalnoLin.Analysis.MyChart
         {
             if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Tab)
             {
-                // Focus moves to the label so the box fires Leave, which repaints the border
-                // white.
+                // A label cannot take focus, so the Leave handler is called here to repaint the
+                // border white.
                 label1.Select();
+                textBox1_Leave(textBox1, EventArgs.Empty);
             }
         }
 
