@@ -66,13 +66,13 @@ namespace GalnoLin.Analysis.MyChart
             if (pt.X <= p_r_x && pt.X >= p_l_x && pt.Y <= p_t_y && pt.Y >= p_d_y)
             {
                 PointF p_e = new PointF(pt.X, p_d.Y);
-                // Fraction of the width still left between pt and the anchor, e.g. D_X = 10 and pt
-                // 4 from the anchor gives ko = 0.6.
-                float ko = (D_X - Math.Abs(p_e.X - p_d.X)) / D_X;
+                // Fraction of the width between p1 and pt, e.g. D_X = 10 and pt 4 from p1 gives
+                // ko = 0.4.
+                float ko = Math.Abs(pt.X - p1.X) / D_X;
 
                 // When p1.X equals p2.X, D_X is 0 and ko divides by zero, so callers route
                 // vertical segments elsewhere.
-                ret = ((pt.Y - Math.Abs(D_Y * ko - p_e.Y)) < 2.8f);
+                ret = (Math.Abs(pt.Y - (p1.Y + (p2.Y - p1.Y) * ko)) < 2.8f);
             }
 
             return ret;
@@ -90,18 +90,18 @@ namespace GalnoLin.Analysis.MyChart
             // root with that same name.
             XmlElement root = doc.CreateElement(GetType().FullName);
 
-            // GetPoint builds each node in its own XmlDocument, so appending it to root here is
-            // done across documents.
-            root.AppendChild(SubLine.GetPoint("Left", left));
-            root.AppendChild(SubLine.GetPoint("Right", right));
+            // GetPoint builds each node in its own XmlDocument, so each is imported into doc
+            // before it is appended to root.
+            root.AppendChild(doc.ImportNode(SubLine.GetPoint("Left", left), true));
+            root.AppendChild(doc.ImportNode(SubLine.GetPoint("Right", right), true));
 
             XmlElement pen = doc.CreateElement("Width");
             // Assigning Value on an XmlElement is not allowed for element nodes in System.Xml.
-            pen.Value = penWidth.ToString();
+            pen.InnerText = penWidth.ToString();
             root.AppendChild(pen);
 
             pen = doc.CreateElement("Color");
-            pen.Value = color.ToArgb().ToString();
+            pen.InnerText = color.ToArgb().ToString();
             root.AppendChild(pen);
 
             return root;
@@ -123,16 +123,16 @@ namespace GalnoLin.Analysis.MyChart
                     left = SubLine.GetPoint("Left", root);
                     right = SubLine.GetPoint("Right", root);
 
-                    // Path.Combine builds the XPath "TypeName\Width" with a backslash on Windows.
-                    XmlNode wnode = doc.SelectSingleNode(Path.Combine(GetType().FullName, "Width"));
+                    // The XPath is built as "TypeName/Width" with a forward slash.
+                    XmlNode wnode = doc.SelectSingleNode(GetType().FullName + "/Width");
                     if (wnode != null)
                     {
-                        penWidth = int.Parse(wnode.Value);
+                        penWidth = int.Parse(wnode.InnerText);
                     }
 
-                    wnode = doc.SelectSingleNode(Path.Combine(GetType().FullName, "Color"));
+                    wnode = doc.SelectSingleNode(GetType().FullName + "/Color");
                     // Unlike Width, a missing Color node is not checked for null here.
-                    color = Color.FromArgb(int.Parse(wnode.Value));
+                    color = Color.FromArgb(int.Parse(wnode.InnerText));
                 }
             }
             catch (XmlException) { }
@@ -160,7 +160,7 @@ namespace GalnoLin.Analysis.MyChart
         public static Point GetPoint(String name, XmlNode node)
         {
             Point p = Point.Empty;
-            XmlNode pn = node.SelectSingleNode(Path.Combine(node.Name, name));
+            XmlNode pn = node.SelectSingleNode(name);
 
             if (pn != null)
             {
@@ -344,9 +344,9 @@ namespace GalnoLin.Analysis.MyChart
         public override void Draw(Graphics g)
         {
             base.Draw(g);
-            // The width and height are negative when Right is above or left of Left, and
-            // DrawRectangle then draws nothing.
-            base.DrawItem(g.DrawRectangle, new Pen(color, penWidth), left.X, left.Y, right.X - left.X, right.Y - left.Y);
+            // The corner uses the smaller coordinates and the size the absolute differences, so
+            // Right may lie above or left of Left.
+            base.DrawItem(g.DrawRectangle, new Pen(color, penWidth), Math.Min(left.X, right.X), Math.Min(left.Y, right.Y), Math.Abs(right.X - left.X), Math.Abs(right.Y - left.Y));
         }
 
         /// <summary>
