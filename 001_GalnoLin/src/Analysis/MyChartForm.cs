@@ -728,7 +728,7 @@ namespace GalnoLin.Analysis
                 ser_dict.Add(ds.Columns[i].ColumnName, s);
             }
             BindingSource bs = new BindingSource();
-            bs.DataSource = bs;
+            bs.DataSource = ds;
         }
 
 
@@ -1354,7 +1354,7 @@ namespace GalnoLin.Analysis
                     chart1.SaveImage(tempPath, imageFormat);
                     SetChartDefaultProperties();
                     Bitmap img = AddLogoToImage(tempPath);
-                    img.Save(saveFileDialog.FileName);
+                    img.Save(saveFileDialog.FileName, imageFormat == ChartImageFormat.Jpeg ? ImageFormat.Jpeg : (imageFormat == ChartImageFormat.Png ? ImageFormat.Png : ImageFormat.Bmp));
                     img.Dispose();
                     MessageBox.Show(@"          保存成功！          ", "消息提示");
                 }
