@@ -86,8 +86,10 @@ namespace GalnoLin.Analysis
                     case 6:
                         beginTime = value + "01";
                         break;
+                    default:
+                        beginTime = value;
+                        break;
                 }
-                beginTime = value;
             }
         }
 
