@@ -102,6 +102,7 @@ namespace GalnoLin.Analysis
                 string time = string.Empty; 
                 foreach (LINE_POSTION pos in points)
                 {
+                    time = string.Empty;
                     if ((time_flag & (int)TimeUpdate.Year) == (int)TimeUpdate.Year)
                     {
                         time = pos.time.Year.ToString();
@@ -144,7 +145,7 @@ namespace GalnoLin.Analysis
         {
             // Color.Empty is returned when no series is found.
             Color c = Color.Empty;
-            Series s = chart.Series[name];
+            Series s = chart.Series.FindByName(name);
             if (s != null)
             {
                 c = s.Color;
@@ -158,7 +159,7 @@ namespace GalnoLin.Analysis
         /// <param name="color"></param>
         public void SetLineColor(string name,Color color)
         {
-            Series s = chart.Series[name];
+            Series s = chart.Series.FindByName(name);
             if (s != null)
             {
                 s.Color = color;
@@ -170,7 +171,7 @@ namespace GalnoLin.Analysis
         /// <param name="name"></param>
         public void RemoveLine(string name)
         {
-            Series s = chart.Series[name];
+            Series s = chart.Series.FindByName(name);
             if (s != null)
             {
                 chart.Series.Remove(s);
