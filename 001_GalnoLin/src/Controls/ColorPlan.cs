@@ -96,6 +96,12 @@ namespace GalnoLin.Controls
             catch (XmlException)
             {
             }
+            catch (IOException)
+            {
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
         }
         private void ColorPlan_Paint(object sender, PaintEventArgs e)
         {
