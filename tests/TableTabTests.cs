@@ -25,6 +25,7 @@ namespace Tests
         public readonly bool ColumnHiddenAfterUncheck;
         public readonly string Tip;
         public readonly string[] MonthAverage;
+        public readonly string WeekChartRange;
         public readonly string ExportFile;
         public readonly string[][] ExportCells;
         public readonly int ExportsRecorded;
@@ -105,6 +106,22 @@ namespace Tests
                 average.DropDownItems.Cast<ToolStripItem>().First(x => x.Text == "月").PerformClick();
             });
             MonthAverage = run.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))).ToArray());
+
+            // The week average up to 10-19 shows the weeks of 10-13, 10-06 and 09-29; a chart of
+            // the three takes its range from them.
+            run.Ui(() => ((ToolStripMenuItem)DataSearchRun.Field<ContextMenuStrip>(control, "contextMenuStrip_statisticaldata").Items["平均值"]).DropDownItems.Cast<ToolStripItem>().First(x => x.Text == "周").PerformClick());
+            run.Ui(() => DataSearchRun.Field<DateTimePicker>(control, "dateTimePicker2").Value = new DateTime(2025, 10, 19));
+            WeekChartRange = run.Ui(() =>
+            {
+                grid.ClearSelection();
+                for (int i = 0; i < 3; i++)
+                    grid.Rows[i].Cells["大连港"].Selected = true;
+                DataSearchRun.Call(control, "generateGridsButton_Click");
+                var chart = GalnoLin.Analysis.AnalysisChart.GetInstance();
+                var range = chart.ChartForm.BeginTime.ToString("yyyyMMdd") + "-" + chart.ChartForm.EndTime.ToString("yyyyMMdd");
+                chart.Close();
+                return range;
+            });
             run.Ui(() => DataSearchRun.Call(control, "reloadButton_Click"));
 
             var corrections = Path.Combine(CoreServerFixture.Work, "corrections.txt");
@@ -189,6 +206,12 @@ namespace Tests
         public void TheMonthAverageSkipsTheEmptyCell()
         {
             Assert.Equal(new[] { "2025年10月,2,249.23,2,264.72" }, run.MonthAverage);
+        }
+
+        [Fact]
+        public void AChartOfAFilteredWeekAverageSpansTheSelectedWeeks()
+        {
+            Assert.Equal("20250929-20251013", run.WeekChartRange);
         }
 
         [Fact]

@@ -1258,7 +1258,7 @@ namespace GalnoLin.DataSearch
             System.Data.DataTable dt = new System.Data.DataTable();
             if (hasGroupStatisticsData)
             {
-                dt = dataTable_GroupStatistics.Copy();
+                dt = (norronorDataGrid1.DataSource as System.Data.DataTable).Copy();
             }
             else
             {
@@ -2270,7 +2270,7 @@ namespace GalnoLin.DataSearch
 
         public bool IsCollectedTreeNode {
             get {
-                return addCollectionButton.Visible;
+                return addCollectionButton.ImageIndex == 1;
             }
             set
             {
