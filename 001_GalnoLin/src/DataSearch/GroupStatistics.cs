@@ -109,7 +109,7 @@ namespace GalnoLin.DataSearch
                     // NaN and DBNull cells are left out of the figure but still counted, so a
                     // period with only empty cells still gets a row, with an empty list passed to
                     // Calculation.
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -128,7 +128,7 @@ namespace GalnoLin.DataSearch
                     }
 
                     result_temp.Clear();
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -167,7 +167,7 @@ namespace GalnoLin.DataSearch
             {
                 if (Convert.ToInt32(dr[0].ToString().Substring(0, 4)) == yy && Convert.ToInt32(dr[0].ToString().Substring(4, 2)) == mm)
                 {
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -187,7 +187,7 @@ namespace GalnoLin.DataSearch
                     }
 
                     result_temp.Clear();
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -225,7 +225,7 @@ namespace GalnoLin.DataSearch
                 int temp = (int.Parse(dr[0].ToString().Substring(4, 2)) - 1) / 3 + 1;
                 if (temp == qq && int.Parse(dr[0].ToString().Substring(0, 4)) == yy)
                 {
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -244,7 +244,7 @@ namespace GalnoLin.DataSearch
                     }
 
                     result_temp.Clear();
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -280,7 +280,7 @@ namespace GalnoLin.DataSearch
                 // opens a group.
                 if (dr[0].ToString().Substring(0, 4) == yy.ToString())
                 {
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -297,7 +297,7 @@ namespace GalnoLin.DataSearch
                     }
 
                     result_temp.Clear();
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
