@@ -157,7 +157,7 @@ namespace GalnoLin.DataSearch
             dt.Columns["时间1"].SetOrdinal(0);
             // The date format is chosen from the first row only, by the digit count of the
             // original first column (now index 1): 4 gives years, 6 gives year-month and 8 gives
-            // year-month-day. Any other length leaves 时间1 null. A table with no rows throws here.
+            // year-month-day. Any other length copies the raw value as text. A table with no rows throws here.
             switch (dt.Rows[0][1].ToString().Length)
             {
                 case 4:
@@ -188,6 +188,10 @@ namespace GalnoLin.DataSearch
                     }
                     break;
                 default:
+                    foreach (DataRow dr in dt.Rows)
+                    {
+                        dr["时间1"] = dr[1].ToString();
+                    }
                     break;
             }
             // The key is set on the new text column before the raw column is dropped. Removing
