@@ -378,6 +378,7 @@ namespace GalnoLin
 					{
 						treeItemTag.updateRate = source.First<long>();
 					}
+					treeNode.Tag = treeItemTag;
 				}
 			}
 			return treeNode;
@@ -988,8 +989,10 @@ namespace GalnoLin
 		{
 			List<string> list = new List<string>();
 			node = GetTreeNodePath(node, ref list);
-			this.CollectionToWeb(node, 1);
-			this.AddCollectionTreeNodeChilds(node, list);
+			if (this.CollectionToWeb(node, 1) != null)
+			{
+				this.AddCollectionTreeNodeChilds(node, list);
+			}
 		}
 
 		private void OnDiscollectNode(NorronorTreeView sender)
