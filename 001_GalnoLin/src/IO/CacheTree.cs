@@ -38,9 +38,9 @@ namespace GalnoLin.IO
                 if (IsInsideFolder(destPath, fileName))
                 {
                     result = System.IO.Path.Combine(destPath, fileName);
-                    // Extraction is skipped when the file already exists, even with bDoUnzip set,
-                    // and the path is returned either way.
-                    if (!File.Exists(result))
+                    // Extraction runs only with bDoUnzip set and overwrites an existing file;
+                    // the path is returned either way.
+                    if (bDoUnzip || !File.Exists(result))
                     {
                         if (bDoUnzip)
                         {
