@@ -106,7 +106,7 @@ namespace GalnoLin.IO
 
             if (e > 0)
             {
-                ZipFile zipFile = ZipFile.Read(filepath);
+                using (ZipFile zipFile = ZipFile.Read(filepath))
                 if (zipFile.Count > 0)
                 {
                     string entryFileName = zipFile[0].FileName;
