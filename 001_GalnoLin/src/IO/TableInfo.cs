@@ -252,8 +252,8 @@ namespace GalnoLin.IO
             SQLiteCommand cmd = new SQLiteCommand(sb.ToString(), conn);
             cmd.Parameters.AddRange(p);
             // ExecuteNonQuery returns 1 for a successful insert, so this returns true only when
-            // nothing was inserted. A duplicate id throws instead of returning.
-            rs = cmd.ExecuteNonQuery() == 0 ? true : false;
+            // a row was inserted. A duplicate id throws instead of returning.
+            rs = cmd.ExecuteNonQuery() == 0 ? false : true;
 
             return rs;
         }
