@@ -179,6 +179,11 @@ namespace GalnoLin.IO
                 {
                     arr[i] = arr[i].Remove(0, 1);
                     arr[i] = arr[i].Remove(arr[i].Length - 1);
+                    if (i == 0)
+                    {
+                        dataRow[i] = arr[i];
+                        continue;
+                    }
                     double result = double.NaN;
                     if (double.TryParse(arr[i].Replace(" ", ""), out result))
                     {
