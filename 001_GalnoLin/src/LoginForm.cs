@@ -195,7 +195,7 @@ namespace GalnoLin
             try
             {
                 //登录接口的请求地址赋值
-                string url = loginURL.Replace("<userName>", userName).Replace("<passWord>", pwd);
+                string url = loginURL.Replace("<userName>", Uri.EscapeDataString(userName)).Replace("<passWord>", Uri.EscapeDataString(pwd));
                 //获取物理地址
                 string mac = MachineInfo.GetMacByNetworkInterface();
                 url = url.Replace("<mac>", mac);
