@@ -25,9 +25,9 @@ namespace GalnoLin
 
             if (l.Table.Columns.Contains(name_l) && r.Table.Columns.Contains(name_r))
             {
-                // The direct cast needs both columns to hold Single values; Dec and Div parse the
-                // text instead, so they accept other numeric types.
-                ret = ((Single)l[name_l]) + ((Single)r[name_r]);
+                // Like Dec and Div, the values are parsed from their text, so other numeric types
+                // are accepted.
+                ret = Single.Parse(l[name_l].ToString()) + Single.Parse(r[name_r].ToString());
             }
 
             return ret;
@@ -54,7 +54,7 @@ namespace GalnoLin
 
             if (l.Table.Columns.Contains(name_l) && r.Table.Columns.Contains(name_r))
             {
-                ret = ((Single)l[name_l]) * ((Single)r[name_r]);
+                ret = Single.Parse(l[name_l].ToString()) * Single.Parse(r[name_r].ToString());
             }
 
             return ret;
