@@ -22,6 +22,7 @@ namespace TreeComboBox
         private TextBox m_TextBox;
         private Button m_DropdownButton;
         private TreeView m_TreeView = new TreeView();
+        private TreeNodeMouseClickEventHandler m_TreeNodeDoubleClick;
         private bool b_Dropdown;
         private int m_MaxDropDownItems = 15;
         private bool b_Enabled = true;
@@ -133,7 +134,7 @@ namespace TreeComboBox
             // Only leaf nodes with a Tag can be picked. A picked leaf sets table_id to its
             // meta_id, raises TreeItemSelected and closes the list, but only if the permission
             // check passes. Double-clicking a branch or an untagged node sets table_id to -1.
-            m_TreeView.NodeMouseDoubleClick += (sender, e) =>
+            m_TreeNodeDoubleClick = (sender, e) =>
             {
                 TreeView tree = (TreeView)sender;
                 if (tree.SelectedNode != null)
@@ -163,6 +164,7 @@ namespace TreeComboBox
                     }
                 }
             };
+            m_TreeView.NodeMouseDoubleClick += m_TreeNodeDoubleClick;
         }
         /// <summary>
         ///检查权限
@@ -270,9 +272,10 @@ namespace TreeComboBox
         /// <param name="tv">树</param>
         public void SetTree(NorronorTreeView tv)
         {
-            // Only the tree present when InitControls ran carries the double-click handler. A tree
-            // set here is used without one.
+            // The double-click handler is moved from the previous tree to the tree set here.
+            if (m_TreeView != null) m_TreeView.NodeMouseDoubleClick -= m_TreeNodeDoubleClick;
             m_TreeView = tv;
+            if (m_TreeView != null) m_TreeView.NodeMouseDoubleClick += m_TreeNodeDoubleClick;
         }
         /// <summary>
         /// 布局
@@ -296,7 +299,9 @@ namespace TreeComboBox
         {
             set
             {
+                if (m_TreeView != null) m_TreeView.NodeMouseDoubleClick -= m_TreeNodeDoubleClick;
                 m_TreeView = value;
+                if (m_TreeView != null) m_TreeView.NodeMouseDoubleClick += m_TreeNodeDoubleClick;
                 treeWidth = this.Width;
                 treeHeight = (this.Font.Height + 3) * m_MaxDropDownItems;
             }
