@@ -95,9 +95,10 @@ namespace Tests
         /// <summary>
         /// The update list in the program's folder names the launcher <paramref name="webname"/> at
         /// <paramref name="version"/>, the user config kept Launcher at 1 and the update folder on
-        /// the FTP server holds the new exe; the client checks for its update as MainForm does.
+        /// the FTP server holds the new exe unless <paramref name="onServer"/> is false; the client
+        /// checks for its update as MainForm does.
         /// </summary>
-        static string CheckClient(string webname, string version)
+        static string CheckClient(string webname, string version, bool onServer = true)
         {
             var folder = Application.StartupPath;
             new XDocument(new XElement("updateList", new XElement("Application", new XElement("WebNorronorClient",
@@ -109,7 +110,8 @@ namespace Tests
             File.Delete(Path.Combine(folder, "backup", "Launcher.exe"));
             var server = Path.Combine(CoreServerFixture.Work, "ftp", "update");
             Directory.CreateDirectory(server);
-            File.WriteAllText(Path.Combine(server, webname + ".exe"), "new");
+            if (onServer) File.WriteAllText(Path.Combine(server, webname + ".exe"), "new");
+            else File.Delete(Path.Combine(server, webname + ".exe"));
 
             new GalnoLin.UpdateNorronorClient().CheckForUpdate();
             return folder;
@@ -124,6 +126,15 @@ namespace Tests
             Assert.Equal("old", File.ReadAllText(Path.Combine(folder, "backup", "Launcher.exe")));
             var desktop = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
             Assert.Contains("TargetPath=" + Path.Combine(folder, "Launcher2.exe"), File.ReadAllLines(Path.Combine(desktop, "Launcher2.lnk")));
+        }
+
+        [Fact]
+        public void ARaisedClientVersionWhoseLauncherIsNotOnTheServerIsNotRecorded()
+        {
+            var folder = CheckClient("Launcher4", "2", false);
+
+            Assert.False(File.Exists(Path.Combine(folder, "Launcher4.exe")));
+            Assert.Equal("1", XDocument.Load(Path.Combine(folder, "User", "userconfig.xml")).Root.Element("LocalNorronorClient").Attribute("version").Value);
         }
 
         [Fact]

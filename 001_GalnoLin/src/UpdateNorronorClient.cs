@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using GalnoLin.entity;
 using System.Net;
 using IWshRuntimeLibrary;
+using File = System.IO.File;
 using System.Timers;
 using System.Xml.Linq;
 
@@ -119,7 +120,7 @@ namespace GalnoLin
         //判断是否自动升级，UpdateNorronorClient方法
         public bool DownloadNorronorClient(string webupdatefilename, string localupdatefileName)
         {
-            bool ret = true;
+            bool ret = false;
             string backUpDir = Path.Combine(path, "backup");
             try
             {
