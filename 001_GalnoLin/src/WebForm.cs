@@ -49,8 +49,7 @@ namespace GalnoLin
                 webBrowser.Url = null;
                 return;
             }
-            Thread WebBorwserThread = new Thread(new ParameterizedThreadStart(LoadWebBorwserByThread));
-            WebBorwserThread.Start(url); 
+            LoadWebBorwserByThread(url);
 
         }
 
