@@ -68,8 +68,8 @@ namespace Norronor.Core.Utils
             enumerator.MoveNext();
             ManagementBaseObject disk = enumerator.Current;
             // Signature is read as "signature"; WMI property names are case-insensitive. It can be
-            // null on some disks, which throws here.
-            string diskID = disk.Properties["signature"].Value.ToString().Trim();
+            // null on some disks, which gives an empty string here.
+            string diskID = Convert.ToString(disk.Properties["signature"].Value).Trim();
             return diskID;
         }
 
@@ -84,11 +84,11 @@ namespace Norronor.Core.Utils
             {
                 ManagementObjectCollection moc2 = cimobject2.GetInstances();
                 // The loop keeps overwriting, so the result is the last adapter in enumeration
-                // order. Adapters without a MAC return a null MacAddress, and ToString on it
-                // throws.
+                // order. Adapters without a MAC return a null MacAddress and are skipped.
                 foreach (ManagementObject mo in moc2)
                 {
-                    macAddress = mo["MacAddress"].ToString();
+                    if (mo["MacAddress"] != null)
+                        macAddress = mo["MacAddress"].ToString();
                     mo.Dispose();
                 }
             }
