@@ -27,9 +27,8 @@ namespace Norronor.Core.Utils
             byte[] byStr = System.Text.Encoding.UTF8.GetBytes(str);
             for (int i = 0; i < byStr.Length; i++)
             {
-                // Each byte is written in hex with no zero-padding, so byte 0x0A becomes "%a"
-                // rather than "%0A".
-                sb.Append(@"%" + Convert.ToString(byStr[i], 16));
+                // Each byte is written as two hex digits, so byte 0x0A becomes "%0a".
+                sb.Append(@"%" + byStr[i].ToString("x2"));
             }
 
             return (sb.ToString());
