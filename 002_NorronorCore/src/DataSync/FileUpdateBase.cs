@@ -61,6 +61,7 @@ namespace Norronor.Core.DataSync
         {
             try
             {
+                ClearSteps();
                 BuildStep();
                 if (this.OnStepsCountInit != null)
                 {
@@ -69,8 +70,8 @@ namespace Norronor.Core.DataSync
                     this.OnStepsCountInit(Steps.Count);
                 }
                 ExecuteSteps();
-                // Skipped when a step throws, so leftover steps stay in the list and BuildStep
-                // adds to them on the next call.
+                // Skipped when a step throws; leftover steps are cleared before the next
+                // BuildStep.
                 ClearSteps();
             }
             catch (Exception ex)
