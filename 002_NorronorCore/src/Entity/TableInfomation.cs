@@ -105,7 +105,7 @@ namespace Norronor.Core.Entity
                 // earlier value.
                 foreach (XmlNode xmlNode in xmlElem.ChildNodes)
                 {
-                    if (lookup.Keys.Contains(xmlNode.Name))
+                    if (lookup.Keys.Contains(xmlNode.Name) && xmlNode.FirstChild != null)
                         lookup[xmlNode.Name](xmlNode);
                 }
             }
