@@ -28,11 +28,11 @@ namespace Norronor.Core.Query.Group
         DateTime _dayOfYear(DateTime dateTime)
         {
             // Dates on or after the start day fall in this year's group. With start Apr 1,
-            // 2010-03-31 keys to 2009-04-01. With a Feb 29 start, a non-leap result year throws.
+            // 2010-03-31 keys to 2009-04-01. With a Feb 29 start, a non-leap result year keys to Feb 28.
             if (_date.Month < dateTime.Month || (_date.Month == dateTime.Month && !(_date.Day > dateTime.Day)))
-                return new DateTime(dateTime.Year, _date.Month, _date.Day);
+                return new DateTime(dateTime.Year, _date.Month, Math.Min(_date.Day, DateTime.DaysInMonth(dateTime.Year, _date.Month)));
             else
-                return new DateTime(dateTime.Year - 1, _date.Month, _date.Day);
+                return new DateTime(dateTime.Year - 1, _date.Month, Math.Min(_date.Day, DateTime.DaysInMonth(dateTime.Year - 1, _date.Month)));
         }
     }
 }
