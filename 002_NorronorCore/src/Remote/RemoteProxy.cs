@@ -231,7 +231,7 @@ namespace Norronor.Core.Remote
         /// <param name="guid"></param>
         internal static NorronorUser Login(string username, string password, string mac, string guid, string guid_new)
         {
-            string url = string.Format(NorronorDpManagebaseUrl + LoginURL, username, password, mac, guid, guid_new);
+            string url = string.Format(NorronorDpManagebaseUrl + LoginURL, CodeEscape.UrlEncode(username), CodeEscape.UrlEncode(password), mac, guid, guid_new);
             string result = HttpUtils.Get(url, "utf-8", 3);
             NorronorUser bricuser = XmlUtils.xmlDeserialize<NorronorUser>(result);
             bricuser.export = 1;
