@@ -102,7 +102,7 @@ namespace Norronor.Core.Repository.DBRepository
                         builder.GetInsertCommand().Transaction = transaction;
                         builder.GetDeleteCommand().Transaction = transaction;
                         builder.GetUpdateCommand().Transaction = transaction;
-                        int ret = adapter.Update(dt.Select());
+                        int ret = adapter.Update(dt);
                         transaction.Commit();
                         return ret;
                     }
