@@ -89,7 +89,7 @@ namespace Norronor.Core.Repository.FileRepository
             CategoryTreeNode leaf = CreateNode(CurruntContainer, nodeName);
             for (var match = Regex.Match(offset.Value, "\\[(.*?)]"); match.Success; match = match.NextMatch())
             {
-                var key = Regex.Match(match.Groups[0].Value, "[A-Z]\\w*");
+                var key = Regex.Match(match.Groups[0].Value, "[A-Z][^\\W\\d]*");
                 var val = Regex.Match(match.Groups[0].Value, "[0-9]\\d*");
                 long value;
                 // Brackets without digits are skipped. A repeated key throws if Tags is a
