@@ -112,7 +112,7 @@ namespace Norronor.Core.Service
                 foreach (var title in headers)
                 {
                     // Duplicate headers are added only once.
-                    if (!retTable.Columns.Contains(title))
+                    if (!retTable.Columns.Contains(title) && title != "时间")
                     {
                         retTable.Columns.Add(new DataColumn(title, typeof(double)));   
                     }
@@ -127,7 +127,7 @@ namespace Norronor.Core.Service
                     foreach (var title in headers)
                     {
                         // Headers the stored table lacks stay DBNull in every row.
-                        if (dt.Columns.Contains(title))
+                        if (dt.Columns.Contains(title) && title != "时间")
                             newrow[title] = row[title];
                     }
                     var time = (long)row["时间"];
