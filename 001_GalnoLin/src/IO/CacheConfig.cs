@@ -20,7 +20,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/TreeVersion");
                 if (node != null)
                 {
-                    tree_version = node.FirstChild.Value;
+                    tree_version = node.InnerText;
                 }
                 return tree_version;
             }
@@ -29,7 +29,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/TreeVersion");
                 if (node != null)
                 {
-                    node.FirstChild.Value = value;
+                    node.InnerText = value;
                     xmlDoc.Save(Path.Combine(Application.StartupPath, "config.xml"));
                 }
             }
@@ -43,7 +43,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/TypeTreeVersion");
                 if (node != null)
                 {
-                    tree_version = node.FirstChild.Value;
+                    tree_version = node.InnerText;
                 }
                 return tree_version;
             }
@@ -52,7 +52,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/TypeTreeVersion");
                 if (node != null)
                 {
-                    node.FirstChild.Value = value;
+                    node.InnerText = value;
                     xmlDoc.Save(Path.Combine(Application.StartupPath, "config.xml"));
                 }
             }
@@ -66,7 +66,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/TreeName");
                 if (node != null)
                 {
-                    tree_name = node.FirstChild.Value;
+                    tree_name = node.InnerText;
                 }
                 return tree_name;
             }
@@ -75,7 +75,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/TreeName");
                 if (node != null)
                 {
-                    node.FirstChild.Value = value;
+                    node.InnerText = value;
                     xmlDoc.Save(Path.Combine(Application.StartupPath, "config.xml"));
                 }
             }
@@ -89,7 +89,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/TypeTreeName");
                 if (node != null)
                 {
-                    tree_name = node.FirstChild.Value;
+                    tree_name = node.InnerText;
                 }
                 return tree_name;
             }
@@ -98,7 +98,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/TypeTreeName");
                 if (node != null)
                 {
-                    node.FirstChild.Value = value;
+                    node.InnerText = value;
                     xmlDoc.Save(Path.Combine(Application.StartupPath, "config.xml"));
                 }
             }
@@ -112,7 +112,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/HeaderName");
                 if (node != null)
                 {
-                    headers_name = node.FirstChild.Value;
+                    headers_name = node.InnerText;
                 }
                 return headers_name;
             }
@@ -121,7 +121,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/HeaderName");
                 if (node != null)
                 {
-                    node.FirstChild.Value = value;
+                    node.InnerText = value;
                     xmlDoc.Save(Path.Combine(Application.StartupPath, "config.xml"));
                 }
             }
@@ -135,7 +135,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/HeaderVersion");
                 if (node != null)
                 {
-                    tree_version = node.FirstChild.Value;
+                    tree_version = node.InnerText;
                 }
                 return tree_version;
             }
@@ -144,7 +144,7 @@ namespace GalnoLin.IO
                 XmlNode node = xmlDoc.SelectSingleNode("Application/Config/HeaderVersion");
                 if (node != null)
                 {
-                    node.FirstChild.Value = value;
+                    node.InnerText = value;
                     xmlDoc.Save(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "config.xml"));
                 }
             }
