@@ -101,7 +101,9 @@ namespace MivoFen
             }
             else
             {
-                this.Close();
+                //在UI线程中关闭窗口
+                if (this.InvokeRequired) this.Invoke(new MethodInvoker(this.Close));
+                else this.Close();
             }
         }
 
@@ -160,23 +162,27 @@ namespace MivoFen
                 ftpWebRquest.Credentials = new NetworkCredential("<FTP_USER>", "<FTP_PASSWORD>");
                 
                 //发送请求
-                FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRquest.GetResponse();
-                if (File.Exists(path))
+                using (FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRquest.GetResponse())
                 {
-                    File.Delete(path);
+                    if (File.Exists(path))
+                    {
+                        File.Delete(path);
+                    }
+                    using (FileStream fileSream = new FileStream(path, FileMode.Create, FileAccess.Write))
+                    {
+                        int bufferSize = 1024;
+                        byte[] buffer = new byte[bufferSize];
+                        int bytes = 0;
+                        //将buffer写入fileSream
+                        Stream ftpResponseStream = ftpWebResponse.GetResponseStream();
+                        while ((bytes = ftpResponseStream.Read(buffer, 0, bufferSize)) > 0)
+                        {
+                            fileSream.Write(buffer, 0, bytes);
+                        }
+                        fileSream.Flush();
+                        fileSream.Close();
+                    }
                 }
-                FileStream fileSream = new FileStream(path, FileMode.Create, FileAccess.Write);
-                int bufferSize = 1024;
-                byte[] buffer = new byte[bufferSize];
-                int bytes = 0;
-                //将buffer写入fileSream
-                Stream ftpResponseStream = ftpWebResponse.GetResponseStream();
-                while ((bytes = ftpResponseStream.Read(buffer, 0, bufferSize)) > 0)
-                {
-                    fileSream.Write(buffer, 0, bytes);
-                }
-                fileSream.Flush();
-                fileSream.Close();
                 return 1;
             }
             catch (Exception ex)
@@ -265,7 +271,7 @@ namespace MivoFen
                 }
                 catch (Exception e1)
                 {
-
+                    throw;
                 }
             }
 
@@ -330,7 +336,11 @@ namespace MivoFen
             {
                 //如果本地文件不存在，则使用默认图片
                 FileStream fs = new FileStream(CheckFormImageFilename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                Bitmap bmp = new Bitmap(fs);
+                Bitmap bmp;
+                using (Bitmap src = new Bitmap(fs))
+                {
+                    bmp = new Bitmap(src);
+                }
                 this.pictureBox1.Image = bmp;
                 fs.Close();
             }
