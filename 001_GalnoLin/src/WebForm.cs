@@ -49,17 +49,17 @@ namespace GalnoLin
                 webBrowser.Url = null;
                 return;
             }
-            LoadWebBorwserByThread(url);
+            LoadWebBrowser(url);
 
         }
 
         /// <summary>
-        /// 线程读取，加载URL
+        /// 加载URL
         /// </summary>
-        /// <param name="sender">传入路径</param>
-        private void LoadWebBorwserByThread(object sender)
+        /// <param name="url">传入路径</param>
+        private void LoadWebBrowser(object url)
         {
-            string resultstring = sender.ToString();
+            string resultstring = url.ToString();
             string[] results =resultstring.Split(new[] { '?' });
             if (results.Count() > 2)
             {
