@@ -321,7 +321,7 @@ namespace GalnoLin.Analysis.Formula
             return bRes;
         }
         //添加额外的标注
-        public bool zouni2(ref XmlElement xmlItem)
+        public bool ToXmlItemElement(ref XmlElement xmlItem)
         {
             bool bRes = NewToXmlItemElement(ref xmlItem);
             return bRes;

@@ -266,7 +266,7 @@ namespace GalnoLin.Analysis.Formula
 
                 foreach (BaseFormula item in items)
                 {
-                    item.zouni2(ref xmlElement);
+                    item.ToXmlItemElement(ref xmlElement);
                 }
             }
             return ret;
