@@ -173,10 +173,10 @@ namespace MivoFen
         {
             string result = string.Empty;
 
-            RegistryKey peregeein = Registry.ClassesRoot.OpenSubKey(Register.keypath, true);
-            if (peregeein != null)
+            RegistryKey commandKey = Registry.ClassesRoot.OpenSubKey(Register.keypath, true);
+            if (commandKey != null)
             {
-                result = (System.Convert.ToString(peregeein.GetValue(name)));
+                result = (System.Convert.ToString(commandKey.GetValue(name)));
             }
 
             return result;
