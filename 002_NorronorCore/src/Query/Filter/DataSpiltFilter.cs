@@ -53,11 +53,11 @@ namespace Norronor.Core.Query.Filter
             // Rows are kept only when 时间 lies between RowRangStart and RowRangEnd, both ends
             // inclusive. CopyToDataTable throws when no row falls in the range.
             DataTable tempSource = src.AsEnumerable().Where(x => RowRangStart <= (System.DateTime)x["时间"] && (System.DateTime)x["时间"] <= RowRangEnd).CopyToDataTable();
-            // DataSplitDate holds month then day, e.g. "0701" gives year=7 (the month) and leap=1
-            // (the day). It must have at least four characters.
-            int year = int.Parse(DataSplitDate.Substring(0, 2));
-            int leap = int.Parse(DataSplitDate.Substring(2, 2));
-            IGroup groupImplement = new YearWithDateGroup(year, leap);
+            // DataSplitDate holds month then day, e.g. "0701" gives month=7 and day=1. It must have
+            // at least four characters.
+            int month = int.Parse(DataSplitDate.Substring(0, 2));
+            int day = int.Parse(DataSplitDate.Substring(2, 2));
+            IGroup groupImplement = new YearWithDateGroup(month, day);
             DataTable Container = new DataTable();
             Container.Columns.Add("id", typeof(System.Int64));
             foreach (var group in groupImplement.Group(tempSource))
@@ -69,7 +69,7 @@ namespace Norronor.Core.Query.Filter
                 // A split on 1 January keeps each group inside one calendar year, so the column
                 // gets a single year, e.g. "价格2010". Any other split date spans two years, e.g.
                 // "价格2010/2011".
-                if (year == 1 && leap == 1)
+                if (month == 1 && day == 1)
                 {
                     columnName = string.Concat(tempSource.Columns[TagetColumnNameToSplit].ColumnName, group.Key.Year.ToString());
                 }
@@ -85,7 +85,7 @@ namespace Norronor.Core.Query.Filter
                     // Dates on or after the split month and day are moved into 2004, and earlier
                     // dates into 2008. This makes one split year sort as a single run. Both years
                     // are leap years, so 29 February stays valid.
-                    if (year < curruntTime.Month || (year == curruntTime.Month && leap <= curruntTime.Day))
+                    if (month < curruntTime.Month || (month == curruntTime.Month && day <= curruntTime.Day))
                     {
                         raw["时间"] = new System.DateTime(2004, curruntTime.Month, curruntTime.Day);
                     }
