@@ -10,8 +10,8 @@ namespace Norronor.Core.Utils
         /// The two arrays are parallel: character i is stored as token i, so the order and length
         /// must stay matched. "'" appears twice, so its second entry never matches anything.
         /// </summary>
-        private static string[] shishiEncodingColumnName = { "-","%","/","'","\"","(",")","&","[","]","~","\\","*","<",">","=","^","#",".","+",":","!","·","$","|",",","?",";","\'","{","}" };
-        private static string[] shishiUnEncodingColumnName = { "__A__", "__B__", "__C__", "__D__", "__E__", "__F__", "__G__", "__H__", "__I__", "__J__", "__K__", "__L__", "__M__", "__N__", "__O__", "__P__", "__Q__", "__R__", "__S__", "__T__", "__U__", "__V__", "__W__", "__X__", "__Y__", "__Z__", "__AA__", "__AB__", "__AC__", "__AD__", "__AE__" };
+        private static string[] specialCharacters = { "-","%","/","'","\"","(",")","&","[","]","~","\\","*","<",">","=","^","#",".","+",":","!","·","$","|",",","?",";","\'","{","}" };
+        private static string[] specialCharacterTokens = { "__A__", "__B__", "__C__", "__D__", "__E__", "__F__", "__G__", "__H__", "__I__", "__J__", "__K__", "__L__", "__M__", "__N__", "__O__", "__P__", "__Q__", "__R__", "__S__", "__T__", "__U__", "__V__", "__W__", "__X__", "__Y__", "__Z__", "__AA__", "__AB__", "__AC__", "__AD__", "__AE__" };
 
         /// <summary>
         /// Turns a free-form header into an unquoted SQL column name. A leading digit gets "num_"
@@ -28,10 +28,10 @@ namespace Norronor.Core.Utils
                 c = "num_" + name;
             }
 
-            for (int i = 0; i < shishiEncodingColumnName.Length; i++)
+            for (int i = 0; i < specialCharacters.Length; i++)
             {
-                if (c.Contains(shishiEncodingColumnName[i]))
-                    c = c.Replace(shishiEncodingColumnName[i], shishiUnEncodingColumnName[i]);
+                if (c.Contains(specialCharacters[i]))
+                    c = c.Replace(specialCharacters[i], specialCharacterTokens[i]);
             }
 
             return c;
@@ -54,10 +54,10 @@ namespace Norronor.Core.Utils
 
             // Decoding runs in array order, so "__A__" is replaced before "__AA__". A name holding
             // "__AA__" comes back as "-A__" instead of "{".
-            for (int i = 0; i < shishiUnEncodingColumnName.Length; i++)
+            for (int i = 0; i < specialCharacterTokens.Length; i++)
             {
-                if (c.Contains(shishiUnEncodingColumnName[i]))
-                    c = c.Replace(shishiUnEncodingColumnName[i], shishiEncodingColumnName[i]);
+                if (c.Contains(specialCharacterTokens[i]))
+                    c = c.Replace(specialCharacterTokens[i], specialCharacters[i]);
             }
 
             return c;
