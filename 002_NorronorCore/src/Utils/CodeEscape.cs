@@ -8,17 +8,16 @@ namespace Norronor.Core.Utils
 {
     public class CodeEscape
     {
-        public static Bitmap createQRCode(String nr) {
-            Bitmap activeUrl;
-            string encoderContent = nr;
+        public static Bitmap createQRCode(String content) {
+            Bitmap qrCode;
             ThoughtWorks.QRCode.Codec.QRCodeEncoder qrCodeEncoder = new ThoughtWorks.QRCode.Codec.QRCodeEncoder();
             // Byte mode encodes the string's bytes, so any text can be encoded.
             qrCodeEncoder.QRCodeEncodeMode = ThoughtWorks.QRCode.Codec.QRCodeEncoder.ENCODE_MODE.BYTE;
             qrCodeEncoder.QRCodeScale = 4;
             // Version 0 lets the encoder pick the smallest symbol that fits the content.
             qrCodeEncoder.QRCodeVersion = 0;
-            activeUrl = qrCodeEncoder.Encode(encoderContent);
-            return activeUrl;
+            qrCode = qrCodeEncoder.Encode(content);
+            return qrCode;
         }
 
         public static String UrlEncode(String str)
