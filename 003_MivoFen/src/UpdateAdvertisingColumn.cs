@@ -31,10 +31,10 @@ namespace MivoFen
                     if (File.Exists(Path.Combine(imagepath, user_config.CheckFormImageFilename)))
                         File.Delete(Path.Combine(imagepath, user_config.CheckFormImageFilename));
                     
-                    string v2=RemoteResource.GetResourceFromUrl(remotevalue.resourceInfo.path);
-                    imagepath = Path.Combine(imagepath, v2);
+                    string imageFileName=RemoteResource.GetResourceFromUrl(remotevalue.resourceInfo.path);
+                    imagepath = Path.Combine(imagepath, imageFileName);
                     user_config.CheckFormImageVersion = remotevalue.version.ToString();
-                    user_config.CheckFormImageFilename = v2;
+                    user_config.CheckFormImageFilename = imageFileName;
                 }
                 else if(remotevalue.isSame ==1 || remotevalue.isSame ==9)
                 {
