@@ -65,11 +65,10 @@ namespace Norronor.Core.Utils
         public static bool IsValidDateTimeString(string date, TimeType timeType)
         {
             /*时间格式是否符合查询要求*/
-            int timetype = (int)timeType;
             int date_length = date.Length;
-            if (((timetype == 1) && (date_length == 4)) || (((timetype == 2) || (timetype == 5)) && (date_length == 6)) || (((timetype == 4) || (timetype == 3)) && (date_length == 8)))
+            if (((timeType == TimeType.Year) && (date_length == 4)) || (((timeType == TimeType.Month) || (timeType == TimeType.Quarter)) && (date_length == 6)) || (((timeType == TimeType.Day) || (timeType == TimeType.Week)) && (date_length == 8)))
             {
-                if (DateTimeJust(date))
+                if (IsValidDate(date))
                 {
                     return true;
                 }
@@ -77,7 +76,7 @@ namespace Norronor.Core.Utils
             return false;
         }
 
-        private static bool DateTimeJust(string date)
+        private static bool IsValidDate(string date)
         {
             bool res = true;
             try
@@ -85,7 +84,7 @@ namespace Norronor.Core.Utils
                 DateTime dt = new DateTime();
                 string[] formats = { "yyyyMMdd" };
                 //转换字符串，当时间是类似于20050000这样的时，转换成20050101
-                if (!DateTime.TryParseExact(Convert.ToString(date.PadRight(8, 'a').Replace("aa", "01")), formats, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt))
+                if (!DateTime.TryParseExact(date.PadRight(8, 'a').Replace("aa", "01"), formats, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt))
                 {
                     res = false;
                 }
