@@ -21,11 +21,11 @@ namespace Norronor.Core.Query.Group
         public IEnumerable<IGrouping<DateTime, DataRow>> Group(DataTable ret)
         {
             return from x in ret.AsEnumerable()
-                   group x by _dayOfYear((DateTime)x["时间"]) into g
+                   group x by _startOfSplitYear((DateTime)x["时间"]) into g
                    select g;
         }
 
-        DateTime _dayOfYear(DateTime dateTime)
+        DateTime _startOfSplitYear(DateTime dateTime)
         {
             // Dates on or after the start day fall in this year's group. With start Apr 1,
             // 2010-03-31 keys to 2009-04-01. With a Feb 29 start, a non-leap result year keys to Feb 28.
