@@ -23,18 +23,18 @@ namespace Norronor.Core.Repository.FileRepository
         {
             // The cast succeeds only if the deserializer returned an ExportInfoList.
             // SingleOrDefault throws if two entries share an Id.
-            ExportInfoList releaseInfos = (ExportInfoList)Get();
-            ExportInfo existInfo = releaseInfos.SingleOrDefault(x => x.Id == info.Id);
+            ExportInfoList exportInfos = (ExportInfoList)Get();
+            ExportInfo existInfo = exportInfos.SingleOrDefault(x => x.Id == info.Id);
             if (existInfo != null)
             {
-                int index = releaseInfos.IndexOf(existInfo);
-                releaseInfos[index] = info;
+                int index = exportInfos.IndexOf(existInfo);
+                exportInfos[index] = info;
             }
             else
             {
-                releaseInfos.Add(info);
+                exportInfos.Add(info);
             }
-            XmlUtils.xmlSerialize<ExportInfoList>(releaseInfos, path);
+            XmlUtils.xmlSerialize<ExportInfoList>(exportInfos, path);
         }
     }
 }
