@@ -70,8 +70,8 @@ namespace Norronor.Core.Repository.DBRepository
         }
         private CategoryTreeNode _convert()
         {
-            CategoryTreeNode index = this.CreateRootNode();
-            CategoryTreeNode temp = index;
+            CategoryTreeNode root = this.CreateRootNode();
+            CategoryTreeNode temp = root;
             for (int i = 0; i < m_data.Rows.Count; i++)
             {
                 // The last three columns are leaf tags and never become nodes. Counting back from
@@ -92,9 +92,9 @@ namespace Norronor.Core.Repository.DBRepository
                     }
                     temp = temp.Children.Last();
                 }
-                temp = index;
+                temp = root;
             }
-            return index;
+            return root;
         }
         private CategoryTreeNode createLeaf(string name, long cyl_id, long metaid, long qa, CategoryTreeNode CurruntContainer)
         {

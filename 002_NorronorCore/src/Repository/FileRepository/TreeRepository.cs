@@ -33,8 +33,8 @@ namespace Norronor.Core.Repository.FileRepository
         public CategoryTreeNode Get()
         {
             load();
-            CategoryTreeNode index = CreateRootNode();
-            CategoryTreeNode temp = index;
+            CategoryTreeNode root = CreateRootNode();
+            CategoryTreeNode temp = root;
             string cousinName = string.Empty;
             for (int i = 0; i < m_data.Length; i++)
             {
@@ -58,9 +58,9 @@ namespace Norronor.Core.Repository.FileRepository
                     // start with a blank, or Last() throws.
                     temp = temp.Children.Last();
                 }
-                temp = index;
+                temp = root;
             }
-            return index;
+            return root;
         }
         private void load()
         {
@@ -80,14 +80,14 @@ namespace Norronor.Core.Repository.FileRepository
         {
             // Everything from the first "[" on is the tag text, e.g. "煤[ID12][QA1]" gives the name
             // "煤" and tags ID=12 and QA=1.
-            var offset = Regex.Match(source, "\\[.*");
-            string nodeName = source.Substring(0, source.Length - offset.Length);
+            var tagsMatch = Regex.Match(source, "\\[.*");
+            string nodeName = source.Substring(0, source.Length - tagsMatch.Length);
             if (string.IsNullOrWhiteSpace(nodeName))
                 nodeName = cousinName;
             else
                 cousinName = nodeName;
             CategoryTreeNode leaf = CreateNode(CurruntContainer, nodeName);
-            for (var match = Regex.Match(offset.Value, "\\[(.*?)]"); match.Success; match = match.NextMatch())
+            for (var match = Regex.Match(tagsMatch.Value, "\\[(.*?)]"); match.Success; match = match.NextMatch())
             {
                 var key = Regex.Match(match.Groups[0].Value, "[A-Z][^\\W\\d]*");
                 var val = Regex.Match(match.Groups[0].Value, "[0-9]\\d*");
