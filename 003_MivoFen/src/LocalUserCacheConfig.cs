@@ -77,7 +77,7 @@ namespace MivoFen
                     Xrootelem.Element("CheckFormImage").SetAttributeValue("Version", 0);
                     Xrootelem.Save(configpath);
                 }
-                return Xrootelem.Element("CheckFormImage").Attribute("Version").Value.ToString();
+                return Xrootelem.Element("CheckFormImage").Attribute("Version").Value;
             }
         }
 
@@ -96,7 +96,7 @@ namespace MivoFen
                     Xrootelem.Element("CheckFormImage").SetAttributeValue("Filename", string.Empty);
                     Xrootelem.Save(configpath);
                 }
-                return Xrootelem.Element("CheckFormImage").Attribute("Filename").Value.ToString();
+                return Xrootelem.Element("CheckFormImage").Attribute("Filename").Value;
             }
             set
             {
@@ -124,7 +124,7 @@ namespace MivoFen
                     Xrootelem.Element("CheckFormImage").SetAttributeValue("FileBasename", "adsimage10");
                     Xrootelem.Save(configpath);
                 }
-                return Xrootelem.Element("CheckFormImage").Attribute("FileBasename").Value.ToString();
+                return Xrootelem.Element("CheckFormImage").Attribute("FileBasename").Value;
             }
         }
     }
