@@ -27,14 +27,14 @@ namespace GalnoLin.Analysis.ComputOperate
                 IEnumerable<DataRow> rows1 = dt1.AsEnumerable();
                 // Deferred query: nothing is enumerated until ToList below, so Parse errors
                 // surface there.
-                IEnumerable<cm<DataRow, DataRow>> ret2 = from row in rows1
+                IEnumerable<RowPair<DataRow, DataRow>> ret2 = from row in rows1
                                                         from row2 in dt2.AsEnumerable()
-                                                        select new cm<DataRow, DataRow>(row, row2);
-                IEnumerable<cm<DataRow, DataRow>> ret3 = from row in ret2
+                                                        select new RowPair<DataRow, DataRow>(row, row2);
+                IEnumerable<RowPair<DataRow, DataRow>> ret3 = from row in ret2
                                                         where row.left[0].Equals(row.right[0])
                                                         select row;
-                IEnumerable<ap<object, float>> ret4 = from row in ret3
-                                                      select new ap<object, float>(row.left[0], op(float.Parse(row.left[col1].ToString()), float.Parse(row.right[col2].ToString())));
+                IEnumerable<TimeValue<object, float>> ret4 = from row in ret3
+                                                      select new TimeValue<object, float>(row.left[0], op(float.Parse(row.left[col1].ToString()), float.Parse(row.right[col2].ToString())));
 
 
                 if (null != ret4)
