@@ -836,11 +836,11 @@ namespace GalnoLin.Analysis
             // 
             // norronorChartAxisAttribute1
             // 
-            this.norronorChartAxisAttribute1.AxisLeftCompany = "";
+            this.norronorChartAxisAttribute1.AxisLeftUnit = "";
             this.norronorChartAxisAttribute1.AxisLeftInterval = "";
             this.norronorChartAxisAttribute1.AxisLeftMax = "";
             this.norronorChartAxisAttribute1.AxisLeftMin = "";
-            this.norronorChartAxisAttribute1.AxisRightCompany = "";
+            this.norronorChartAxisAttribute1.AxisRightUnit = "";
             this.norronorChartAxisAttribute1.AxisRightInterval = "";
             this.norronorChartAxisAttribute1.AxisRightMax = "";
             this.norronorChartAxisAttribute1.AxisRightMin = "";

@@ -1229,13 +1229,13 @@ namespace GalnoLin.Analysis
 
         public string LeftAxisUnit
         {
-            get { return this.norronorChartAxisAttribute1.AxisLeftCompany; }
-            set { this.norronorChartAxisAttribute1.AxisLeftCompany = value; }
+            get { return this.norronorChartAxisAttribute1.AxisLeftUnit; }
+            set { this.norronorChartAxisAttribute1.AxisLeftUnit = value; }
         }
         public string RightAxisUnit
         {
-            get { return norronorChartAxisAttribute1.AxisRightCompany; }
-            set { norronorChartAxisAttribute1.AxisRightCompany = value; }
+            get { return norronorChartAxisAttribute1.AxisRightUnit; }
+            set { norronorChartAxisAttribute1.AxisRightUnit = value; }
         }
 
 
@@ -2085,11 +2085,11 @@ namespace GalnoLin.Analysis
         /// </summary>
         private void IntializationChartAxis()
         {
-            norronorChartAxisAttribute1.AxisLeftCompany = "";
+            norronorChartAxisAttribute1.AxisLeftUnit = "";
             norronorChartAxisAttribute1.AxisLeftInterval = "";
             norronorChartAxisAttribute1.AxisLeftMax = "";
             norronorChartAxisAttribute1.AxisLeftMin = "";
-            norronorChartAxisAttribute1.AxisRightCompany = "";
+            norronorChartAxisAttribute1.AxisRightUnit = "";
             norronorChartAxisAttribute1.AxisRightInterval = "";
             norronorChartAxisAttribute1.AxisRightMax = "";
             norronorChartAxisAttribute1.AxisRightMin = "";
@@ -2100,7 +2100,7 @@ namespace GalnoLin.Analysis
         /// </summary>
         private void SetChartAxis()
         {
-            norronorChartAxisAttribute1.AxisLeftCompanyChanged += (object sender, EventArgs e) =>
+            norronorChartAxisAttribute1.AxisLeftUnitChanged += (object sender, EventArgs e) =>
             {
                 ChartArea k = chart1.ChartAreas[0];
                 if (k != null)
@@ -2108,7 +2108,7 @@ namespace GalnoLin.Analysis
                     k.AxisY.Title = sender.ToString();
                 }
             };
-            norronorChartAxisAttribute1.AxisRightCompanyChanged += (object sender, EventArgs e) =>
+            norronorChartAxisAttribute1.AxisRightUnitChanged += (object sender, EventArgs e) =>
             {
                 ChartArea k = chart1.ChartAreas[0];
                 if (k != null)

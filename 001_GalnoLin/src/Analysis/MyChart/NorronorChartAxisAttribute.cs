@@ -18,8 +18,8 @@ namespace GalnoLin.Analysis.MyChart
         /// </summary>
         public delegate bool AxisValueChangedEventHandler(object sender, EventArgs e);
 
-        public event EventHandler AxisLeftCompanyChanged;
-        public event EventHandler AxisRightCompanyChanged;
+        public event EventHandler AxisLeftUnitChanged;
+        public event EventHandler AxisRightUnitChanged;
         public event EventHandler AxisLeftIntervalChanged;
         public event EventHandler AxisRightIntervalChanged;
         public event AxisValueChangedEventHandler AxisLeftMaxChanged;
@@ -27,8 +27,8 @@ namespace GalnoLin.Analysis.MyChart
         public event AxisValueChangedEventHandler AxisLeftMinChanged;
         public event AxisValueChangedEventHandler AxisRightMinChanged;
 
-        private TextBox leftCompany, leftInterval, leftMax, leftMin;
-        private TextBox rightCompany, rightInterval, rightMax, rightMin;
+        private TextBox leftUnit, leftInterval, leftMax, leftMin;
+        private TextBox rightUnit, rightInterval, rightMax, rightMin;
         // 每个输入框文字改变时调用的事件，返回是否接受；已接受的值存在输入框的Tag里
         private readonly Dictionary<TextBox, Func<string, bool>> raisers = new Dictionary<TextBox, Func<string, bool>>();
 
@@ -37,21 +37,21 @@ namespace GalnoLin.Analysis.MyChart
             BackColor = Color.White;
             Size = new Size(256, 185);
             GroupBox left = AddGroup("左轴", 6), right = AddGroup("右轴", 131);
-            leftCompany = AddBox(left, 0, "单位", t => Raise(AxisLeftCompanyChanged, t));
+            leftUnit = AddBox(left, 0, "单位", t => Raise(AxisLeftUnitChanged, t));
             leftInterval = AddBox(left, 1, "间隔", t => Raise(AxisLeftIntervalChanged, t));
             leftMax = AddBox(left, 2, "最大值", t => Raise(AxisLeftMaxChanged, t));
             leftMin = AddBox(left, 3, "最小值", t => Raise(AxisLeftMinChanged, t));
-            rightCompany = AddBox(right, 0, "单位", t => Raise(AxisRightCompanyChanged, t));
+            rightUnit = AddBox(right, 0, "单位", t => Raise(AxisRightUnitChanged, t));
             rightInterval = AddBox(right, 1, "间隔", t => Raise(AxisRightIntervalChanged, t));
             rightMax = AddBox(right, 2, "最大值", t => Raise(AxisRightMaxChanged, t));
             rightMin = AddBox(right, 3, "最小值", t => Raise(AxisRightMinChanged, t));
         }
 
-        public string AxisLeftCompany { get { return leftCompany.Text; } set { Commit(leftCompany, value); } }
+        public string AxisLeftUnit { get { return leftUnit.Text; } set { Commit(leftUnit, value); } }
         public string AxisLeftInterval { get { return leftInterval.Text; } set { Commit(leftInterval, value); } }
         public string AxisLeftMax { get { return leftMax.Text; } set { Commit(leftMax, value); } }
         public string AxisLeftMin { get { return leftMin.Text; } set { Commit(leftMin, value); } }
-        public string AxisRightCompany { get { return rightCompany.Text; } set { Commit(rightCompany, value); } }
+        public string AxisRightUnit { get { return rightUnit.Text; } set { Commit(rightUnit, value); } }
         public string AxisRightInterval { get { return rightInterval.Text; } set { Commit(rightInterval, value); } }
         public string AxisRightMax { get { return rightMax.Text; } set { Commit(rightMax, value); } }
         public string AxisRightMin { get { return rightMin.Text; } set { Commit(rightMin, value); } }
