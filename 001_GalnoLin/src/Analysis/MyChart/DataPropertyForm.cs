@@ -78,7 +78,7 @@ namespace GalnoLin.Analysis.MyChart
         /// <summary>
         /// Greyed image applied to buttons disabled by SetMode.
         /// </summary>
-        protected Dictionary<RadioButton, System.Drawing.Image> image_enabled = new Dictionary<RadioButton, Image>();
+        protected Dictionary<RadioButton, System.Drawing.Image> image_disabled = new Dictionary<RadioButton, Image>();
         /// <summary>
         /// Selected image for each chart-type button.
         /// </summary>
@@ -325,7 +325,7 @@ namespace GalnoLin.Analysis.MyChart
             {
                 if (!rchart.Enabled)
                 {
-                    rchart.Image = image_enabled[rchart];
+                    rchart.Image = image_disabled[rchart];
                 }
             }
         }
@@ -1138,14 +1138,14 @@ namespace GalnoLin.Analysis.MyChart
             image_default.Add(this.radioButton6, GalnoLinRC.柱状堆积未选中);
             image_default.Add(this.radioButton7, GalnoLinRC.面积未选中);
 
-            image_enabled.Clear();
-            image_enabled.Add(this.radioButton1, GalnoLinRC.折线不可用);
-            image_enabled.Add(this.radioButton2, GalnoLinRC.面积堆积不可用);
-            image_enabled.Add(this.radioButton3, GalnoLinRC.点状不可用);
-            image_enabled.Add(this.radioButton4, GalnoLinRC.柱状不可用);
-            image_enabled.Add(this.radioButton5, GalnoLinRC.饼状不可用);
-            image_enabled.Add(this.radioButton6, GalnoLinRC.柱状堆积不可用);
-            image_enabled.Add(this.radioButton7, GalnoLinRC.面积不可用);
+            image_disabled.Clear();
+            image_disabled.Add(this.radioButton1, GalnoLinRC.折线不可用);
+            image_disabled.Add(this.radioButton2, GalnoLinRC.面积堆积不可用);
+            image_disabled.Add(this.radioButton3, GalnoLinRC.点状不可用);
+            image_disabled.Add(this.radioButton4, GalnoLinRC.柱状不可用);
+            image_disabled.Add(this.radioButton5, GalnoLinRC.饼状不可用);
+            image_disabled.Add(this.radioButton6, GalnoLinRC.柱状堆积不可用);
+            image_disabled.Add(this.radioButton7, GalnoLinRC.面积不可用);
 
 
             image_select.Clear();
