@@ -110,7 +110,7 @@ namespace GalnoLin.Analysis
 			this.myChartForm1.MyChartCrossLineColor = System.Drawing.Color.Red;
 			this.myChartForm1.Name = "myChartForm1";
 			this.myChartForm1.RightAxisUnit = "";
-			this.myChartForm1.SampleLocation = "左侧内部";
+			this.myChartForm1.LegendLocation = "左侧内部";
 			this.myChartForm1.Size = new System.Drawing.Size(785, 537);
 			this.myChartForm1.StackedChartCount = 0;
 			this.myChartForm1.TabIndex = 0;

@@ -459,7 +459,7 @@ namespace GalnoLin.Analysis
                     obj.FormulaName = saveChartDialog.ChartName;
                     obj.FormulaExplain = saveChartDialog.ChartExplain;
 
-                    obj.Legend_Docking = myChartForm1.SampleLocation;
+                    obj.Legend_Docking = myChartForm1.LegendLocation;
 
                     foreach (KeyValuePair<BaseFormula, DataPropertyForm> item in items)
                     {

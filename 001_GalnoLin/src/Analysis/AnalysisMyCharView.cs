@@ -341,7 +341,7 @@ namespace GalnoLin.Analysis
                     analysischart.ChartForm.RightAxisUnit = norronorChartobj.GetUnitText(System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary);
                     if (!string.IsNullOrEmpty(norronorChartobj.LineDock))
                     {
-                        analysischart.ChartForm.SampleLocation = norronorChartobj.LineDock;
+                        analysischart.ChartForm.LegendLocation = norronorChartobj.LineDock;
                     }
                     analysischart.ChartForm.AutomaticallyUpdateMyChatData = norronorChartobj.AutomaticallyUpdateMyChatData;
                     XmlElement xeAnnotane = SelectAnnotationFromXml(analysischart.ChartForm.ChartName);

@@ -1220,7 +1220,7 @@ namespace GalnoLin.Analysis
             set { this.textBox3.Text = value; }
         }
 
-        public string SampleLocation
+        public string LegendLocation
         {
             get { return this.comboBox1.SelectedItem.ToString(); }
             set { this.comboBox1.SelectedItem = value; }
