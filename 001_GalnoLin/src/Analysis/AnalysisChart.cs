@@ -446,7 +446,7 @@ namespace GalnoLin.Analysis
                 bool nameFree;
                 try
                 {
-                    nameFree = MyChartDataInOrNot(saveChartDialog.ChartName);
+                    nameFree = IsChartNameFree(saveChartDialog.ChartName);
                 }
                 catch (IOException)
                 {
@@ -691,7 +691,7 @@ namespace GalnoLin.Analysis
 
         #region 检查同名图表是否存在
         //检查同名图表是否存在
-        public bool MyChartDataInOrNot(string name)
+        public bool IsChartNameFree(string name)
         {
             bool tag = false;
             string path = Application.ExecutablePath;
