@@ -692,7 +692,7 @@ namespace GalnoLin.Analysis
             this.norronorCustomCombobox1.Size = new System.Drawing.Size(34, 22);
             this.norronorCustomCombobox1.TabIndex = 40;
             this.toolTip1.SetToolTip(this.norronorCustomCombobox1, "线条宽度");
-            this.norronorCustomCombobox1.SelectedIndexChanged += new System.EventHandler(this.toolStripTextBox2_TextChanged);
+            this.norronorCustomCombobox1.SelectedIndexChanged += new System.EventHandler(this.norronorCustomCombobox1_SelectedIndexChanged);
             this.norronorCustomCombobox1.DropDownClosed += new System.EventHandler(this.norronorCustomCombobox1_DropDownClosed);
             this.norronorCustomCombobox1.MouseEnter += new System.EventHandler(this.norronorCustomCombobox1_MouseEnter);
             this.norronorCustomCombobox1.MouseLeave += new System.EventHandler(this.norronorCustomCombobox1_MouseLeave);

@@ -1591,7 +1591,7 @@ namespace GalnoLin.Analysis
             }
         }
 
-        private void toolStripTextBox2_TextChanged(object sender, EventArgs e)
+        private void norronorCustomCombobox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             drawWidth = Convert.ToInt32(norronorCustomCombobox1.SelectedItem.ToString());
         }
