@@ -232,7 +232,7 @@ namespace Tests
             var tree = new NorronorTreeView();
             new GalnoLin.Data.IndustryData { Source = new LocalDataService().GetInustryTreeDataTable() }.InitializeTreeView(tree);
             session.Context.TREEVIEW = tree;
-            RemoteUser.industryPermission = JsonAnalysis.JsonAnalysision(permission);
+            RemoteUser.industryPermission = JsonAnalysis.ParseIndustryPermission(permission);
             RemoteUser.privilege = "";
             RemoteUser.PriviegeMap.Clear();
             session.Context.HideIndustryTree();
@@ -245,7 +245,7 @@ namespace Tests
         {
             var reply = new XmlDocument();
             reply.LoadXml(new HttpData().ReadUrl(RemoteServices.LoginURL.Replace("<userName>", "demo").Replace("<passWord>", "demo123")));
-            var permission = JsonAnalysis.JsonAnalysision(reply.SelectSingleNode("result/privilegeJson").InnerText);
+            var permission = JsonAnalysis.ParseIndustryPermission(reply.SelectSingleNode("result/privilegeJson").InnerText);
             Assert.Equal(new Dictionary<string, bool> { { "种植业", true }, { "畜牧业", true }, { "水产业", false } }, permission);
         }
     }

@@ -259,7 +259,7 @@ namespace GalnoLin
 
                           if (xmlDoc.SelectSingleNode("result/privilegeJson") != null)
                           {
-                              RemoteUser.industryPermission = JsonAnalysis.JsonAnalysision(xmlDoc.SelectSingleNode("result/privilegeJson").InnerText); 
+                              RemoteUser.industryPermission = JsonAnalysis.ParseIndustryPermission(xmlDoc.SelectSingleNode("result/privilegeJson").InnerText); 
 
                           }
 

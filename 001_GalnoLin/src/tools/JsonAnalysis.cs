@@ -9,7 +9,7 @@ namespace GalnoLin.tools
         /// The login's privilegeJson, {"industry name or id": true/false, ...}: true for the
         /// industries the user may view, false for those shown as headers only.
         /// </summary>
-        public static Dictionary<string, bool> JsonAnalysision(string json)
+        public static Dictionary<string, bool> ParseIndustryPermission(string json)
         {
             return JsonConvert.DeserializeObject<Dictionary<string, bool>>(json);
         }
