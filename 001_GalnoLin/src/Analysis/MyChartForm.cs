@@ -67,7 +67,7 @@ namespace GalnoLin.Analysis
             chart1.Titles[0].ForeColor = Color.White;
             //
             SetChartAxis();//
-            textBox1.TitleTextChanged2 += (object sender, EventArgs e) =>
+            textBox1.TitleTextChanged += (object sender, EventArgs e) =>
             {
                 if (chart1.Titles.Count < 1)
                 {

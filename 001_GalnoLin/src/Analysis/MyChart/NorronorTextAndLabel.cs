@@ -17,7 +17,7 @@ namespace GalnoLin.Analysis.MyChart
         {
             InitializeComponent();
         }
-        public EventHandler TitleTextChanged2;
+        public EventHandler TitleTextChanged;
         public string TitleText
         {
             get
@@ -52,9 +52,9 @@ namespace GalnoLin.Analysis.MyChart
                             (sender as TextBox).Width = (int)sizef.Width+8;
                         }
                     }
-                    if (TitleTextChanged2 != null)
+                    if (TitleTextChanged != null)
                     {
-                        TitleTextChanged2(this, new System.EventArgs());
+                        TitleTextChanged(this, new System.EventArgs());
                     }
                 }
                 else
