@@ -143,7 +143,7 @@ namespace GalnoLin
 		/// Nodes without one become Level elements that recurse into their children. Tags must be
 		/// TreeItemTag, or the cast throws.
 		/// </summary>
-		public static XmlElement NodeToXml1(XmlDocument xmlDoc, TreeNode node, XmlElement xmltemp)
+		public static XmlElement NodeToXml(XmlDocument xmlDoc, TreeNode node, XmlElement xmltemp)
 		{
 			if (node != null)
 			{
@@ -177,7 +177,7 @@ namespace GalnoLin
 					xmlElement.SetAttributeNode(xmlAttribute);
 					foreach (TreeNode treeNode in node.Nodes)
 					{
-						DataSearch_Form.NodeToXml1(xmlDoc, treeNode, xmlElement);
+						DataSearch_Form.NodeToXml(xmlDoc, treeNode, xmlElement);
 						xmltemp.AppendChild(xmlElement);
 					}
 				}
@@ -395,7 +395,7 @@ namespace GalnoLin
 			XmlElement xmlElement = xmlDocument.CreateElement("Root");
 			foreach (TreeNode treeNode in tv.Nodes)
 			{
-				DataSearch_Form.NodeToXml1(xmlDocument, treeNode, xmlElement);
+				DataSearch_Form.NodeToXml(xmlDocument, treeNode, xmlElement);
 			}
 			xmlDocument.AppendChild(xmlElement);
 			xmlDocument.Save(xmlPath);
