@@ -145,7 +145,7 @@ namespace GalnoLin.IO
             }
         }
 
-        public void UpdateHeaders2()
+        public void UpdateHeaders()
         {
             string url = RemoteServices.HeaderVersionURL.Replace("<serverAddr>", CacheConfig.GetLocalConfig().SERVER_ADDR);
             HttpData hd = new HttpData();
