@@ -157,10 +157,10 @@ namespace GalnoLin.Analysis
         /// </summary>
         private void ResetChart(Chart chart)
         {
-            chart.MouseMove -= new MouseEventHandler(AnalysisToolView_MouseMove);
-            chart.MouseMove += new MouseEventHandler(AnalysisToolView_MouseMove);
-            chart.MouseLeave -= new EventHandler(AnalysisToolView_MouseLeave);
-            chart.MouseLeave += new EventHandler(AnalysisToolView_MouseLeave);
+            chart.MouseMove -= new MouseEventHandler(Chart_MouseMove);
+            chart.MouseMove += new MouseEventHandler(Chart_MouseMove);
+            chart.MouseLeave -= new EventHandler(Chart_MouseLeave);
+            chart.MouseLeave += new EventHandler(Chart_MouseLeave);
             // Old double-click handlers are removed first, so a chart reloaded into the grid does
             // not open its editor more than once per double-click.
             ClearEvent(chart, "MouseDoubleClick");
@@ -283,13 +283,13 @@ namespace GalnoLin.Analysis
 
         #region 鼠标事件
 
-        void AnalysisToolView_MouseMove(object sender, MouseEventArgs e)
+        void Chart_MouseMove(object sender, MouseEventArgs e)
         {
             Chart chart = (Chart)sender;
             chart.BackColor = Color.FromArgb(250, 250, 250);
         }
 
-        void AnalysisToolView_MouseLeave(object sender, EventArgs e)
+        void Chart_MouseLeave(object sender, EventArgs e)
         {
             Chart chart = (Chart)sender;
             chart.BackColor = Color.White;
