@@ -431,7 +431,7 @@ namespace GalnoLin.DataSearch
             this.dateTimePicker1.Name = "dateTimePicker1";
             this.dateTimePicker1.Size = new System.Drawing.Size(80, 21);
             this.dateTimePicker1.TabIndex = 3;
-            this.dateTimePicker1.ValueChanged += new System.EventHandler(this.filterButton_Click);
+            this.dateTimePicker1.ValueChanged += new System.EventHandler(this.dateTimePicker_ValueChanged);
             // 
             // label2
             // 
@@ -453,7 +453,7 @@ namespace GalnoLin.DataSearch
             this.dateTimePicker2.Name = "dateTimePicker2";
             this.dateTimePicker2.Size = new System.Drawing.Size(80, 21);
             this.dateTimePicker2.TabIndex = 4;
-            this.dateTimePicker2.ValueChanged += new System.EventHandler(this.filterButton_Click);
+            this.dateTimePicker2.ValueChanged += new System.EventHandler(this.dateTimePicker_ValueChanged);
             // 
             // reloadButton
             // 
@@ -1000,7 +1000,7 @@ namespace GalnoLin.DataSearch
         }
 
 
-        private void filterButton_Click(Object sender, EventArgs e)
+        private void dateTimePicker_ValueChanged(Object sender, EventArgs e)
         {
             if (just)
             {
