@@ -366,7 +366,7 @@ namespace GalnoLin.Analysis
     /// </summary>
     public class CustomTableUnit : ComputItem
     {
-        protected string ky;
+        protected string unitName;
         protected OperatingDataTable.OperatorRow operate;
 
         public struct ITEM
@@ -390,7 +390,7 @@ namespace GalnoLin.Analysis
             request_A = info.item_A.request;
             request_B = info.item_B.request;
 
-            ky = name;
+            unitName = name;
             operate = op;
         }
 
@@ -452,7 +452,7 @@ namespace GalnoLin.Analysis
 
         public override string GetUnitName()
         {
-            return ky;
+            return unitName;
         }
     }
 }
