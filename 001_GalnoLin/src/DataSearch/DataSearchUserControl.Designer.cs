@@ -2192,8 +2192,8 @@ namespace GalnoLin.DataSearch
             try {
                 GalnoLin.Common.NorronorTreeView.TreeItemTag titem = (GalnoLin.Common.NorronorTreeView.TreeItemTag)selectedNode.Tag;
                 rti = GalnoLin.IO.RemoteTableInfo.GetFromID(titem.meta_id);
-                int version = 0, flags = 0;
-                dataTable = GalnoLin.IO.ClientDB.GetInstance().RequestTable(titem.meta_id, version, flags);
+                int begin = 0, end = 0;
+                dataTable = GalnoLin.IO.ClientDB.GetInstance().RequestTable(titem.meta_id, begin, end);
                 this.BeginInvoke(new MethodInvoker(() => {
                     BindingDatatable(dataTable);
                     isLoading = false;
