@@ -572,10 +572,9 @@ namespace GalnoLin
 			// BALANCED.
 			if (this.Visible)
 			{
-				USER_TREE usER_TREE = utree;
-				if (usER_TREE != USER_TREE.INDUSTRY)
+				if (utree != USER_TREE.INDUSTRY)
 				{
-					if (usER_TREE == USER_TREE.BALANCED)
+					if (utree == USER_TREE.BALANCED)
 					{
 						result = this.norronorTreeView_type;
 					}
@@ -886,7 +885,7 @@ namespace GalnoLin
 		private void RemoveCollectionTreeNodeChilds(TreeNode node)
 		{
 			TreeNode treeNode = null;
-			treeNode = ((node.Parent != null) ? node.Parent : null);
+			treeNode = node.Parent;
 			node.Remove();
 			if (treeNode != null && treeNode.FirstNode == null)
 			{
@@ -1021,9 +1020,9 @@ namespace GalnoLin
 		/// </summary>
 		private void SetUserControlByTreeNode(TreeNode node, bool isCollected)
 		{
-			string empty = string.Empty;
-			empty = this.GetTreeNodesIds(node, empty, GalnoLin.Common.NorronorTreeView.TreeItemTagType.Meta_id);
-			string[] array = empty.Split(new char[]
+			string ids = string.Empty;
+			ids = this.GetTreeNodesIds(node, ids, GalnoLin.Common.NorronorTreeView.TreeItemTagType.Meta_id);
+			string[] array = ids.Split(new char[]
 			{
 				','
 			});
