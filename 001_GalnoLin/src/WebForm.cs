@@ -140,27 +140,27 @@ namespace GalnoLin
         {
             add
             {
-                GetWebToDatasearch handler2;
-                GetWebToDatasearch eh = this.getwebtodatasearch;
+                GetWebToDatasearch comparand;
+                GetWebToDatasearch handler = this.getwebtodatasearch;
                 do
                 {
-                    handler2 = eh;
-                    GetWebToDatasearch handler3 = (GetWebToDatasearch)Delegate.Combine(handler2, value);
-                    eh = Interlocked.CompareExchange<GetWebToDatasearch>(ref this.getwebtodatasearch, handler3, handler2);
+                    comparand = handler;
+                    GetWebToDatasearch updated = (GetWebToDatasearch)Delegate.Combine(comparand, value);
+                    handler = Interlocked.CompareExchange<GetWebToDatasearch>(ref this.getwebtodatasearch, updated, comparand);
                 }
-                while (eh != handler2);
+                while (handler != comparand);
             }
             remove
             {
-                GetWebToDatasearch handler2;
-                GetWebToDatasearch eh = this.getwebtodatasearch;
+                GetWebToDatasearch comparand;
+                GetWebToDatasearch handler = this.getwebtodatasearch;
                 do
                 {
-                    handler2 = eh;
-                    GetWebToDatasearch handler3 = (GetWebToDatasearch)Delegate.Remove(handler2, value);
-                    eh = Interlocked.CompareExchange<GetWebToDatasearch>(ref this.getwebtodatasearch, handler3, handler2);
+                    comparand = handler;
+                    GetWebToDatasearch updated = (GetWebToDatasearch)Delegate.Remove(comparand, value);
+                    handler = Interlocked.CompareExchange<GetWebToDatasearch>(ref this.getwebtodatasearch, updated, comparand);
                 }
-                while (eh != handler2);
+                while (handler != comparand);
             }
         }
         public void SwitchWebToDataSearch(string msg)
@@ -176,27 +176,27 @@ namespace GalnoLin
         {
             add
             {
-                GetWebToTarget handler2;
-                GetWebToTarget eh = this.getwebtotarget;
+                GetWebToTarget comparand;
+                GetWebToTarget handler = this.getwebtotarget;
                 do
                 {
-                    handler2 = eh;
-                    GetWebToTarget handler3 = (GetWebToTarget)Delegate.Combine(handler2, value);
-                    eh = Interlocked.CompareExchange<GetWebToTarget>(ref this.getwebtotarget, handler3, handler2);
+                    comparand = handler;
+                    GetWebToTarget updated = (GetWebToTarget)Delegate.Combine(comparand, value);
+                    handler = Interlocked.CompareExchange<GetWebToTarget>(ref this.getwebtotarget, updated, comparand);
                 }
-                while (eh != handler2);
+                while (handler != comparand);
             }
             remove
             {
-                GetWebToTarget handler2;
-                GetWebToTarget eh = this.getwebtotarget;
+                GetWebToTarget comparand;
+                GetWebToTarget handler = this.getwebtotarget;
                 do
                 {
-                    handler2 = eh;
-                    GetWebToTarget handler3 = (GetWebToTarget)Delegate.Remove(handler2, value);
-                    eh = Interlocked.CompareExchange<GetWebToTarget>(ref this.getwebtotarget, handler3, handler2);
+                    comparand = handler;
+                    GetWebToTarget updated = (GetWebToTarget)Delegate.Remove(comparand, value);
+                    handler = Interlocked.CompareExchange<GetWebToTarget>(ref this.getwebtotarget, updated, comparand);
                 }
-                while (eh != handler2);
+                while (handler != comparand);
             }
         }
         public void SwitchToTarget(int id,string msg)
@@ -212,27 +212,27 @@ namespace GalnoLin
         {
             add
             {
-                GetWebToAnalysis handler2;
-                GetWebToAnalysis eh = this.getwebtoanalysis;
+                GetWebToAnalysis comparand;
+                GetWebToAnalysis handler = this.getwebtoanalysis;
                 do
                 {
-                    handler2 = eh;
-                    GetWebToAnalysis handler3 = (GetWebToAnalysis)Delegate.Combine(handler2, value);
-                    eh = Interlocked.CompareExchange<GetWebToAnalysis>(ref this.getwebtoanalysis, handler3, handler2);
+                    comparand = handler;
+                    GetWebToAnalysis updated = (GetWebToAnalysis)Delegate.Combine(comparand, value);
+                    handler = Interlocked.CompareExchange<GetWebToAnalysis>(ref this.getwebtoanalysis, updated, comparand);
                 }
-                while (eh != handler2);
+                while (handler != comparand);
             }
             remove
             {
-                GetWebToAnalysis handler2;
-                GetWebToAnalysis eh = this.getwebtoanalysis;
+                GetWebToAnalysis comparand;
+                GetWebToAnalysis handler = this.getwebtoanalysis;
                 do
                 {
-                    handler2 = eh;
-                    GetWebToAnalysis handler3 = (GetWebToAnalysis)Delegate.Remove(handler2, value);
-                    eh = Interlocked.CompareExchange<GetWebToAnalysis>(ref this.getwebtoanalysis, handler3, handler2);
+                    comparand = handler;
+                    GetWebToAnalysis updated = (GetWebToAnalysis)Delegate.Remove(comparand, value);
+                    handler = Interlocked.CompareExchange<GetWebToAnalysis>(ref this.getwebtoanalysis, updated, comparand);
                 }
-                while (eh != handler2);
+                while (handler != comparand);
             }
         }
         public void SwitchToAnalysis(string tabname,string varietyname)

@@ -10,32 +10,32 @@ namespace GalnoLin.Analysis.ComputOperate
 {
     public partial class CustomTableControl : UserControl, IChartLineResultView
     {
-        private EventHandler hd=null;
+        private EventHandler nameChanged=null;
         public event EventHandler NameChanged
         {
             add
             {
-                EventHandler handler2;
-                EventHandler eh = this.hd;
+                EventHandler comparand;
+                EventHandler handler = this.nameChanged;
                 do
                 {
-                    handler2 = eh;
-                    EventHandler handler3 = (EventHandler)Delegate.Combine(handler2, value);
-                    eh = Interlocked.CompareExchange<EventHandler>(ref this.hd, handler3, handler2);
+                    comparand = handler;
+                    EventHandler updated = (EventHandler)Delegate.Combine(comparand, value);
+                    handler = Interlocked.CompareExchange<EventHandler>(ref this.nameChanged, updated, comparand);
                 }
-                while (eh != handler2);
+                while (handler != comparand);
             }
             remove
             {
-                EventHandler handler2;
-                EventHandler eh = this.hd;
+                EventHandler comparand;
+                EventHandler handler = this.nameChanged;
                 do
                 {
-                    handler2 = eh;
-                    EventHandler handler3 = (EventHandler)Delegate.Remove(handler2, value);
-                    eh = Interlocked.CompareExchange<EventHandler>(ref this.hd, handler3, handler2);
+                    comparand = handler;
+                    EventHandler updated = (EventHandler)Delegate.Remove(comparand, value);
+                    handler = Interlocked.CompareExchange<EventHandler>(ref this.nameChanged, updated, comparand);
                 }
-                while (eh != handler2);
+                while (handler != comparand);
             }
         }
 
@@ -47,9 +47,9 @@ namespace GalnoLin.Analysis.ComputOperate
         }
         private void treeTablePicker_NameChanged(object sender, EventArgs e)
         {
-            if (this.hd != null)
+            if (this.nameChanged != null)
             {
-                this.hd(this, new EventArgs());
+                this.nameChanged(this, new EventArgs());
             }
         }
 
