@@ -216,7 +216,7 @@ namespace GalnoLin.Analysis
             // This is the size of one grid cell, used to centre the 134x91 picture. For example, a
             // 400-wide, 2-column panel with ItemHeight 300 gives a 200x300 cell, so the picture
             // sits at ((200-134)/2, (300-91)/2) = (33, 104).
-            Size single_size = new Size(Convert.ToInt32(tableLayoutPanel1.Width / tableLayoutPanel1.ColumnCount), ItemHeight);
+            Size single_size = new Size(tableLayoutPanel1.Width / tableLayoutPanel1.ColumnCount, ItemHeight);
             chartpb.Location = new Point((single_size.Width - chartpb.Width) / 2, (single_size.Height - chartpb.Height) / 2);
             chart.Controls.Add(chartpb);
             chartpb.BringToFront();
@@ -226,10 +226,8 @@ namespace GalnoLin.Analysis
                 if (chartpb.Parent != null)
                 {
                     Chart chartparent = (Chart)chartpb.Parent;
-                    // The Docking value is compared as an integer, and 0 is Docking.Top. Only
-                    // charts whose first title is docked at the top ask for a reload.
-                    int chartParentName = (int)chartparent.Titles[0].Docking;
-                    if (chartParentName == 0)
+                    // Only charts whose first title is docked at the top ask for a reload.
+                    if (chartparent.Titles[0].Docking == Docking.Top)
                     {
                         reSetChart(chartparent.Titles[0].Text);
                     }
@@ -438,8 +436,7 @@ namespace GalnoLin.Analysis
                 {
                     // A left-click on an empty chart asks for the same reload as clicking its
                     // placeholder picture.
-                    int chartParentName = (int)clickchart.Titles[0].Docking;
-                    if (chartParentName == 0)
+                    if (clickchart.Titles[0].Docking == Docking.Top)
                     {
                         reSetChart(clickchart.Titles[0].Text);
                     }
@@ -684,36 +681,36 @@ namespace GalnoLin.Analysis
         private void 查看详情ToolStripMenuItem_Click(object sender, EventArgs e)
         {
            // SourceControl is the chart that was right-clicked to open the menu.
-           var chart = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
-            Chart myChart = chart.SourceControl as Chart;
+           var menu = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
+            Chart myChart = menu.SourceControl as Chart;
             this.ChartItem_MouseDoubleClick(myChart, new EventArgs());
         }
 
         private void 导出为图片ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var chart = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
-            Chart myChart = chart.SourceControl as Chart;
+            var menu = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
+            Chart myChart = menu.SourceControl as Chart;
             SaveChartToPicture(myChart, new EventArgs());
         }
 
         private void 导出到ExcelToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var chart = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
-            Chart myChart = chart.SourceControl as Chart;
+            var menu = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
+            Chart myChart = menu.SourceControl as Chart;
             SaveChartToExcel(myChart, new EventArgs());
         }
 
         private void 导出到剪贴板ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var chart = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
-            Chart myChart = chart.SourceControl as Chart;
+            var menu = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
+            Chart myChart = menu.SourceControl as Chart;
             SaveChartToClipboard(myChart, new EventArgs());
         }
 
         private void 从我的图库删除ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            var chart = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
-            Chart myChart = chart.SourceControl as Chart;
+            var menu = (sender as ToolStripMenuItem).Owner as ContextMenuStrip;
+            Chart myChart = menu.SourceControl as Chart;
             ChartItem_DeleteMyChartData(myChart, new EventArgs());
         }
 
