@@ -347,7 +347,7 @@ namespace GalnoLin.Analysis
             Chart newchart = null;
             if (xmlChart != null)
             {
-                NorronorChartObject del = new NorronorChartObject();
+                NorronorChartObject chartObject = new NorronorChartObject();
 
 
                 //项目标题与文本
@@ -360,7 +360,7 @@ namespace GalnoLin.Analysis
                 if (xmlChart.GetAttributeNode("LineDock") != null)
                 {
                     XmlAttribute linedock = xmlChart.GetAttributeNode("LineDock");
-                    del.LineDock = linedock.Value;
+                    chartObject.LineDock = linedock.Value;
                 }
 
 
@@ -369,15 +369,15 @@ namespace GalnoLin.Analysis
                     if (lineItem.Name == "Annotation")
                     {
                         // Annotation elements carry no data lines, so they skip formula loading.
-                        del.OwnerChart = MyChartForm.ReadAnnotationFromXml(lineItem, del.OwnerChart,false);
+                        chartObject.OwnerChart = MyChartForm.ReadAnnotationFromXml(lineItem, chartObject.OwnerChart,false);
                         continue;
                     }
 
                     //获取对应的表格
-                    if (!LoadComputItems(lineItem, ref del))
+                    if (!LoadComputItems(lineItem, ref chartObject))
                     {
                         //失败则清空
-                        del.Clear();
+                        chartObject.Clear();
                         // If one line item fails, the whole chart is cleared and the rest are
                         // skipped, so no part-built chart is shown.
                         break;
@@ -386,8 +386,8 @@ namespace GalnoLin.Analysis
 
                 // Title and Text are read without a null check, so every chart element needs both
                 // attributes.
-                del.SetInformation(title.Value, text.Value);
-                del.OwnerChart.Tag = del;
+                chartObject.SetInformation(title.Value, text.Value);
+                chartObject.OwnerChart.Tag = chartObject;
 
 
                 /*重新为图表绘制提供支持*/
@@ -395,7 +395,7 @@ namespace GalnoLin.Analysis
                 // The series are reordered so that Area series come first, then Column, then all
                 // others. Earlier series are drawn first, so areas sit behind columns and lines.
                 // OrderBy is stable, so each group keeps its order from the file.
-                foreach (Series s in del.OwnerChart.Series)
+                foreach (Series s in chartObject.OwnerChart.Series)
                 {
                     switch (s.ChartType)
                     {
@@ -418,14 +418,14 @@ namespace GalnoLin.Analysis
                 }
                 // The collection is cleared before the series are added back, because a Series
                 // cannot belong to the chart twice.
-                del.OwnerChart.Series.Clear();
+                chartObject.OwnerChart.Series.Clear();
 
                 var sortedresult = tempDic.OrderBy(s => s.Value);
                 foreach(var s in sortedresult)
                 {
-                    del.OwnerChart.Series.Add(s.Key);
+                    chartObject.OwnerChart.Series.Add(s.Key);
                 }
-                newchart = del.OwnerChart;
+                newchart = chartObject.OwnerChart;
                 // The chart's Name is its title, which RelayoutSingleChart receives as chart
                 // names.
                 newchart.Name = title.Value;
