@@ -796,7 +796,7 @@ namespace GalnoLin.Analysis
                     Point pointChange = lable.Location;
                     pointChange.Offset(e2.Location.X - movePoint.X, e2.Location.Y - movePoint.Y);
                     // The label may only move where it stays fully inside the chart.
-                    Rectangle area = new Rectangle(0, 0, Convert.ToInt32(chart1.Width - lable.Width), chart1.Height - lable.Height);
+                    Rectangle area = new Rectangle(0, 0, chart1.Width - lable.Width, chart1.Height - lable.Height);
                     if (area.Contains(pointChange))
                     {
                         lable.Location = pointChange;
@@ -924,7 +924,7 @@ namespace GalnoLin.Analysis
                         Point pointY = new Point(Convert.ToInt32(chart1.ChartAreas[0].AxisX.ValueToPixelPosition(chart1.ChartAreas[0].AxisX.Minimum) - label_Y.Width - 15), e.Y);
                         label_Y.Location = pointY;
 
-                        Point pointX = new Point(Convert.ToInt32(e.X - label_X.Width / 2), Convert.ToInt32(chart1.ChartAreas[0].AxisY.ValueToPixelPosition(chart1.ChartAreas[0].AxisY.Minimum) + 8));
+                        Point pointX = new Point(e.X - label_X.Width / 2, Convert.ToInt32(chart1.ChartAreas[0].AxisY.ValueToPixelPosition(chart1.ChartAreas[0].AxisY.Minimum) + 8));
                         label_X.Location = pointX;
 
                         Point pointY2 = new Point(Convert.ToInt32(chart1.ChartAreas[0].AxisX.ValueToPixelPosition(chart1.ChartAreas[0].AxisX.Maximum) + 15), e.Y);
@@ -1599,7 +1599,7 @@ namespace GalnoLin.Analysis
         private void toolStripTextBox2_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Allows only the keys '1' to '9' and backspace. ':' is the character after '9'.
-            if (((e.KeyChar <= '0') || (e.KeyChar >= ':')) && e.KeyChar != 8)//8是退格键
+            if (((e.KeyChar <= '0') || (e.KeyChar >= ':')) && e.KeyChar != (char)Keys.Back)
             {
                 e.Handled = true;
             }
@@ -1945,7 +1945,7 @@ namespace GalnoLin.Analysis
         private void textBox_OnlyData_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Allows the digits 0 to 9, '.' and backspace.
-            if (((e.KeyChar < '0') || ((e.KeyChar >= ':'))) && (e.KeyChar != 8) && e.KeyChar != '.')//8是退格键
+            if (((e.KeyChar < '0') || ((e.KeyChar >= ':'))) && (e.KeyChar != (char)Keys.Back) && e.KeyChar != '.')
             {
                 e.Handled = true;
             }
@@ -2030,9 +2030,9 @@ namespace GalnoLin.Analysis
             if (newtable.Rows.Count > 0)
             {
                 //时间格式要调节
-                DateTime dtmin = Convert.ToDateTime(newtable.AsEnumerable().Min(o => Convert.ToDateTime(o[newtable.Columns[0].ColumnName])));
+                DateTime dtmin = newtable.AsEnumerable().Min(o => Convert.ToDateTime(o[newtable.Columns[0].ColumnName]));
                 double ymin = newtable.AsEnumerable().Min(o => Convert.ToDouble(o[newtable.Columns[1].ColumnName]));
-                DateTime dtmax = Convert.ToDateTime(newtable.AsEnumerable().Max(o => Convert.ToDateTime(o[newtable.Columns[0].ColumnName])));
+                DateTime dtmax = newtable.AsEnumerable().Max(o => Convert.ToDateTime(o[newtable.Columns[0].ColumnName]));
                 double ymax = newtable.AsEnumerable().Max(o => Convert.ToDouble(o[newtable.Columns[1].ColumnName]));
                 double yaver = newtable.AsEnumerable().Average(o => Convert.ToDouble(o[newtable.Columns[1].ColumnName]));
                 // Each guide line has two points, spanning from the first to the last date at one
@@ -2168,7 +2168,7 @@ namespace GalnoLin.Analysis
                     {
                         // When a manual minimum is already set, the maximum must also stay above
                         // it, so the axis range never inverts.
-                        if (chart1.ChartAreas[0].AxisY.Minimum.Equals(double.NaN) || ((double)chart1.ChartAreas[0].AxisY.Minimum < Convert.ToDouble(sender.ToString())))
+                        if (chart1.ChartAreas[0].AxisY.Minimum.Equals(double.NaN) || (chart1.ChartAreas[0].AxisY.Minimum < Convert.ToDouble(sender.ToString())))
                         {
                             this.chart1.ChartAreas[0].AxisY.Maximum = Convert.ToDouble(sender.ToString());
                             return true;
@@ -2190,7 +2190,7 @@ namespace GalnoLin.Analysis
                     Regex regex = new Regex(@"^[-]?\d+[.]?\d*$");//double正则验证 
                     if (regex.IsMatch(sender.ToString()) && Convert.ToDouble(sender.ToString()) > chartMinY2value)
                     {
-                        if (chart1.ChartAreas[0].AxisY2.Minimum.Equals(double.NaN) || ((double)chart1.ChartAreas[0].AxisY2.Minimum < Convert.ToDouble(sender.ToString())))
+                        if (chart1.ChartAreas[0].AxisY2.Minimum.Equals(double.NaN) || (chart1.ChartAreas[0].AxisY2.Minimum < Convert.ToDouble(sender.ToString())))
                         {
                             this.chart1.ChartAreas[0].AxisY2.Maximum = Convert.ToDouble(sender.ToString());
                             return true;
@@ -2213,7 +2213,7 @@ namespace GalnoLin.Analysis
                     // value and below any manual maximum.
                     if (regex.IsMatch(sender.ToString()) && Convert.ToDouble(sender.ToString()) < chartMaxYvalue)
                     {
-                        if (chart1.ChartAreas[0].AxisY.Maximum.Equals(double.NaN) || ((double)chart1.ChartAreas[0].AxisY.Maximum > Convert.ToDouble(sender.ToString())))
+                        if (chart1.ChartAreas[0].AxisY.Maximum.Equals(double.NaN) || (chart1.ChartAreas[0].AxisY.Maximum > Convert.ToDouble(sender.ToString())))
                         {
                             this.chart1.ChartAreas[0].AxisY.Minimum = Convert.ToDouble(sender.ToString());
                             return true;
@@ -2234,7 +2234,7 @@ namespace GalnoLin.Analysis
                     Regex regex = new Regex(@"^[-]?\d+[.]?\d*$");//double正则验证 
                     if (regex.IsMatch(sender.ToString()) && Convert.ToDouble(sender.ToString()) < chartMaxY2value)
                     {
-                        if (chart1.ChartAreas[0].AxisY2.Maximum.Equals(double.NaN) || ((double)chart1.ChartAreas[0].AxisY2.Maximum > Convert.ToDouble(sender.ToString())))
+                        if (chart1.ChartAreas[0].AxisY2.Maximum.Equals(double.NaN) || (chart1.ChartAreas[0].AxisY2.Maximum > Convert.ToDouble(sender.ToString())))
                         {
                             this.chart1.ChartAreas[0].AxisY2.Minimum = Convert.ToDouble(sender.ToString());
                             return true;
@@ -2647,9 +2647,9 @@ namespace GalnoLin.Analysis
                 double minValue, maxValue;
                 // The stored X range only grows as tables are added. ClearChartAxisXValue resets
                 // it.
-                DateTime minvalue = Convert.ToDateTime(datatable.AsEnumerable().Min(o => Convert.ToDateTime(o[0])));
+                DateTime minvalue = datatable.AsEnumerable().Min(o => Convert.ToDateTime(o[0]));
                 minValue = minvalue.ToOADate();
-                maxValue = Convert.ToDateTime(datatable.AsEnumerable().Max(o => Convert.ToDateTime(o[0]))).ToOADate();
+                maxValue = datatable.AsEnumerable().Max(o => Convert.ToDateTime(o[0])).ToOADate();
                 //把两个值存着方便比较
                 if (chartMaxXvalue.Equals(Double.NaN) || chartMaxXvalue < maxValue) chartMaxXvalue = maxValue;
                 if (chartMinXvalue.Equals(Double.NaN) || chartMinXvalue > minValue) chartMinXvalue = minValue;

@@ -1921,7 +1921,7 @@ namespace GalnoLin.DataSearch
                 case "季度":
                     gctype = Norronor.Core.Query.Group.GroupType.Quarter;
                     timeUpdate = TimeUpdate.Month;
-                    dtime = new DateTime(dateTimePicker1.Value.Year, System.Convert.ToInt32(((dateTimePicker1.Value.Month - 1) / 3)) * 3 + 1, 1);
+                    dtime = new DateTime(dateTimePicker1.Value.Year, ((dateTimePicker1.Value.Month - 1) / 3) * 3 + 1, 1);
                     break;
                 case "年":
                     gctype = Norronor.Core.Query.Group.GroupType.Year;

@@ -605,10 +605,9 @@ namespace GalnoLin.DataSearch
                 Dictionary<double, int> temp = new Dictionary<double, int>();
                 foreach (double dr in result_temp)
                 {
-                    double dDouble = (double)dr;
                     // Values are rounded to 2 decimals before counting, so 1.004 and 1.001 both
                     // count as 1.00, and the rounded value is returned.
-                    double aDouble = Math.Round(dDouble, 2);
+                    double aDouble = Math.Round(dr, 2);
 
                     if (temp.Keys.Contains(aDouble))
                     {

@@ -391,7 +391,7 @@ namespace GalnoLin.Analysis.MyChart
         {
             Boolean ret = false;
             // Integer division truncates the centre, e.g. X from 3 and 6 gives 4.
-            PointF poi = new Point(Convert.ToInt32((Left.X + Right.X) / 2), Convert.ToInt32((Left.Y + Right.Y) / 2));
+            PointF poi = new Point((Left.X + Right.X) / 2, (Left.Y + Right.Y) / 2);
             double long_axis = System.Math.Abs((Left.X - Right.X) / 2);
             double short_axis = System.Math.Abs((Left.Y - Right.Y) / 2);
             // Focal distance c = sqrt(|a² - b²|), e.g. semi-axes 5 and 3 give 4.
