@@ -29,13 +29,13 @@ namespace GalnoLin
             if (localsoftElem == null)
             {
                 XDocument configDoc = XDocument.Load(Path.Combine(path, "config.xml"));
-                localsoftname = configDoc.Root.Element("Config").Element("SoftName").Value.ToString();
+                localsoftname = configDoc.Root.Element("Config").Element("SoftName").Value;
                 localsoftversion = null;
             }
             else
             {
-                localsoftname = localsoftElem.Attribute("localsoftname").Value.ToString();
-                localsoftversion = localsoftElem.Attribute("version").Value.ToString(); ;
+                localsoftname = localsoftElem.Attribute("localsoftname").Value;
+                localsoftversion = localsoftElem.Attribute("version").Value;
             }
             XDocument doc = XDocument.Load(Path.Combine(path, IO.CacheConfig.GetLocalConfig().UPDATE_FILE));
             string clientNewVersion = string.Empty;

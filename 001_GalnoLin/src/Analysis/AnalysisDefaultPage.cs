@@ -701,7 +701,7 @@ namespace GalnoLin.Analysis
                     {
                         // Color values containing '[' are not passed to FromHtml and keep the
                         // default color.
-                        if (!attr_Color.Value.ToString().Contains("["))
+                        if (!attr_Color.Value.Contains("["))
                         {
                             chartArg.color = System.Drawing.ColorTranslator.FromHtml(attr_Color.Value);
                         }

@@ -476,7 +476,7 @@ namespace GalnoLin.Analysis
                     {
                         rootElem.AppendChild(chartTypeElem);
                     }
-                    if (NorronorChartObject.SetElementValue(ref colElem, ColorTranslator.ToHtml(ln.Color).ToString(), doc))
+                    if (NorronorChartObject.SetElementValue(ref colElem, ColorTranslator.ToHtml(ln.Color), doc))
                     {
                         chartPropertyElem.AppendChild(colElem);
                     }

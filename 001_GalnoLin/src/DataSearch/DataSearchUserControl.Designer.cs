@@ -1375,7 +1375,7 @@ namespace GalnoLin.DataSearch
                 {
                     share.Focus();
                     string url = GalnoLin.entity.RemoteServices.QRcode;
-                    string[] str = selectedNode.FullPath.ToString().Split(new char[] { '\\' });
+                    string[] str = selectedNode.FullPath.Split(new char[] { '\\' });
                     if (str.Length == 3)
                     {
                         url = url.Replace("<indName>", Norronor.Core.Utils.CodeEscape.UrlEncode(""));

@@ -75,7 +75,7 @@ namespace GalnoLin.IO
             {
                 if (Xrootelem.Element("TreeSpecial_treetype") != null)
                 {
-                    return Xrootelem.Element("TreeSpecial_treetype").Attribute("type").Value.ToString();
+                    return Xrootelem.Element("TreeSpecial_treetype").Attribute("type").Value;
                 }
                 else
                 {
@@ -89,7 +89,7 @@ namespace GalnoLin.IO
             {
                 if (Xrootelem.Element("Tree_treetype") != null)
                 {
-                    return Xrootelem.Element("Tree_treetype").Attribute("type").Value.ToString();
+                    return Xrootelem.Element("Tree_treetype").Attribute("type").Value;
                 }
                 else
                 {
@@ -103,7 +103,7 @@ namespace GalnoLin.IO
             {
                 if (Xrootelem.Element("TypeTree_treetype") != null)
                 {
-                    return Xrootelem.Element("TypeTree_treetype").Attribute("type").Value.ToString();
+                    return Xrootelem.Element("TypeTree_treetype").Attribute("type").Value;
                 }
                 else
                 {
@@ -135,7 +135,7 @@ namespace GalnoLin.IO
                     Xrootelem.Element("CheckFormImage").SetAttributeValue("Version", 0);
                     Xrootelem.Save(configpath);
                 }
-                return Xrootelem.Element("CheckFormImage").Attribute("Version").Value.ToString();
+                return Xrootelem.Element("CheckFormImage").Attribute("Version").Value;
             }
         }
         public String CheckFormImageFilename
@@ -161,7 +161,7 @@ namespace GalnoLin.IO
                     Xrootelem.Element("CheckFormImage").SetAttributeValue("Filename", "");
                     Xrootelem.Save(configpath);
                 }
-                return Xrootelem.Element("CheckFormImage").Attribute("Filename").Value.ToString();
+                return Xrootelem.Element("CheckFormImage").Attribute("Filename").Value;
             }
         }
         //文件基名
@@ -179,7 +179,7 @@ namespace GalnoLin.IO
                     Xrootelem.Element("CheckFormImage").SetAttributeValue("FileBasename", "adsimage10");
                     Xrootelem.Save(configpath);
                 }
-                return Xrootelem.Element("CheckFormImage").Attribute("FileBasename").Value.ToString();
+                return Xrootelem.Element("CheckFormImage").Attribute("FileBasename").Value;
             }
             
         }

@@ -47,7 +47,7 @@ namespace GalnoLin.IO
                 "<serverAddr>", CacheConfig.GetLocalConfig().SERVER_ADDR);
             url = url.Replace("<metaId>", id.ToString());
             HttpData hd = new HttpData();
-            string result_string = hd.ReadUrl(url.ToString());
+            string result_string = hd.ReadUrl(url);
             if (result_string != string.Empty)
             {
                 string[] result_arr = result_string.Split(new char[] { ',' });

@@ -86,7 +86,7 @@ namespace GalnoLin.Analysis.ComputOperate
             get
             {
                 // Joins the control name and the shown item with a full-width colon.
-                string data = GetName() + "：" + this.comboBox1.Text.ToString();
+                string data = GetName() + "：" + this.comboBox1.Text;
                 return data;
             }
         }

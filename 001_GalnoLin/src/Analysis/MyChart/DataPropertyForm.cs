@@ -954,7 +954,7 @@ namespace GalnoLin.Analysis.MyChart
             IEnumerable<string> result = maps.Where(d => d.Value == this.chart_type).Select(d => d.Key);
             if (null != result)
             {
-                TypeAttr.Value = result.First().ToString();
+                TypeAttr.Value = result.First();
             }
             rootElem.SetAttributeNode(TypeAttr);
 
