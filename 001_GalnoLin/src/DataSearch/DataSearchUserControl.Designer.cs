@@ -1904,7 +1904,7 @@ namespace GalnoLin.DataSearch
                 case "周":
                     gctype = Norronor.Core.Query.Group.GroupType.Week;
                     timeUpdate = TimeUpdate.Day;
-                    if (dateTimePicker1.Value.Date.DayOfWeek != 0)
+                    if (dateTimePicker1.Value.Date.DayOfWeek != DayOfWeek.Sunday)
                     {
                         dtime = dateTimePicker1.Value.Date.AddDays(1 - (System.Convert.ToInt32(dateTimePicker1.Value.Date.DayOfWeek)));
                     }

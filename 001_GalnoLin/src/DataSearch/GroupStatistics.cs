@@ -102,8 +102,8 @@ namespace GalnoLin.DataSearch
                 // Column 0 text must start with yyyyMMdd; shorter or non-numeric text throws.
                 DateTime dt_year = new DateTime(Convert.ToInt32(dr[0].ToString().Substring(0, 4)), Convert.ToInt32(dr[0].ToString().Substring(4, 2)), Convert.ToInt32(dr[0].ToString().Substring(6, 2)));
 
-                DateTime ts_1 = Convert.ToInt32(dt_year.DayOfWeek) == 0 ? dt_year.AddDays(1 - 7).Date : dt_year.AddDays(1 - Convert.ToInt32(dt_year.DayOfWeek)).Date;
-                DateTime ts_2 = Convert.ToInt32(dt_temp.DayOfWeek) == 0 ? dt_temp.AddDays(1 - 7).Date : dt_temp.AddDays(1 - Convert.ToInt32(dt_temp.DayOfWeek)).Date;
+                DateTime ts_1 = dt_year.DayOfWeek == DayOfWeek.Sunday ? dt_year.AddDays(1 - 7).Date : dt_year.AddDays(1 - Convert.ToInt32(dt_year.DayOfWeek)).Date;
+                DateTime ts_2 = dt_temp.DayOfWeek == DayOfWeek.Sunday ? dt_temp.AddDays(1 - 7).Date : dt_temp.AddDays(1 - Convert.ToInt32(dt_temp.DayOfWeek)).Date;
                 if (ts_1 == ts_2)
                 {
                     // NaN and DBNull cells are left out of the figure but still counted, so a
@@ -122,7 +122,7 @@ namespace GalnoLin.DataSearch
                     if (count > 0)
                     {
                         DataRow newdr = table_single.NewRow();
-                        newdr[0] = Convert.ToInt32(dt_temp.DayOfWeek) == 0 ? dt_temp.AddDays(1 - 7).ToString("yyyyMMdd") : dt_temp.AddDays(1 - Convert.ToInt32(dt_temp.DayOfWeek)).ToString("yyyyMMdd");
+                        newdr[0] = dt_temp.DayOfWeek == DayOfWeek.Sunday ? dt_temp.AddDays(1 - 7).ToString("yyyyMMdd") : dt_temp.AddDays(1 - Convert.ToInt32(dt_temp.DayOfWeek)).ToString("yyyyMMdd");
                         newdr[1] = Calculation(result_temp);
                         table_single.Rows.Add(newdr);
                     }
@@ -143,7 +143,7 @@ namespace GalnoLin.DataSearch
             if (count > 0)
             {
                 DataRow newdr = table_single.NewRow();
-                newdr[0] = Convert.ToInt32(dt_temp.DayOfWeek) == 0 ? dt_temp.AddDays(1 - 7).ToString("yyyyMMdd") : dt_temp.AddDays(1 - Convert.ToInt32(dt_temp.DayOfWeek)).ToString("yyyyMMdd");
+                newdr[0] = dt_temp.DayOfWeek == DayOfWeek.Sunday ? dt_temp.AddDays(1 - 7).ToString("yyyyMMdd") : dt_temp.AddDays(1 - Convert.ToInt32(dt_temp.DayOfWeek)).ToString("yyyyMMdd");
                 newdr[1] = Calculation(result_temp);
                 table_single.Rows.Add(newdr);
             }
