@@ -1188,7 +1188,7 @@ namespace GalnoLin.Analysis.MyChart
         {
             this.norronorCustomCombobox1.HollImage = GalnoLinRC.线宽选中;
         }
-        private void OnLineWidthChanged(object sender, KeyPressEventArgs e)
+        private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Accepts backspace and '1' to '9' (':' follows '9'). '0' is rejected, so with
             // MaxLength 1 the width is 1 to 9.
@@ -1709,7 +1709,7 @@ namespace GalnoLin.Analysis.MyChart
             this.textBox1.Size = new System.Drawing.Size(16, 14);
             this.textBox1.TabIndex = 25;
             this.textBox1.TextChanged += new System.EventHandler(this.OnLineWidthChanged);
-            this.textBox1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.OnLineWidthChanged);
+            this.textBox1.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.textBox1_KeyPress);
             // 
             // panel4
             // 
