@@ -57,9 +57,9 @@ namespace GalnoLin
         /// 加载URL
         /// </summary>
         /// <param name="url">传入路径</param>
-        private void LoadWebBrowser(object url)
+        private void LoadWebBrowser(string url)
         {
-            string resultstring = url.ToString();
+            string resultstring = url;
             string[] results =resultstring.Split(new[] { '?' });
             if (results.Count() > 2)
             {
