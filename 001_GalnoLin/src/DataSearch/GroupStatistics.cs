@@ -81,6 +81,14 @@ namespace GalnoLin.DataSearch
         }
 
         /// <summary>
+        /// A cell counts unless it is empty or NaN, as a float or a double.
+        /// </summary>
+        static bool HasValue(object cell)
+        {
+            return !cell.Equals(float.NaN) && !cell.Equals(double.NaN) && !cell.Equals(DBNull.Value);
+        }
+
+        /// <summary>
         /// 按周统计
         /// </summary>
         /// <param name="table_single"></param>
@@ -109,7 +117,7 @@ namespace GalnoLin.DataSearch
                     // NaN and DBNull cells are left out of the figure but still counted, so a
                     // period with only empty cells still gets a row, with an empty list passed to
                     // Calculation.
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (HasValue(dr[column_id]))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -128,7 +136,7 @@ namespace GalnoLin.DataSearch
                     }
 
                     result_temp.Clear();
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (HasValue(dr[column_id]))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -167,7 +175,7 @@ namespace GalnoLin.DataSearch
             {
                 if (Convert.ToInt32(dr[0].ToString().Substring(0, 4)) == yy && Convert.ToInt32(dr[0].ToString().Substring(4, 2)) == mm)
                 {
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (HasValue(dr[column_id]))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -187,7 +195,7 @@ namespace GalnoLin.DataSearch
                     }
 
                     result_temp.Clear();
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (HasValue(dr[column_id]))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -225,7 +233,7 @@ namespace GalnoLin.DataSearch
                 int temp = (int.Parse(dr[0].ToString().Substring(4, 2)) - 1) / 3 + 1;
                 if (temp == qq && int.Parse(dr[0].ToString().Substring(0, 4)) == yy)
                 {
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (HasValue(dr[column_id]))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -244,7 +252,7 @@ namespace GalnoLin.DataSearch
                     }
 
                     result_temp.Clear();
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (HasValue(dr[column_id]))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -280,7 +288,7 @@ namespace GalnoLin.DataSearch
                 // opens a group.
                 if (dr[0].ToString().Substring(0, 4) == yy.ToString())
                 {
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (HasValue(dr[column_id]))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
@@ -297,7 +305,7 @@ namespace GalnoLin.DataSearch
                     }
 
                     result_temp.Clear();
-                    if (!dr[column_id].Equals(float.NaN) && !dr[column_id].Equals(double.NaN) && !dr[column_id].Equals(DBNull.Value))
+                    if (HasValue(dr[column_id]))
                     {
                         result_temp.Add(Convert.ToDouble(dr[column_id]));
                     }
