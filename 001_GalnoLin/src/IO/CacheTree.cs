@@ -40,12 +40,9 @@ namespace GalnoLin.IO
                     result = System.IO.Path.Combine(destPath, fileName);
                     // Extraction runs only with bDoUnzip set and overwrites an existing file;
                     // the path is returned either way.
-                    if (bDoUnzip || !File.Exists(result))
+                    if (bDoUnzip)
                     {
-                        if (bDoUnzip)
-                        {
-                            zip[0].Extract(destPath, ExtractExistingFileAction.OverwriteSilently);
-                        }
+                        zip[0].Extract(destPath, ExtractExistingFileAction.OverwriteSilently);
                     }
                 }
             }
