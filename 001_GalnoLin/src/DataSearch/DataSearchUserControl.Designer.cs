@@ -1255,15 +1255,8 @@ namespace GalnoLin.DataSearch
             }
             List<int> lists = (from d in cells.Cast<DataGridViewCell>() select d.ColumnIndex).Distinct().ToList();
 
-            System.Data.DataTable dt = new System.Data.DataTable();
-            if (hasGroupStatisticsData)
-            {
-                dt = (norronorDataGrid1.DataSource as System.Data.DataTable).Copy();
-            }
-            else
-            {
-                dt = (norronorDataGrid1.DataSource as System.Data.DataTable).Copy();
-            }
+            // The grid's rows, statistics or not, so the selected row indices fit them.
+            System.Data.DataTable dt = (norronorDataGrid1.DataSource as System.Data.DataTable).Copy();
             for (int i = 0; i <= dt.Rows.Count - 1; i++)
             {
                 newRow = data.NewRow();
