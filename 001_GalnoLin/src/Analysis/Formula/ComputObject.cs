@@ -170,10 +170,10 @@ namespace GalnoLin.Analysis.Formula
             int length = (int)s.Length;
             byte[] bytes = new byte[length];
             s.Read(bytes, 0, length);
-            string xml = new StreamReader(new MemoryStream(bytes), Encoding.UTF8, true).ReadToEnd();
             try
             {
-                xmlDoc.LoadXml(xml);
+                // The parser decodes the bytes by their byte-order mark or declared encoding.
+                xmlDoc.Load(new MemoryStream(bytes));
                 XmlElement rootElement = xmlDoc.DocumentElement;
                 if (rootElement != null)
                 {
