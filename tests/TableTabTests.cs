@@ -98,18 +98,20 @@ namespace Tests
             run.Ui(() => DataSearchRun.Call(control, "shareButton_Click"));
             ShareHidden = run.Ui(() => !share.Visible);
 
-            // The month average menu: 大连港 over 30 days, 锦州港 over its 29 values.
-            run.Ui(() =>
+            // The average menu's item for a period.
+            Action<string> averageBy = period => run.Ui(() =>
             {
                 var menu = DataSearchRun.Field<ContextMenuStrip>(control, "contextMenuStrip_statisticaldata");
                 var average = (ToolStripMenuItem)menu.Items["平均值"];
-                average.DropDownItems.Cast<ToolStripItem>().First(x => x.Text == "月").PerformClick();
+                average.DropDownItems.Cast<ToolStripItem>().First(x => x.Text == period).PerformClick();
             });
+            // The month average menu: 大连港 over 30 days, 锦州港 over its 29 values.
+            averageBy("月");
             MonthAverage = run.Ui(() => grid.Rows.Cast<DataGridViewRow>().Select(r => string.Join(",", r.Cells.Cast<DataGridViewCell>().Select(c => c.FormattedValue))).ToArray());
 
             // The week average up to 10-19 shows the weeks of 10-13, 10-06 and 09-29; a chart of
             // the three takes its range from them.
-            run.Ui(() => ((ToolStripMenuItem)DataSearchRun.Field<ContextMenuStrip>(control, "contextMenuStrip_statisticaldata").Items["平均值"]).DropDownItems.Cast<ToolStripItem>().First(x => x.Text == "周").PerformClick());
+            averageBy("周");
             run.Ui(() => DataSearchRun.Field<DateTimePicker>(control, "dateTimePicker2").Value = new DateTime(2025, 10, 19));
             WeekChartRange = run.Ui(() =>
             {
