@@ -149,6 +149,9 @@ namespace Tests
             service.SaveUserInfoToCache(new NorronorUserCache { LoginName = "demo", LoingPassword = "demo123", IsAutoLogin = true }, false);
             Assert.Null(service.GetUserCache().LoingPassword);
             Assert.True(service.GetUserCache().IsAutoLogin);
+            service.SaveUserInfoToCache(new NorronorUserCache { LoginName = "demo", LoingPassword = "demo123" }, true);
+            Assert.DoesNotContain("demo123", File.ReadAllText("cache/userInfo.dat"));
+            Assert.Equal("demo123", service.GetUserCache().LoingPassword);
             service.Logout("demo");
             Assert.True(CoreServerFixture.LogLines("/login/exit.do") > 0);
         }

@@ -8,6 +8,7 @@ using Norronor.Core.Remote;
 using Norronor.Core.Storage;
 using Norronor.Core.Utils;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Norronor.Core.Service
 {
@@ -33,6 +34,8 @@ namespace Norronor.Core.Service
                     try
                     {
                         user = JsonConvert.DeserializeObject<NorronorUserCache>(reader.ReadToEnd()) ?? user;
+                        // A saved password is kept DES-encrypted, as the client keeps its own.
+                        if (user.LoingPassword != null) user.LoingPassword = Encrypt.DecryptDES(user.LoingPassword);
                     }
                     catch (JsonException)
                     {
@@ -62,11 +65,14 @@ namespace Norronor.Core.Service
         {
             // Clears the password on the passed object itself, not just in the file.
             if(!IsSavePassword) user.LoingPassword = null;
-            // FileMode.Create replaces the whole file; the cache folder must already exist.
+            // FileMode.Create replaces the whole file; the cache folder must already exist. The
+            // password is written encrypted; the passed object keeps it as given.
+            JObject json = JObject.FromObject(user);
+            if (user.LoingPassword != null) json["LoingPassword"] = Encrypt.EncryptDES(user.LoingPassword);
             using (FileStream fs = new FileStream(@"cache/userInfo.dat", FileMode.Create, FileAccess.Write))
             using (StreamWriter writer = new StreamWriter(fs))
             {
-                writer.Write(JsonConvert.SerializeObject(user));
+                writer.Write(json.ToString(Formatting.None));
             }
         }
 
