@@ -36,6 +36,7 @@ namespace Tests
         public readonly byte[] PictureHeader;
         public readonly string MaxAfterBadNumber;
         public readonly double AxisMaximum;
+        public readonly DateTime[] WindowAfterZoomIn;
 
         public ChartRun(DataSearchRun run, TabPage table, TabPage soybean)
         {
@@ -108,6 +109,15 @@ namespace Tests
                 DataSearchRun.Call(soybean.Tag, "generateGridsButton_Click");
             });
             PieSlices = run.Ui(() => chart.Series.SelectMany(x => x.Points).Select(p => p.YValues[0]).ToArray());
+
+            // Zooming into a two-day window.
+            WindowAfterZoomIn = run.Ui(() =>
+            {
+                form.BeginTime = new DateTime(2023, 1, 1);
+                form.EndTime = new DateTime(2023, 1, 3);
+                form.GetType().GetMethod("ChartScaling_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { DataSearchRun.Field<ToolStripButton>(form, "toolStripButton_enLarge"), EventArgs.Empty });
+                return new[] { form.BeginTime, form.EndTime };
+            });
             run.Ui(() => window.Close());
         }
 
@@ -179,6 +189,12 @@ namespace Tests
         {
             Assert.NotEqual("abc", run.MaxAfterBadNumber);
             Assert.Equal(50000d, run.AxisMaximum);
+        }
+
+        [Fact]
+        public void ZoomingInLeavesAWindowOfTwoDaysOrLessAsItIs()
+        {
+            Assert.Equal(new[] { new DateTime(2023, 1, 1), new DateTime(2023, 1, 3) }, run.WindowAfterZoomIn);
         }
 
         [Fact]

@@ -41,7 +41,10 @@ namespace GalnoLin.Analysis.MyChart
             base.ScalingCalculation(ref dmin, ref dmax, proportion);
 
             // Narrows from both sides. For 0..10 with proportion 0.2 the step is 1, giving 1..9.
-            // When the step reaches half the range, dmin meets or passes dmax; 0..1 becomes 1..0.
+            // When the step reaches half the range, dmin would meet or pass dmax, so 0..2 and
+            // narrower ranges are left unchanged.
+            if (scaling * 2 >= dmax - dmin)
+                return;
             dmin += scaling;
             dmax -= scaling;
         }  
