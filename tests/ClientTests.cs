@@ -180,6 +180,14 @@ namespace Tests
         }
 
         [Fact]
+        public void TheIndustryTreeArchiveIsFetchedFromWhereTheServerSays()
+        {
+            var tree = CacheTree.Get();
+            Assert.StartsWith("ftp://127.0.0.1:2121/industrytree", tree.FTP);
+            Assert.True(File.Exists(tree.UNZIP_FILEPATH));
+        }
+
+        [Fact]
         public void LoginRefusesAnEmptyNameAndAWrongPasswordThenOpensTheMainWindow()
         {
             Assert.Equal("输入用户名", session.NameAfterEmptyLogin);

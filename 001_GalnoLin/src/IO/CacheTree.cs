@@ -68,9 +68,9 @@ namespace GalnoLin.IO
             string url = RemoteServices.TreeVersionURL.Replace("<serverAddr>", CacheConfig.GetLocalConfig().SERVER_ADDR);
 
             //Get version information
-            string[] data = url.Split(',');
-            // Each comma-separated field loses its first and last character, so every field needs
-            // at least two characters; data[0] is the version, data[1] the remote path.
+            string[] data = http_data.ReadUrl(url).Split(',');
+            // Each comma-separated field of the reply loses its first and last character, so every
+            // field needs at least two characters; data[0] is the version, data[1] the remote path.
             for (int i = 0; i < data.Length; i++)
             {
                 data[i] = data[i].Remove(0, 1);
