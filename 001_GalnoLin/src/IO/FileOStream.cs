@@ -1,9 +1,10 @@
+using System;
 using System.IO;
 
 namespace GalnoLin.IO
 {
 
-    public class FileOStream : IIOStream
+    public class FileOStream : IIOStream, IDisposable
     {
         protected FileStream fs;
 
@@ -33,6 +34,11 @@ namespace GalnoLin.IO
             fs.Close();
 
             return count;
+        }
+
+        public void Dispose()
+        {
+            fs.Close();
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Net;
 
 namespace GalnoLin.IO
@@ -6,13 +7,15 @@ namespace GalnoLin.IO
     {
         /// <summary>
         /// Fetches the whole file with the configured FTP account and hands it to sink in one
-        /// write; returns what the sink returns, or 0 when the file cannot be fetched.
+        /// write; returns what the sink returns, or 0 when the file cannot be fetched. A sink that
+        /// is disposable is closed either way.
         /// </summary>
         public static int Download(string url, IIOStream sink)
         {
             CacheConfig config = CacheConfig.GetLocalConfig();
             try
             {
+                using (sink as IDisposable)
                 using (WebClient client = new WebClient())
                 {
                     client.Credentials = new NetworkCredential(config.NorronorFtpUserName, config.NorronorFtpUserPassword);
