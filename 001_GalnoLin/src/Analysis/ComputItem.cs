@@ -184,13 +184,14 @@ namespace GalnoLin.Analysis
         /// <param name="context"></param>
         public override void Initialize(ComputContext context)
         {
-            // New pickers replace any loaded by SetContext or shared through CloneObject.
-            data_A = new DataPicker();
+            // New pickers replace any loaded by SetContext or shared through CloneObject, and keep
+            // their table and column.
+            data_A = data_A == null ? new DataPicker() : new DataPicker(data_A);
             data_A.DROPDOWN_ACTION = new DataDropDownAction(data_A.OnTableIDSelected);
             data_A.ITEMCHANGED_ACTION = new DataTableColumnAction(data_A.OnTableColumnChanged);
             data_A.AttachTarget(context.data_A);
 
-            data_B = new DataPicker();
+            data_B = data_B == null ? new DataPicker() : new DataPicker(data_B);
             data_B.DROPDOWN_ACTION = new DataDropDownAction(data_B.OnTableIDSelected);
             data_B.ITEMCHANGED_ACTION = new DataTableColumnAction(data_B.OnTableColumnChanged);
             data_B.AttachTarget(context.data_B);      
