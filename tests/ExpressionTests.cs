@@ -65,6 +65,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ACellWrittenTwiceByNameHoldsTheSecondValue()
+        {
+            var row = Table(1).Rows.Values[0];
+            row["产量"] = 5;
+            row["产量"] = 7;
+            Assert.Equal(7d, row["产量"]);
+            Assert.Single(row.Items);
+        }
+
+        [Fact]
         public void AVariableWithoutATableGivesNoResult()
         {
             var vm = new VariantManager();

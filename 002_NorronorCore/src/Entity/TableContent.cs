@@ -133,7 +133,7 @@ namespace Norronor.Core.Entity
         /// <returns></returns>
         public TableRow CreateTableRow()
         {
-            // Cells start as NaN, which the name setter treats as unset.
+            // Cells start as NaN, which stands for unset.
             TableRow ret = new TableRow();
             foreach (var field in Fields)
                 ret.AddItem(field, double.NaN);
@@ -239,18 +239,12 @@ namespace Norronor.Core.Entity
                     var query = items.AsEnumerable().Where(d => d.Key.FieldName.Equals(name));
                     if (query.Count() > 0)
                     {
-                        TableField fd = null;
-                        // Equals is used rather than ==, because NaN == NaN is false while
-                        // NaN.Equals(NaN) is true.
-                        if (query.First().Value.Equals(double.NaN))
-                        {
-                            fd = query.First().Key;
-                            items.Remove(query.First());
-                        }
+                        // The cell is replaced whether it is unset (NaN) or already holds a number.
+                        TableField fd = query.First().Key;
+                        items.Remove(query.First());
 
                         // The item is removed and appended again, so a written field moves to the
-                        // end of Items and index-based access shifts. A cell that already holds a
-                        // number leaves fd null.
+                        // end of Items and index-based access shifts.
                         this.AddItem(fd, value);
 
                     }
