@@ -62,6 +62,18 @@ namespace Tests
             Assert.Equal(new[] { 4d, 6d }, Column(Evaluate("$F_SumTable($a,$b)", Table(1, 2), Table(3, 4))));
             Assert.Equal(new[] { 3.5d, 4.5d }, Column(Evaluate("$F_AddDigit($a,2.5)", Table(1, 2))));
             Assert.Equal(new[] { 40d }, Column(Evaluate("$F_SumTable($a,$b)*$c", Table(1), Table(3), Table(10))));
+            Assert.Equal(new[] { 14d }, Column(Evaluate("$F_SumTable($a,$b)+$F_SumTable($c,$a)", Table(1), Table(3), Table(9))));
+        }
+
+        [Fact]
+        public void AResultReadsTwiceAndAVariableNameMayHoldDigits()
+        {
+            var vm = new VariantManager();
+            var expression = NorronorExpression.ParseText("$x12-$y", vm);
+            vm.Items["$x12"] = Table(10);
+            vm.Items["$y"] = Table(4);
+            Assert.Equal(new[] { 6d }, Column(expression.Result));
+            Assert.Equal(new[] { 6d }, Column(expression.Result));
         }
 
         [Fact]
@@ -81,6 +93,7 @@ namespace Tests
             var expression = NorronorExpression.ParseText("$a+$b", vm);
             vm.Items["$a"] = Table(1);
             Assert.Null(expression.Result);
+            Assert.Null(NorronorExpression.ParseText("2*$a", vm).Result);
             Assert.Null(vm.GetByVariantName("$c"));
             Assert.Same(vm.Items["$a"], vm.GetByVariantName("$a").Result);
         }

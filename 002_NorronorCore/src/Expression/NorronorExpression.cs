@@ -319,14 +319,19 @@ namespace Norronor.Core.Expression
             get
             {
                 TableContent tc = null;
+                //表达式未通过验证时无结果
+                if (ExpressionItems == null)
+                    return tc;
                 Stack<IResult> result_stack = new Stack<IResult>();
-                while (ExpressionItems.Count() > 0)
+                //在副本上计算，表达式可重复求值
+                Stack<string> items = new Stack<string>(ExpressionItems.Reverse());
+                while (items.Count() > 0)
                 {
-                    if (IsOperator(ExpressionItems.Peek()[0]))
+                    if (IsOperator(items.Peek()[0]))
                     {
                         IResult y = result_stack.Pop();
                         IResult x = result_stack.Pop();
-                        switch (ExpressionItems.Pop()[0])
+                        switch (items.Pop()[0])
                         {
                             case '+':
                                 result_stack.Push(new VariantResult()
@@ -358,7 +363,7 @@ namespace Norronor.Core.Expression
                     }
                     else
                     {
-                        result_stack.Push(CreateByItem(ExpressionItems.Pop(), VM));
+                        result_stack.Push(CreateByItem(items.Pop(), VM));
                     }
                 }
                 tc = result_stack.Pop().Result;
@@ -408,8 +413,9 @@ namespace Norronor.Core.Expression
                         next_state = 3;
                         break;
 
+                    //数值等无法识别的字符
                     default:
-                        break;
+                        throw new ExpressionError();
                 }
                 return next_state;
             }
@@ -493,7 +499,8 @@ namespace Norronor.Core.Expression
         /// </summary>
         public class VariantState : ParseState
         {
-            protected int seek = 0;
+            //变量名首字符已由 VarOrFuncState 读入
+            protected int seek = 1;
 
             public override int TurnNext(char val)
             {
@@ -504,6 +511,7 @@ namespace Norronor.Core.Expression
                 if (!(Char.IsNumber(val) || Char.IsLetter(val)))
                     next_state = 0;
 
+                seek = next_state == 0 ? 1 : seek + 1;
                 return next_state;
             }
         }
@@ -517,9 +525,12 @@ namespace Norronor.Core.Expression
             protected int pos = 0;
             public override int TurnNext(char val)
             {
-                //上一个字符是函数的右括号
+                //上一个字符是函数的右括号，为下一个函数重新开始
                 if (bBlock && pos == 0)
+                {
+                    bBlock = false;
                     return 0;
+                }
                 int next_state = 5;
                 switch (val)
                 {
