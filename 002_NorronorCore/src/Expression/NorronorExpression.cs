@@ -499,7 +499,7 @@ namespace Norronor.Core.Expression
         /// </summary>
         public class VariantState : ParseState
         {
-            //变量名首字符已由 VarOrFuncState 读入
+            //变量名首字符已由 VarOrFuncState 读入，此处读到的都不是首字符
             protected int seek = 1;
 
             public override int TurnNext(char val)
@@ -511,7 +511,6 @@ namespace Norronor.Core.Expression
                 if (!(Char.IsNumber(val) || Char.IsLetter(val)))
                     next_state = 0;
 
-                seek = next_state == 0 ? 1 : seek + 1;
                 return next_state;
             }
         }
