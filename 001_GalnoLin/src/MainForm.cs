@@ -96,7 +96,7 @@ namespace GalnoLin
                 ShowPage(analysisPage);
                 analysisPage.ShowItem("布瑞克分析");
                 // After the gallery has shown the theme it had.
-                BeginInvoke(new MethodInvoker(() => analysisPage.LoadNorronorFx(varietyname, tabname)));
+                BeginInvoke(new MethodInvoker(() => analysisPage.ShowNorronorFx(varietyname, tabname)));
             };
             page.getWebToTarget += (id, msg) =>
             {

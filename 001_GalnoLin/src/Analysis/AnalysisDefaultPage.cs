@@ -256,6 +256,14 @@ namespace GalnoLin.Analysis
 
 
         /// <summary>
+        /// 在图库中选出指定品种和主题，由此载入
+        /// </summary>
+        public void ShowNorronorFx(string variety, string theme)
+        {
+            indexView.ShowTheme(variety, theme);
+        }
+
+        /// <summary>
         /// 开启一个线程载入指定品种和主题的数据
         /// </summary>
         public void LoadNorronorFx(string variety, string theme)

@@ -94,29 +94,24 @@ namespace GalnoLin.Analysis
         }
 
         /// <summary>
-        /// 换上载入后的图表；图表属于别的主题时（例如网页要求的品种）先切换到该主题
+        /// 像用户那样选出品种和主题（例如网页要求的主题），选中的主题随即载入
+        /// </summary>
+        public void ShowTheme(string variety, string theme)
+        {
+            varietyBox.SelectedItem = variety;
+            themeBox.SelectedItem = theme;
+        }
+
+        /// <summary>
+        /// 换上载入后的图表；别的主题的线程载入的图表只留在缓存里
         /// </summary>
         public new void RelayoutSingleChart(string chartName)
         {
-            foreach (var variety in dataAnalysisCollection)
+            ChartInformation chart = dataAnalysisCollection[varietyBox.Text][themeBox.Text].XMLCharts.FirstOrDefault(d => d.XmlChartName == chartName);
+            if (chart != null)
             {
-                foreach (var theme in variety.Value)
-                {
-                    ChartInformation chart = theme.Value.XMLCharts.FirstOrDefault(d => d.XmlChartName == chartName);
-                    if (chart == null)
-                    {
-                        continue;
-                    }
-                    if (variety.Key != varietyBox.Text || theme.Key != themeBox.Text)
-                    {
-                        varietyBox.SelectedItem = variety.Key;
-                        themeBox.SelectedItem = theme.Key;
-                        return;
-                    }
-                    myChartInforamtionCollection[chartName] = chart;
-                    base.RelayoutSingleChart(chartName);
-                    return;
-                }
+                myChartInforamtionCollection[chartName] = chart;
+                base.RelayoutSingleChart(chartName);
             }
         }
     }
